@@ -4,7 +4,7 @@
 using System;
 using System.Collections;
 
-using TimeZoneUtils;
+using static HAVAFullSetup.Utils.TimeZoneUtils;
 
 namespace HAVAFullSetup.Utils
 {
