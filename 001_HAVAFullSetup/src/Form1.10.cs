@@ -461,21 +461,21 @@ namespace HAVAFullSetup
 
                 if (textBoxAdvAdminPassword.Text.Length == 0)
                 {
-                    ShowMessage(ResourceReader.GetString("str_194"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_194"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdvAdminPassword.Focus();
                     return false;
                 }
 
                 if (textBoxAdvCnfrmAdminPassword.Text.Length == 0)
                 {
-                    ShowMessage(ResourceReader.GetString("str_195"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_195"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdvCnfrmAdminPassword.Focus();
                     return false;
                 }
 
                 if (textBoxAdvAdminPassword.Text != textBoxAdvCnfrmAdminPassword.Text)
                 {
-                    ShowMessage(ResourceReader.GetString("str_196"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_196"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     // On a mismatch both boxes are cleared, so the user must type the password and
                     // its confirmation again.
                     textBoxAdvAdminPassword.Text = "";
@@ -598,21 +598,21 @@ namespace HAVAFullSetup
             {
                 if (textBoxAdvAdminPassword.Text.Length < 4)
                 {
-                    ShowMessage(ResourceReader.GetString("str_197"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_197"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdvAdminPassword.Focus();
                     return false;
                 }
 
                 if (textBoxAdvCnfrmAdminPassword.Text.Length == 0)
                 {
-                    ShowMessage(ResourceReader.GetString("str_198"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_198"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdvCnfrmAdminPassword.Focus();
                     return false;
                 }
 
                 if (textBoxAdvAdminPassword.Text != textBoxAdvCnfrmAdminPassword.Text)
                 {
-                    ShowMessage(ResourceReader.GetString("str_199"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_199"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdvAdminPassword.Text = "";
                     textBoxAdvCnfrmAdminPassword.Text = "";
                     textBoxAdvAdminPassword.Focus();
@@ -648,7 +648,7 @@ namespace HAVAFullSetup
                 // refused with a message and focus returns to the box.
                 if (textBoxAdminAdministrativePassword.Text.Length < 4)
                 {
-                    ShowMessage(ResourceReader.GetString("str_197"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_197"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdminAdministrativePassword.Focus();
                     return false;
                 }
@@ -657,14 +657,14 @@ namespace HAVAFullSetup
 
                 if (textBoxAdminConfirmAdministrativepassword.Text.Length == 0)
                 {
-                    ShowMessage(ResourceReader.GetString("str_197"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_197"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdminConfirmAdministrativepassword.Focus();
                     return false;
                 }
 
                 if (textBoxAdminAdministrativePassword.Text != textBoxAdminConfirmAdministrativepassword.Text)
                 {
-                    ShowMessage(ResourceReader.GetString("str_199"), ResourceReader.GetString("str_inperr"), MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+                    ShowMessage(ResourceReader.GetString("str_199"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
                     textBoxAdminAdministrativePassword.Text = "";
                     textBoxAdminConfirmAdministrativepassword.Text = "";
                     textBoxAdminAdministrativePassword.Focus();

@@ -22,15 +22,12 @@ using System.ServiceProcess;
 using System.Linq;
 using System.Xml;
 
-using HAVAFullSetup.Exceptions;
 using HAVAFullSetup.Utils;
 
-using RegWizardData;
 using MnsmtdRecdr;
 using HAVAConfigLib;
 using RemViewCnfgLib;
 using HAVASrvConfigLib;
-using IPAdrsCtl;
 
 namespace HAVAFullSetup
 {
@@ -1046,8 +1043,8 @@ namespace HAVAFullSetup
 					// The value is only tested for length; it is not passed to the message box.
 					if (strLight.Length > 0)
 					{
-						MnsnMessage.LearningBox LearnMain = new MnsnMessage.LearningBox();
-						LearnMain.Initialize(ResourceReader.GetString("str_632"), ResourceReader.GetString("wizard_name"), MnsnMessage.LearningBox.enmButtons.enmMode4);
+						MelnoroMessage.LearningBox LearnMain = new MelnoroMessage.LearningBox();
+						LearnMain.Initialize(ResourceReader.GetString("str_632"), ResourceReader.GetString("wizard_name"), MelnoroMessage.LearningBox.enmButtons.enmMode4);
 						LearnMain.StartPosition = FormStartPosition.CenterScreen;
 						LearnMain.ShowDialog();
 

@@ -25,7 +25,6 @@ using System.Net.Sockets;
 using HAVAConfigLib;
 using DrvInstallCtrl;
 using HAVASrvConfigLib;
-using MnsnIPAddressControlLib;
 using RemViewCnfgLib;
 using MnsmtdRecdr;
 using HAVAFullSetup.Utils;

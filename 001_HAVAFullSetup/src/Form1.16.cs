@@ -11,7 +11,6 @@
 using System;
 using System.Data;
 using System.Windows.Forms;
-using HAVAFullSetup.ExceptionHandler;
 
 namespace HAVAFullSetup
 {
@@ -588,8 +587,8 @@ namespace HAVAFullSetup
                         // The prefix goes in front of the padded id and any continuous-mode
                         // suffix.
                         m_stHAVADeviceCode = sDLLPrefix + m_stHAVADeviceCode;
-                        m_iSelectedDeviceType = (int)dev_type_id;
-                        m_iSelectedDeviceId = (int)dev_id;
+                        m_iSelectedDeviceType = (uint)dev_type_id;
+                        m_iSelectedDeviceId = (uint)dev_id;
                     }
 
 				    // get device brand

@@ -9,11 +9,9 @@ using System.Web;
 using System.Web.Services;
 using System.Windows.Forms;
 using HAVAConfigLib;
-using HAVAMtdLib;
 using HAVASrvConfigLib;
 using HAVAFullSetup.Utils;
 using System.Diagnostics;
-using MHV;
 using System.Threading;
 using System.Management;
 
@@ -734,7 +732,7 @@ namespace HAVAFullSetup
 									masklong |= 0x80000000;
 								}
 								string mask = "";
-								byte[] ipadd = BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)masklong) );
+								byte[] ipadd = BitConverter.GetBytes(System.Net.IPAddress.HostToNetworkOrder((int)masklong) );
 								uint l = BitConverter.ToUInt32(ipadd,0);
 								long ip = Convert.ToInt64( l );
 								mask = (new IPAddress(ip)).ToString();

@@ -22,12 +22,9 @@ namespace HAVAFullSetup
 	using System.ServiceProcess;
 	using System.Diagnostics.Eventing.Reader;
 	using HAVAFullSetup.Utils;
-	using HAVAFullSetup.MnsnMessage;
+	using MnsnMessageBox = HAVAFullSetup.MelnoroMessage.MelnoroMessageBox;
 	using HAVASrvConfigLib;
 	using HAVAConfigLib;
-	using MnsnCntrls;
-	using ListViewEmbeddedControls;
-	using MnsnPOST;
 
 	public partial class Form1 : System.Windows.Forms.Form, System.Windows.Forms.IMessageFilter
 	{
@@ -53,7 +50,8 @@ namespace HAVAFullSetup
 			P2P_SESSION_CONNECTING = 3,	    //!< called from SetP2pInfo or SessionInit, send out SessionInitAck (w/ external port)
 			P2P_SESSION_CONNECTED = 4,	    //!< after all sent out, p2p tunnel connected, notify HAVAServer
 			P2P_SESSION_DISCONNECTED = 5,   //!< session is cleared after time-out (60s) or network changes
-			P2P_SESSION_FAILED = 6		    //!< SetP2pInfo reports failure
+			P2P_SESSION_FAILED = 6,		    //!< SetP2pInfo reports failure
+			P2P_SESSION_UPNPFAILED = 7
 		};
 
 		/// <summary>
@@ -64,7 +62,10 @@ namespace HAVAFullSetup
 		{
 			enumUPnPStatus_None = 0,
 			enumUPnPStatus_WaitingForResponse = 1,
-			enumUPnPStatus_ResponseReceived_Success = 2
+			enumUPnPStatus_ResponseReceived_Success = 2,
+			enumUPnPStatus_OK = 3,
+			enumUPnPStatus_ResponseNotReceived = 4,
+			enumUPnPStatus_NOTOK = 5
 		};
 
 		//add time control

@@ -115,7 +115,7 @@ namespace HAVAFullSetup
                 bool bConfigured = false;
                 // bConfigured stays false if IsConfigured does not set it, so the row then shows
                 // m_strNo.
-                IsConfigured(out bConfigured);
+                IsConfigured(ref bConfigured);
                 if (bConfigured)
                 {
                     m_strHAVAStatusConfigured   = m_strYes;
@@ -335,7 +335,7 @@ namespace HAVAFullSetup
                 // -1 means no tuner mapping is known, and every mapping step below is skipped in
                 // that case.
                 int iInputTunerMapping = -1;
-                if (false == m_HAVAConfig.GetTunerMap (out iInputTunerMapping))
+                if (false == m_HAVAConfig.GetTunerMap (ref iInputTunerMapping))
                 {
                     m_strTVTunerMapping = "";
                 }
@@ -525,7 +525,7 @@ namespace HAVAFullSetup
                 int tunerMode = (int)MnsmtdRecdr.MMTVTUNMODE.MMTVMODE_TV;
                 uint tunerCountry = 0;
                 bool bAutoSyncMode = false;
-                if (false == GetTunerMode(ref m_HAVAConfig ,out bAutoSyncMode,out tunerMode, out tunerCountry))
+                if (false == GetTunerMode(ref m_HAVAConfig ,ref bAutoSyncMode,ref tunerMode, ref tunerCountry))
                 {
                     LogErrorTrace("GetTunerMode failed");
                 }
@@ -534,7 +534,7 @@ namespace HAVAFullSetup
                 // unknown language leaves it empty.
                 if (m_bTunnerAvailable)
                 {
-                    GetCountryIndex(tunerMode, out strCountry);
+                    GetCountryIndex(tunerMode, ref strCountry);
                     m_strHAVACountry = strCountry;
                 }
                 else
@@ -561,7 +561,7 @@ namespace HAVAFullSetup
                 if (HAVAConfig.Init2 (m_strDeviceName, m_HAVAUser , m_HAVADefaultPassword))
                 {
                     int iCurVideoStd = 0;
-                    if (HAVAConfig.GetIAMAnalogVideoDecoderTVFormat (out iCurVideoStd))
+                    if (HAVAConfig.GetIAMAnalogVideoDecoderTVFormat (ref iCurVideoStd))
                     {
                         int pdwAvailableTVFormats = 0;
                         pdwAvailableTVFormats = iCurVideoStd;
@@ -594,7 +594,7 @@ namespace HAVAFullSetup
                 if (m_bTunnerAvailable)
                 {
                     int currChannel = 0;
-                    if (true == GetCurrentSelectedChannel(ref m_HAVAConfig, out currChannel))
+                    if (true == GetCurrentSelectedChannel(ref m_HAVAConfig, ref currChannel))
                     {
                         m_strTVTunerChannel = currChannel.ToString();
                     }
@@ -608,7 +608,7 @@ namespace HAVAFullSetup
                 HAVASrvConfigLib.tag_irb_devinfo devInfo = new HAVASrvConfigLib.tag_irb_devinfo();
                 // Reads the IR device attached to the selected input. On success, the device ID is
                 // stored first as a plain number and later rebuilt with its letter prefix.
-                if (m_HAVAConfig.GetDeviceInfo2((int)m_iHAVASelectedInput, out devInfo, out deviceType, out deviceId, true))
+                if (m_HAVAConfig.GetDeviceInfo2((int)m_iHAVASelectedInput, ref devInfo, ref deviceType, ref deviceId, true))
                 {
                     m_stHAVADeviceCode = deviceId.ToString();
                     string strDeviceType = "";
@@ -849,7 +849,7 @@ namespace HAVAFullSetup
                 LogTrace("Connecting to HAVA access point",m_ConfigureHAVADevice.HAVAName);
                 // A first renew with false runs before the SSID is set; if it fails, nothing else
                 // is attempted.
-                if (false == RenewIPAddress(false, out bRenewIP))
+                if (false == RenewIPAddress(false, ref bRenewIP))
                 {
                     return false;
                 };
@@ -878,7 +878,7 @@ namespace HAVAFullSetup
                         // The second renew, with true, runs only after the PC is confirmed on the
                         // box's network, and the connection is then checked before any TCP
                         // attempt.
-                        if (false == RenewIPAddress(true,out bRenewIP))
+                        if (false == RenewIPAddress(true,ref bRenewIP))
                         {
                             return false;
                         };

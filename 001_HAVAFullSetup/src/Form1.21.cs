@@ -46,7 +46,7 @@ namespace HAVAFullSetup
                     // filterInterfaceChanged and reset are read near the end of the method to
                     // decide whether SetVideoStandard runs and with which reset flag; the initial
                     // values only matter if the call leaves them as they are.
-                    IsVideoStandardDifferent(true, out filterInterfaceChanged, out reset);
+                    IsVideoStandardDifferent(true, ref filterInterfaceChanged, ref reset);
 
                     // The IR type is read before the IR command files are loaded, and both happen
                     // before the graph is built, so FillIRLearningTab later works on data that is
@@ -155,7 +155,7 @@ namespace HAVAFullSetup
                     // The currently selected source input index is read into projectedDeviceId,
                     // and the tuner map value is read separately from the service configuration.
                     m_Recorder.GetDeviceInput(MnsmtdRecdr.MMDeviceInputType.WDM_DEVICE_INPUT_TYPE_SOURCE, out projectedDeviceId);
-                    m_HAVASrvConfig.GetTunerMap(out iAVModuleRequestedIPMap);
+                    m_HAVASrvConfig.GetTunerMap(ref iAVModuleRequestedIPMap);
 
                     // Only when the device reports no usable input index (0xff or more) and a map
                     // value exists is the index derived from the map. For example map 2 gives
@@ -236,7 +236,7 @@ namespace HAVAFullSetup
                                 // An input named the composite base name plus "1" is shown under
                                 // the base name, so both variants end up with the same localized
                                 // label.
-                                if (this.m_strCompositeInput + "1" == pInfo.m_szInputName)
+                                if (m_strCompositeInput + "1" == pInfo.m_szInputName)
                                 {
                                     this.radioButtonComposite.AccessibleDescription = Convert.ToString(i);
                                     this.radioButtonComposite.Text = GetLocalizedDeviceInput(m_strCompositeInput);
@@ -244,7 +244,7 @@ namespace HAVAFullSetup
 
                                 }
 
-                                if (this.m_strCompositeInput == pInfo.m_szInputName)
+                                if (m_strCompositeInput == pInfo.m_szInputName)
                                 {
                                     this.radioButtonComposite.AccessibleDescription = Convert.ToString(i);
                                     this.radioButtonComposite.Text = GetLocalizedDeviceInput(m_strCompositeInput);
@@ -351,7 +351,7 @@ namespace HAVAFullSetup
                                 this.radioButtonInternalTuner.Text = GetLocalizedDeviceInput(pInfo.m_szInputName);
                                 // GetTunerMap is called again here, so iAVModuleRequestedIPMap
                                 // reflects this second call for the rest of the method.
-                                if(m_HAVASrvConfig.GetTunerMap(out iAVModuleRequestedIPMap) && 
+                                if(m_HAVASrvConfig.GetTunerMap(ref iAVModuleRequestedIPMap) && 
                                    -1 != iAVModuleRequestedIPMap )
                                 {
                                     
@@ -831,7 +831,7 @@ namespace HAVAFullSetup
 
                     // Only when the status call succeeds and reports recording is the recorder put
                     // into the record state; any other status, or a failed call, leaves it idle.
-                    if (m_HAVASrvConfig.GetHavaRecordingStatus(0, out status))
+                    if (m_HAVASrvConfig.GetHavaRecordingStatus(0, ref status))
                     {
                         //if recording is happening in any external application
                         if (status.status != (uint)HAVASrvConfigLib.enmHAVA_RECORD_INFO.enmHAVA_IS_RECORDING)

@@ -25,7 +25,6 @@ using MnsmtdRecdr;
 using System.ComponentModel.Design;
 using System.Drawing.Drawing2D;
 
-using MNSsetupWizard;
 using System.Xml.Serialization;
 
 
@@ -127,7 +126,7 @@ namespace HAVAFullSetup
                 bool bNTSC = true;
                 bool bDifferentResult = false;
 
-                ConfigHAVASrv HAVASrvConfig = m_HAVASrvConfig;
+                ConfigHAVASrvClass HAVASrvConfig = m_HAVASrvConfig;
 
                 int iFormat = 0;
                 if (!HAVASrvConfig.GetIAMAnalogVideoDecoderTVFormat(ref iFormat))

@@ -18,20 +18,17 @@ using System.Net;
 using System.Threading;
 using System.Web.Services;
 using System.Web.Services.Protocols;
-using HAVAClient;
 using System.Management;
 using HAVASrvConfigLib;
 using Microsoft.Win32;
 using System.Net.Sockets;
 using System.Net.NetworkInformation;
-using MelnoroSetupLib;
 using HAVAFullSetup.Utils;
 using HAVAFullSetup.DeviceInfo;
 using System.Diagnostics.Eventing.Reader;
 using System.Management.Instrumentation;
 using System.Text;
 using System.ServiceProcess;
-using SpeechLib;
 using System.Security.Principal;
 
 namespace HAVAFullSetup {
@@ -45,7 +42,8 @@ namespace HAVAFullSetup {
 		private enum SetupCheckVersion {
 			enmReady = 0,
 			enmCheckVersion,
-			enmCheckVersionUpdateFirmWare
+			enmCheckVersionUpdateFirmWare,
+			enmCheckVersionSetup
 		};
 		/// <summary>
 		/// One value per wizard page; each page method below stores its own value in
@@ -64,7 +62,101 @@ namespace HAVAFullSetup {
 			enmHAVASSIDAcessPointConnectionFailed,
 			enmConnectManuallyToHAVASSID,
 			enmConnectToSameNewtork2,
-			enmHAVAConfigurationFailed
+			enmHAVAConfigurationFailed,
+			enmUnInitialize,
+			enmIRSettingsError,
+			enmIRSettingsSuccess,
+			enmModelSectionError,
+			enmModelSectionSuccess,
+			enmLastSuccess,
+			enmLastError,
+			enmDontDetect,
+			enmDontDetect1,
+			enmDontDetect2,
+			enmSelectTuner,
+			enmIRConfig,
+			enmVideoConnection,
+			enmDeviceDetails,
+			enmVideoDisplayVideo,
+			enmConfigureAnotherInput,
+			enmBuildAdvancedTabVideoGraph,
+			ConnectionLostToHAVA,
+			enmAVSettings,
+			enmAdapterType,
+			enmAdminChangePassword,
+			enmAdvancedDeviceTab,
+			enmAdvancedFirmwareUpdateTab,
+			enmAdvancedInfoTab,
+			enmAdvancedSetup,
+			enmAdvancedVideoTab,
+			enmBuildGraphFailed,
+			enmCheckHAVA,
+			enmCheckIPConflict,
+			enmCheckUDPPort,
+			enmCheckVersion,
+			enmCheckWiFiSettings,
+			enmCheckingForSoftwareUpdates,
+			enmCheckingHAVA,
+			enmConfigRemoteViewing,
+			enmConfigureForWireless,
+			enmConnectManually,
+			enmConnectManuallyToHAVA,
+			enmConnectedToHAVA,
+			enmConnectingToHAVADevice,
+			enmCustomIRCode,
+			enmDetectCheckPower,
+			enmDevicePoweredOn,
+			enmDevicePoweredOnEthernet,
+			enmDriversNotFound,
+			enmEnableDHCPWIFI,
+			enmEnterWiFiNetworkSettings,
+			enmEnterWiFiSettings,
+			enmErrorgettingGatewayHAVAServer,
+			enmEthernetConnectAndRetry1,
+			enmEthernetConnectAndRetry2,
+			enmFirmwareUpdate,
+			enmGatherAdvancedSetupTabDetails,
+			enmGatherInfoTabDetails,
+			enmHAVAAsClient,
+			enmHAVANoFound,
+			enmHAVAReset,
+			enmHavaConnectedEther,
+			enmHowIsHavaConnected,
+			enmInstallVersion,
+			enmInstallWlanApi,
+			enmIsConnectedToRouter,
+			enmIsItFirstTime,
+			enmIsWirelessAdapterTurnedOn,
+			enmMapMCE,
+			enmNetworkLocalIMage,
+			enmNetworkLogin,
+			enmNewVersionAvailable,
+			enmNoInternet,
+			enmNoInternetConnection,
+			enmNoWiFi,
+			enmNotFoundAdapter,
+			enmRegisterationFailed,
+			enmRemoteControlSettings,
+			enmRemoteViewingConfiguredSuccessfully,
+			enmRemoteViewingSkipped,
+			enmRemoteViewingSuccessfully,
+			enmRemoteviewingSetup,
+			enmSelectAnotherHAVA,
+			enmSelectHAVA,
+			enmSendingAPSettingsFailed,
+			enmSoftwareUptodate,
+			enmTCPConnectionFailed,
+			enmTCPConnectionFailedCheckPassword,
+			enmTestDevice,
+			enmTestWIFiNetwork,
+			enmUPnPProblem,
+			enmUseAsAP,
+			enmVideoScanChannels,
+			enmVideo_CheckPassword,
+			enmWarning4,
+			enmWarning6,
+			enmWelcomeStep,
+			enmWirelessNetworkExists
 		};
 
 		/// <summary>

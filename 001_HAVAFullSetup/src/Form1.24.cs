@@ -16,15 +16,13 @@ using System.Diagnostics;
 using System.Timers;
 using System.Threading;
 using System.Net;
-using XCtrls;
-using MnsnCntrls;
 using System.Management;
 using System.Text;
 using System.Xml.XPath;
 using Microsoft.Win32;
 using HAVAConfigLib;
-using HAVAFullSetup.MnsnMessage;
-using HAVAFullSetup.MnsnErrorLog;
+using HAVAFullSetup.MelnoroMessage;
+using HAVAFullSetup.MelnoroErrorLog;
 using HAVAFullSetup.Utils;
 
 namespace HAVAFullSetup

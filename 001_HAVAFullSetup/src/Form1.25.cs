@@ -19,9 +19,7 @@ using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using Melnoro.IPAddressControlLib;
 using HAVAFullSetup.MelnoroMessage;
-using CoCreate.DrvInstallLib2;
 
 
 namespace HAVAFullSetup

@@ -18,7 +18,6 @@ using System.Resources;
 using System.Security.Cryptography;
 using System.Management;
 using Microsoft.Win32;
-using MnsnFlatTabControl;
 using RemViewCnfgLib;
 using MnsmtdRecdr;
 using HAVAConfigLib;
@@ -617,7 +616,7 @@ namespace HAVAFullSetup
                     // IsVideoStandardDifferent unchanged.
                     bool bForceChange = true;
                     bool bChange = false;
-                    IsVideoStandardDifferent(false, out bChange, out bForceChange);
+                    IsVideoStandardDifferent(false, ref bChange, ref bForceChange);
 
                     // A changed standard makes VideoTab rebuild the video page; otherwise the
                     // window hidden at the start is shown again.
@@ -692,7 +691,7 @@ namespace HAVAFullSetup
 
                     bool bForceChange = true;
                     bool bChange = false;
-                    IsVideoStandardDifferent(false, out bChange, out bForceChange);
+                    IsVideoStandardDifferent(false, ref bChange, ref bForceChange);
 
                     if (bChange == true)
                     {
@@ -763,7 +762,7 @@ namespace HAVAFullSetup
 
                     bool bForceChange = true;
                     bool bChange = false;
-                    IsVideoStandardDifferent(false, out bChange, out bForceChange);
+                    IsVideoStandardDifferent(false, ref bChange, ref bForceChange);
 
                     if (bChange == true)
                     {
@@ -816,7 +815,7 @@ namespace HAVAFullSetup
 
                     bool bForceChange = true;
                     bool bChange = false;
-                    IsVideoStandardDifferent(false, out bChange, out bForceChange);
+                    IsVideoStandardDifferent(false, ref bChange, ref bForceChange);
 
                     if (bChange == true)
                     {

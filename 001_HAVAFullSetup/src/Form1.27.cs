@@ -22,7 +22,7 @@ using System.Net.NetworkInformation;
 
 using HAVAConfigLib;
 using HAVASrvConfigLib;
-using MelroraRecdr;
+using MnsmtdRecdr;
 using HAVAFullSetup;
 
 
@@ -489,7 +489,7 @@ namespace HAVAFullSetup
             {
                 if (m_Recorder != null)
                 {
-                    MelroraRecdr.RECMMWindowRect pos;
+                    MnsmtdRecdr.RECMMWindowRect pos;
                     if (bShow == false)
                     {
                         pos.m_lLeft = 0;

@@ -13,9 +13,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Havaw;
 using MelnoroCntrls;
-using RemViewConfiglib;
 using System.IO;
 
 namespace HAVAFullSetup

@@ -14,13 +14,12 @@ using System.Threading;
 using System.Net.Sockets;
 using System.Management;
 
-using MelnoroFlatTabControl;
 using MelnoroCntrls;
 using MelnoroIPAddressControlLib;
 
 using HAVASrvConfigLib;
 using HAVAConfigLib;
-using MelroraRecdr;
+using MnsmtdRecdr;
 using RemViewCnfgLib;
 using System.ServiceProcess;
 using System.Resources;

@@ -18,9 +18,9 @@ using System.Text; //for StringBuilder and Encoding
 using System.ServiceProcess;
 using System.Drawing;
 using Microsoft.Win32; //for Registry
-using HAVAFullSetup.Utils.StringUtils;
+using static HAVAFullSetup.Utils.StringUtils;
 using HWND = System.Int32;
-using HAVAFullSetup.MnsnMessage;
+using MnsnMessageBox = HAVAFullSetup.MelnoroMessage.MelnoroMessageBox;
 
 
 

@@ -12,8 +12,7 @@ using System.Web.Services.Protocols;
 
 namespace HAVAFullSetup
 {
-    using HAVAFullSetup.MnsnMessage;
-    using HAVAFullSetup.Resource;
+    using MnsnMessageBox = HAVAFullSetup.MelnoroMessage.MelnoroMessageBox;
     using HAVAFullSetup.UserInput;
     using HAVAFullSetup.Utils;
     using HAVASrvConfigLib;
@@ -28,7 +27,6 @@ namespace HAVAFullSetup
     using System.Threading;
     using System.Windows.Forms;
     using System.Xml.XPath;
-    using WSDHAVACredentials;
     using Microsoft.Win32;
 
     public partial class Form1 : Form, IMessageFilter

@@ -22,14 +22,10 @@ using HAVAFullSetup.MelnoroMessage;
 using HAVASrvConfigLib;
 using HAVAConfigLib;
 
-using MelnoroControlLibrary.MelnoroFlatTabCtrl;
-using MelnoroControlLibrary.MelnoroIPAddressCntrl;
-using RemViewCnfgLib .NetRemote;
 using DrvInstallCtrl;
 
 using System.Xml.Serialization;
 
-using HavaMediaResetCls;
 
 namespace HAVAFullSetup
 {

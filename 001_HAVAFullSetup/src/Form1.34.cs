@@ -18,7 +18,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.ServiceProcess;
 using HAVAConfigLib;
-using IPAddresess;
 using HAVASrvConfigLib;
 using RemViewCnfgLib;
 using HAVAFullSetup.MelnoroMessage;
@@ -1089,6 +1088,55 @@ namespace HAVAFullSetup
 				LogError(oException);
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Body of the scan thread (ThreadProcs.TuneChannels). The scan runs on a second config
+		/// object, whose progress HavaScanConfig_ChannelScanned passes to the form's handler, where a
+		/// cleared m_ScanStarted stops it. Uploading the frequency table of the box's country and
+		/// signal makes the box scan it; the scanned channels then fill the channel list of the
+		/// page the scan was started from, and its controls are unlocked.
+		/// </summary>
+		public void ScanHAVAChannels()
+		{
+			bool bAdvancedSettingsBuildGraph = m_bAdvancedSettingsBuildGraph;
+			HAVASrvConfigLib.ConfigHAVASrvClass HavaScanConfig = new HAVASrvConfigLib.ConfigHAVASrvClass();
+			try
+			{
+				if(HavaScanConfig.Init2(m_strDeviceName, m_HAVAUser, m_HAVAPassword))
+				{
+					HavaScanConfig.ChannelScanned += new _IConfigHAVASrvEvents_ChannelScannedEventHandler(HavaScanConfig_ChannelScanned);
+
+					bool bAntena = true;
+					Int32 iCountryCode = 1;
+					UInt32 uiTVStandard = 0;
+					if(!GetTunerMode(ref HavaScanConfig, ref bAntena, ref iCountryCode, ref uiTVStandard))
+					{
+						LogErrorTrace("ScanHAVAChannels:GetTunerMode failed");
+					}
+
+					tag_freq_channel_s cStruct = new tag_freq_channel_s();
+					if(HavaScanConfig.SetFrequencyTable2(iCountryCode, System.Convert.ToInt32(!bAntena), 0, 0, ref cStruct) == false)
+					{
+						LogError("SetFrequencyTable2 failed for country : " + iCountryCode.ToString());
+					}
+					HavaScanConfig.ChannelScanned -= new _IConfigHAVASrvEvents_ChannelScannedEventHandler(HavaScanConfig_ChannelScanned);
+					HavaScanConfig.UnInit();
+				}
+				else
+				{
+					LogError("ScanHAVAChannels:Init2 failed");
+				}
+
+				System.Windows.Forms.ComboBox cbChannels = bAdvancedSettingsBuildGraph ? comboBoxAdvChannelList : comboBoxChannelList;
+				GetScannedChannels(ref cbChannels);
+			}
+			catch(Exception oException)
+			{
+				LogTrace(oException.Message);
+				LogError(oException);
+			}
+			EnableTunerControls(bAdvancedSettingsBuildGraph);
 		}
 
 		#endregion

@@ -21,18 +21,9 @@ using System.Threading;
 using System.Text;
 using System.ServiceProcess;
 using Microsoft.Win32;
-using Microsoft.Samples.HardwareInfo.DeviceInfo;
-using Microsoft.Samples.HardwareInfo.CompatibleIdList;
-using PCWDrivers;
-using IRPCW;
 
 using HAVAFullSetup.MelnoroMessage;
-using HAVAFullSetup.Connector;
-using HAVAFullSetup.Configurator;
-using HAVAFullSetup.UpdateFW;
-using HAVAFullSetup.KeyCodes;
 using HAVAFullSetup.DeviceInfo;
-using HAVAFullSetup.CompatibleIDs;
 
 namespace HAVAFullSetup
 {
@@ -161,7 +152,7 @@ namespace HAVAFullSetup
 				if(true == bFillCombo)
 				{
 					//Fill the ComboBox for the first time
-					MelroraRecdr.MMVideoStandardInfo MMVideoStd;
+					MnsmtdRecdr.MMVideoStandardInfo MMVideoStd;
 					uint StdCount, LoopI;				
 					//Clear the old items
 					ComboFill.Items.Clear();
@@ -174,11 +165,11 @@ namespace HAVAFullSetup
 					StdCount = 0;
 					// StdCount is reset first because it is passed by ref; if the recorder leaves
 					// it untouched, the loop runs zero times and the combo stays empty.
-					m_Recorder.VideoStandardCount(ref StdCount);
+					m_Recorder.VideoStandardCount(out StdCount);
 					for(LoopI = 0; LoopI < StdCount; LoopI++)
 					{
-						MMVideoStd = new MelroraRecdr.MMVideoStandardInfo();
-						m_Recorder.VideoStandardGetInfo(LoopI, ref MMVideoStd);
+						MMVideoStd = new MnsmtdRecdr.MMVideoStandardInfo();
+						m_Recorder.VideoStandardGetInfo(LoopI, out MMVideoStd);
 						m_arrWDMStandardCodes.Add(MMVideoStd.m_lVideoStd);
 						ComboFill.Items.Add(MMVideoStd.m_szVideoStdName);
 					}

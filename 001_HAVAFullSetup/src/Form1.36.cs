@@ -22,7 +22,6 @@ namespace HAVAFullSetup
 	using HAVASrvConfigLib;
 
 	using HAVAFullSetup.MelnoroMessage;
-	using HAVAFullSetup.MelnoroXMLDoc;
 
 	#endregion
 
@@ -66,12 +65,6 @@ namespace HAVAFullSetup
 		private bool m_bCloseDialog = false;					// indicates that the app want to close the dialog. Should exit the dialog loop
 		private String m_strCustomIRType;						// custom ir type text displayed on the combo box (Custom IR/Custom IR (not learned))
 		private String m_strHAVADeviceBrand;					// device brand
-		/// <summary>
-		/// Category names, parallel to m_sAdvancedDeviceTypeDetails. Both arrays are indexed by the
-		/// category combo's selected index, and the video device list reads them two slots lower.
-		/// </summary>
-		private String[]	m_sAdvancedDeviceLTRTypeDetails;	// device types in LTR as strings
-		private int[]		m_sAdvancedDeviceTypeDetails;		// device types in numbers
 		/// <summary>
 		/// Searched by GetDeviceType, which returns the number at the same index in
 		/// m_sFullDeviceTypeDetails.
@@ -140,7 +133,6 @@ namespace HAVAFullSetup
 		#endregion
 
 		// Added for multiple device support
-		private String					m_strSelectedDeviceType;	// Selected device type
 		/// <summary>
 		/// Numeric type matching m_strSelectedDeviceType, taken from the same slot of the advanced
 		/// type arrays.

@@ -24,9 +24,7 @@ namespace HAVAFullSetup
   using System.Security.AccessControl;
   using Microsoft.Win32;
   using System.Runtime.InteropServices;
-  using HAVAFullSetup.ResourceMgr;
   using HAVAFullSetup.MelnoroMessage;
-  using MelnoroFlatTabControl;
 
   /// <summary>
   /// Summary description for Form1.

@@ -593,7 +593,7 @@ public partial class Form1:Form,IMessageFilter
 				// the video standard is unchanged.
 				ShowHideVideoWindow(false);
 				uint inpin = Convert.ToUInt32(radioButtonAVComposite.AccessibleDescription);
-				m_Recorder.SetDeviceInput(MelroraRecdr.MMDeviceInputType.MM_VIDEO_INPUT, inpin);
+				m_Recorder.SetDeviceInput(MnsmtdRecdr.MMDeviceInputType.MM_VIDEO_INPUT, inpin);
 				// Volume errors are caught here, so a failure to set the volume does not skip the
 				// video-standard check.
 				try

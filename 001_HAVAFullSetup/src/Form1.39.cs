@@ -24,11 +24,8 @@ using HAVAConfigLib;
 using HAVASrvConfigLib;
 using DrvInstallCtrl;
 using RemViewCnfgLib;
-using MnsnCntrls;
-using MnsnIPAddressControlLib;
 using System.Runtime.InteropServices.ComTypes;
-using HAVAFullSetup.MnsnMessage;
-using Utilities;
+using MnsnMessageBox = HAVAFullSetup.MelnoroMessage.MelnoroMessageBox;
 
 namespace HAVAFullSetup
 {
@@ -539,7 +536,7 @@ namespace HAVAFullSetup
 
             object pObj = null;
             // FindInterface fills pObj, which InitIRInterface needs.
-            rec.FindInterface(m_strDeviceName, ref pObj);			// this should get filter interface
+            rec.FindInterface(m_strDeviceName, out pObj);			// this should get filter interface
 
             System.Boolean bIsOpen = false;
             // Closes any IR interface already open, so the next init starts from this recorder's

@@ -16,18 +16,8 @@ using System.Management;
 using System.ServiceProcess;
 using System.Web.Services.Protocols;
 using System.Security.Authentication;
-using MnsnCntrls;
-using MnsnIPAddressControlLib;
-using MnsnFlatTabControl;
-using HAVAConfig;
-using HAVASrvConfig = Daltedor.HAVAWiFi.HAVASrvConfig;
-using MnsmtdRecdr = Daltedor.HAVAWiFi.MnsmtdRecdr;
 
-using PS = Daltedor.HAVAWiFi;
 
-using LANUtil = Daltedor.HAVAWiFi.LANUtil;
-using AdapterInfo = Daltedor.HAVAWiFi.LANUtil.AdapterInfo;
-using Daltedor.HAVAWiFi;
 
 namespace HAVAFullSetup
 {
@@ -664,7 +654,7 @@ namespace HAVAFullSetup
 				// stays on this step.
 				if(bret==false)
 				{
-					ShowMessage(ResourceReader.GetString("str_103"),ResourceReader.GetString("str_inperr"),MnsnMessage.MnsnMessageBox.enmButtons.enmOK);
+					ShowMessage(ResourceReader.GetString("str_103"),ResourceReader.GetString("str_inperr"),MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
 					Network_Login();
 					textBoxVideoPassword.Text			=	"";
 					textBoxVideoPassword.Focus();

@@ -21,25 +21,17 @@ using System.Windows.Forms;
 using System.ServiceProcess;
 
 using System.Threading;
-using DirectX.Capture;
-using HAVAFullSetup.CKeyConvert;
 using HAVAFullSetup.Utils;
 
-using MelnoroCntrlLib;
 using MelnoroIPAddressControlLib;
-using MelnoroFlatTabControl;
 using HAVAFullSetup.MelnoroMessage;
 
-using InstallUtil;
-using WIAElements;
 using HAVAConfigLib;
 using HAVASrvConfigLib;
 using RemViewCnfgLib;
 using DrvInstallCtrl;
-using MelroraRecdr;
-using HAVAFullSetup.Nic;
+using MnsmtdRecdr;
 
-using HAVAFullSetup.BayUpgrade;
 
 namespace HAVAFullSetup
 {

@@ -16,24 +16,10 @@ using System.ServiceProcess;
 using System.Diagnostics.Eventing.Reader;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using Microsoft.Win32.TaskScheduler;
 using System.Net.NetworkInformation;
-using HAVA.HAVAGenSerClass;
-using XmlUtilities = Melnoro.General.v2.XmlUtilities;
 
 using HAVAFullSetup.MelnoroMessage;
-using MelnoroRegistryLib;
-using DrvInstallActiveXLib;
-using MelnoroMessageLib;
-using MelnoroItemListLib;
-using HAVAFullSetup.OSE;
 
-using Melnoro.Diagnostics.v2;
-using Melnoro.History.v2;
-using Melnoro.Registry.v2;
-using Melnoro.Controls.v2;
-using Melnoro.NetworkConnectivityLibrary.v2;
-using Melnoro.AlneviaMessageBox.v2;
 using System.Runtime.InteropServices.ComTypes;
 
 namespace HAVAFullSetup
@@ -66,7 +52,6 @@ namespace HAVAFullSetup
         private Button buttonRCApply;
 
         private string m_strSelectedDeviceType;    //This holds the currently selected Device type from the device combo.
-        private uint m_iSelectedDeviceType;        //This holds the currently selected Device type (label section) from the device combo box
         private uint m_iSelectedDeviceId;          //This holds the currently selected Device set (button section) from the device combo box by the user
         /// <summary>
         /// Holds IR_KEY_MODE_MINFRAMES or IR_KEY_MODE_CONTINUOUS. CheckInputsDeviceDetails sets it
@@ -83,15 +68,6 @@ namespace HAVAFullSetup
         /// Copy of radioButtonSelectbyModel.Checked, taken when the device details are checked.
         /// </summary>
         private bool m_bSelectByModel;
-        private ComboBox comboBoxAdvancedVideoButtons;
-        private Button buttonAdvancedVideoTest;
-        private CheckBox checkBoxAdvShowAllCommands;
-        private RadioButton radioButtonAdvSelectbyCode;
-        private RadioButton radioButtonAdvSelectbyModel;
-        private ComboBox comboBoxAdvancedVideoIRCode;
-        private ComboBox comboBoxAdvancedVideoModel;
-        private ComboBox comboBoxAdvancedVideoBrand;
-        private ComboBox comboBoxAdvancedVideoDeviceList;
         private ComboBox comboBoxVideoInputType;
         private TrackBar trackBarAdvancedVideoContrast;
         private TrackBar trackBarAdvancedVideoBrightness;
@@ -136,9 +112,7 @@ namespace HAVAFullSetup
         /// When this equals trackBarAudioBalance.Minimum, ShowVideo ticks the mute checkbox.
         /// </summary>
         private int m_iAudioVolume;
-        private string m_strCustomIRType;
         private string m_strHAVADeviceType;
-        private string m_strHAVADeviceBrand;
         private ComboBox comboBoxPressMultipleDigits;
         private ComboBox comboBoxAdvancedIPChannelPadding;
         private CheckBox checkBoxAdvancedIREnterFollows;
@@ -163,12 +137,6 @@ namespace HAVAFullSetup
         /// </summary>
         private string[] m_sAdvancedDeviceLTRTypeDetails; //This holds all device values as text that is need by the controller
         private int[] m_sAdvancedDeviceTypeDetails;    //This holds all device values as numbers that is need by the controller
-        /// <summary>
-        /// Combo-box texts compared against the device and brand/model combos to detect the "none"
-        /// and "learned" choices.
-        /// </summary>
-        private string m_strCustomIRTypeNone;
-        private string m_strCustomIRTypeLearned;
         private TrackBar trackBarContrast;
         private TrackBar trackBarBrightness;
         private TrackBar trackBarSaturation;
@@ -183,26 +151,6 @@ namespace HAVAFullSetup
         /// before. ShowVideo sets enmVideoDisplayVideo, and ShowVideoPreview compares both against
         /// these values.
         /// </summary>
-        enum SetupLocation
-        {
-            enmUnInitialize,
-            enmIRSettingsError,
-            enmIRSettingsSuccess,
-            enmModelSectionError,
-            enmModelSectionSuccess,
-            enmLastSuccess,
-            enmLastError,
-            enmDontDetect,
-            enmDontDetect1,
-            enmDontDetect2,
-            enmSelectTuner,
-            enmIRConfig,
-            enmVideoConnection,
-            enmDeviceDetails,
-            enmVideoDisplayVideo,
-            enmConfigureAnotherInput,
-            enmBuildAdvancedTabVideoGraph
-        };
 
         private SetupLocation m_Setuplocation;           //Contains the present setup location.
         private SetupLocation m_PrevSetuplocation;       //Contains the previous setup location.
@@ -210,7 +158,7 @@ namespace HAVAFullSetup
         /// When the mute checkbox is already ticked, ShowVideo calls SetVolumeLevel on it with the
         /// balance trackbar's Minimum.
         /// </summary>
-        private MelroraRecdr.CPelsalixRecorderClass m_Recorder;
+        private MnsmtdRecdr.CMonsnRecorderClass m_Recorder;
         private ComboBox comboBoxIRCommands;
         private Button buttonVideoIRTest;
         private CheckBox checkBoxShowAllButtonsIRNormal;
@@ -225,11 +173,7 @@ namespace HAVAFullSetup
         private ComboBox cbVideoInput;
         private TrackBar trackBarLearnCommandDuration;
         private Button buttonLearnCommandDurationHelp;
-        private TrackBar trackBarCommandDuration;
         private Label labelCommandDurationValue;
-        private Button buttonCommandDurationHelp;
-        private Button buttonVideoIRTestNextCode;
-        private Button buttonAdvancedVideoTestNextCode;
         /// <summary>
         /// Compared with the IR code text after its fifth character; a match selects
         /// IR_KEY_MODE_CONTINUOUS.

@@ -22,12 +22,8 @@ using System.Net.NetworkInformation;
 using System.Management;
 using System.ServiceProcess;
 using Microsoft.Win32;
-using HAVAFullSetup.CustomVlc;
 using System.Security.Principal;
-using MnsnMessageBox = HAVAFullSetup.MnsnMessage.MnsnMessageBox;
-using MnsnIPAddressControlWrap = HAVAFullSetup.MnsnIPAddressControl.MnsnIPAddressControlWrap;
-using ListBoxWrap = HAVAFullSetup.ListBoxWrap;
-using FirmwareWizardCMD;
+using MnsnMessageBox = HAVAFullSetup.MelnoroMessage.MelnoroMessageBox;
 
 
 namespace HAVAFullSetup

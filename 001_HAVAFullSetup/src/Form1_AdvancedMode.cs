@@ -11,8 +11,6 @@
  */
 using System;
 using System.Windows.Forms;
-using MnsSatLib;
-using MnsRemotLib;
 using HAVAFullSetup;
 using System.Text;
 
@@ -636,9 +634,9 @@ namespace HAVAFullSetup
                         string bstrDevClass = "";
                         string bstrDevName = "";
 
-                        if(!this.m_HAVASrvConfig.GetLearnedDevice(20u, 0, out bstrDevClass, out bstrDevName, out iSelectedf))
+                        if(!this.m_HAVASrvConfig.GetLearnedDevice(20u, 0, ref bstrDevClass, ref bstrDevName, ref iSelectedf))
                         {
-                            this.m_HAVASrvConfig.GetLastIRError(out m_lastIRError);
+                            this.m_HAVASrvConfig.GetLastIRError(ref m_lastIRError);
                             // The last IR error is logged in hexadecimal; the check below still
                             // runs on whatever iSelectedf holds.
                             LogErrorTrace("GetLearnedDevice() failed!", "Last IR Error = " + Convert.ToString(m_lastIRError, 16));

@@ -116,7 +116,20 @@ namespace HAVASrvConfigLib
         enmNIC_STATUS_DOWN = 0,
         enmNIC_STATUS_LINKED = 6,
         enmNIC_STATUS_UNPLUGED = 2,
-        enmNIC_STATUS_WAIT_IP = 4
+        enmNIC_STATUS_WAIT_IP = 4,
+        /// <summary>
+        /// The wireless states (Absent is -1, the others odd) and the wired NIC and IP states (8 to
+        /// 11) have numbers of their own, apart from the four values above.
+        /// </summary>
+        enmNicStatus_Absent = -1,
+        enmNicStatus_NoHavaSoftAP = 1,
+        enmNicStatus_Disconnected = 3,
+        enmNicStatus_Associating = 5,
+        enmNicStatus_Connected = 7,
+        eNICState_DeInited = 8,
+        eNICState_Down = 9,
+        eIPState_Configuring = 10,
+        eIPState_Configured = 11
     }
 
     /// <summary>
@@ -250,13 +263,20 @@ namespace HAVASrvConfigLib
 
     public enum enmHAVA_DRIVER_PARAM
     {
-        enmHV_DRV_PARM_SESSION_LOCAL_STREAMING_MODE
+        enmHV_DRV_PARM_SESSION_LOCAL_STREAMING_MODE,
+        enmHAVA_PARAM_ENABLE_TIME_SHIFT_BUFFER = 1
     }
 
+    /// <summary>
+    /// eEthernetPort and enmNIC_DMNMFI name the wired port under numbers of their own, next to
+    /// enmNIC_IDX_ETH.
+    /// </summary>
     public enum enmNIC_IDX
     {
         enmNIC_IDX_ETH = 1,
-        enmNIC_IDX_WIFI = 2
+        enmNIC_IDX_WIFI = 2,
+        eEthernetPort = 3,
+        enmNIC_DMNMFI = 4
     }
 
     /// <summary>
@@ -341,7 +361,9 @@ namespace HAVASrvConfigLib
     {
         enmUSB_DEVICE_STORAGE = 2,
         enmUSB_DEVICE_UNKNOWN = 0,
-        enmUSB_DEVICE_WIFI = 1
+        enmUSB_DEVICE_WIFI = 1,
+        USB_DEVICE_TYPE_CAMERA = 3,
+        USB_DEVICE_TYPE_MASS_STORAGE_DEVICE = 4
     }
 
     /// <summary>
@@ -614,5 +636,71 @@ namespace HAVASrvConfigLib
         [MarshalAs(UnmanagedType.ByValArray, SizeConst=0x40)]
         public sbyte[] product;
         public int inst_id;
+    }
+
+    /// <summary>
+    /// One network interface's settings. mode is at 0 and ip_fl at 4, the MAC fills bytes 8–13,
+    /// two bytes of padding follow, and standard and freq sit at 16 and 20, for 24 bytes.
+    /// </summary>
+    [StructLayout(LayoutKind.Sequential, Pack=4)]
+    public struct HAVA_Config
+    {
+        /// <summary>
+        /// 2 is managed (client of a network), 3 is access point.
+        /// </summary>
+        public int mode;
+        /// <summary>
+        /// 1 when the address comes from DHCP.
+        /// </summary>
+        public int ip_fl;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst=6)]
+        public byte[] mac_addr;
+        /// <summary>
+        /// 0 or -1 automatic, 1 802.11a, 2 802.11b, 3 802.11g.
+        /// </summary>
+        public int standard;
+        /// <summary>
+        /// The channel in use, or -1 when there is none.
+        /// </summary>
+        public int freq;
+    }
+
+    /// <summary>
+    /// Device sets of the IR blaster. IR_DEVICES_CUSTOM is the set of the learned (user-defined)
+    /// device; the others are device types a learned device can report.
+    /// </summary>
+    public enum IR_DEVICES
+    {
+        IR_DEVICES_CUSTOM = 20,
+        IR_DEVICES_INFRARED_DETECTOR = 21,
+        IR_DEVICES_DIRECTV = 22,
+        IR_DEVICES_DIRECTV_DIRECTECX = 23,
+        IR_DEVICES_ECHOSTAR_UHF = 24
+    }
+
+    /// <summary>
+    /// Time-server synchronisation state. 0 means never synchronised and 1 synchronised; the two
+    /// named values are the ones callers test for.
+    /// </summary>
+    public enum enmSyncStatus
+    {
+        enmSyncStatus_InProgress = 2,
+        enmSyncStatus_Failed = 3
+    }
+
+    /// <summary>
+    /// tag_recording_status_t.status of a recording in progress; 0 is idle.
+    /// </summary>
+    public enum enmHAVA_RECORD_INFO
+    {
+        enmHAVA_IS_RECORDING = 1
+    }
+
+    /// <summary>
+    /// The group passed to the recording-status query; 0 is the current recording.
+    /// </summary>
+    public enum enmRecordGroup_t
+    {
+        enmRecordGroup_MicroSDCard = 1
     }
 }

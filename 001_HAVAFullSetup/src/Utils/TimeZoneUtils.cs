@@ -3,7 +3,8 @@
  * packed numeric ID. BuildClientTimeZones reads each subkey of the Time Zones key and copies its
  * binary TZI value into a TZI struct. It wraps that struct with the zone's name strings in a
  * TIME_ZONE_INFO, calls MakeTzId, and finally sorts the list with ZonesSort. The list and its
- * built flag are static, so the registry is read once per process.
+ * built flag are static, so the registry is read once per process. UTC2Local converts a UTC time
+ * to a listed zone's local time from the zone's TZI rules.
  */
 using System;
 using System.Collections;
@@ -244,6 +245,57 @@ namespace HAVAFullSetup.Utils
 		{
 			DateTime Origin = new DateTime(1970, 1, 1);
 			return Origin.AddSeconds(Convert.ToDouble(linux));
+		}
+
+		/// <summary>
+		/// Turns a UTC time into the zone's local time from its TZI rules, in managed code:
+		/// local = UTC - Bias - StandardBias, or - DaylightBias while daylight time is in force.
+		/// A zone whose StandardDate month is 0 has no daylight time.
+		/// </summary>
+		public static bool UTC2Local(TIME_ZONE_INFO TZ, DateTime DT, ref DateTime DTLocal)
+		{
+			TZI tzi = TZ.tzi;
+			DateTime DTStandard = DT.AddMinutes(-(tzi.Bias + tzi.StandardBias));
+			if (tzi.StandardDate.wMonth == 0 || tzi.DaylightDate.wMonth == 0)
+			{
+				DTLocal = DTStandard;
+				return true;
+			}
+			// The daylight start is given in local standard time and the standard start in local
+			// daylight time; both are brought back to UTC for the comparison. A zone in the
+			// southern half of the world has its daylight period across the new year.
+			int iYear = DTStandard.Year;
+			DateTime DTDaylightStartUtc = TransitionDate(tzi.DaylightDate, iYear).AddMinutes(tzi.Bias + tzi.StandardBias);
+			DateTime DTDaylightEndUtc = TransitionDate(tzi.StandardDate, iYear).AddMinutes(tzi.Bias + tzi.DaylightBias);
+			bool bDaylight;
+			if (DTDaylightStartUtc < DTDaylightEndUtc)
+				bDaylight = (DT >= DTDaylightStartUtc && DT < DTDaylightEndUtc);
+			else
+				bDaylight = (DT >= DTDaylightStartUtc || DT < DTDaylightEndUtc);
+			DTLocal = bDaylight ? DT.AddMinutes(-(tzi.Bias + tzi.DaylightBias)) : DTStandard;
+			return true;
+		}
+
+		/// <summary>
+		/// The local time of a TZI transition in the given year. With wYear 0 the date is the
+		/// wDay-th wDayOfWeek of wMonth, 5 meaning the last one; otherwise it is that exact date.
+		/// </summary>
+		private static DateTime TransitionDate(SYSTEMTIME st, int iYear)
+		{
+			DateTime DTDay;
+			if (st.wYear != 0)
+			{
+				DTDay = new DateTime(st.wYear, st.wMonth, st.wDay);
+			}
+			else
+			{
+				DTDay = new DateTime(iYear, st.wMonth, 1);
+				DTDay = DTDay.AddDays(((int)st.wDayOfWeek - (int)DTDay.DayOfWeek + 7) % 7);
+				DTDay = DTDay.AddDays(7 * (st.wDay - 1));
+				while (DTDay.Month != st.wMonth)
+					DTDay = DTDay.AddDays(-7);
+			}
+			return DTDay.AddHours(st.wHour).AddMinutes(st.wMinute).AddSeconds(st.wSecond);
 		}
 	}
 }
