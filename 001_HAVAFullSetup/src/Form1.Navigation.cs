@@ -27,6 +27,8 @@ namespace HAVAFullSetup
 			// found first. The strings and the warning box then follow the user's language.
 			FillHavaWizardRegRootKeys();
 			ResourceReader.SetUserSelectedLang(sGetUserSelectedLangFromRegistry());
+			// Main finds a running wizard by this title.
+			this.Text = ResourceReader.GetString("wizard_name");
 
 			// Help opened with F1 or a help link belongs to the wizard's window.
 			helpForm = this;
@@ -122,6 +124,7 @@ namespace HAVAFullSetup
 		/// </summary>
 		private void buttonNext_Click(object sender, System.EventArgs e)
 		{
+			SetupLocation enmCameFrom = m_PrevSetuplocation;
 			try
 			{
 				m_PrevSetuplocation = m_Setuplocation;
@@ -365,6 +368,11 @@ namespace HAVAFullSetup
 						}
 						RemoteViewingConfigured();
 						break;
+				}
+				// A page whose check failed is still on show, and still came from where it came from.
+				if (m_Setuplocation == m_PrevSetuplocation)
+				{
+					m_PrevSetuplocation = enmCameFrom;
 				}
 			}
 			catch (Exception exception)
