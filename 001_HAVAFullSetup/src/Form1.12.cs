@@ -217,6 +217,7 @@ namespace HAVAFullSetup
                 this.buttonExit.Enabled = true;
                 this.buttonRetry.Enabled = true;
                 this.buttonBack.Enabled = true;
+                this.buttonSkip.Enabled = true;
 
                 // Retry gets the focus, so pressing Enter on this page retries the registration.
                 this.buttonRetry.Focus();

@@ -1530,8 +1530,6 @@ namespace HAVAFullSetup
 			// 
 			// panelFriendlyName
 			// 
-			this.panelFriendlyName.Controls.Add(this.textBoxFriendlyName);
-			this.panelFriendlyName.Controls.Add(this.labelCaptionFriendlyName);
 			this.panelFriendlyName.Location = new System.Drawing.Point(150, 124);
 			this.panelFriendlyName.Name = "panelFriendlyName";
 			this.panelFriendlyName.Size = new System.Drawing.Size(600, 300);
@@ -1540,23 +1538,25 @@ namespace HAVAFullSetup
 			// 
 			// labelCaptionFriendlyName
 			// 
-			this.labelCaptionFriendlyName.Location = new System.Drawing.Point(10, 20);
+			this.labelCaptionFriendlyName.Location = new System.Drawing.Point(10, 120);
 			this.labelCaptionFriendlyName.Name = "labelCaptionFriendlyName";
-			this.labelCaptionFriendlyName.Size = new System.Drawing.Size(150, 20);
+			this.labelCaptionFriendlyName.Size = new System.Drawing.Size(170, 20);
 			this.labelCaptionFriendlyName.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			this.labelCaptionFriendlyName.TabIndex = 0;
+			this.labelCaptionFriendlyName.TabIndex = 5;
 			this.labelCaptionFriendlyName.Text = "Friendly name:";
 			// 
 			// textBoxFriendlyName
 			// 
-			this.textBoxFriendlyName.Location = new System.Drawing.Point(170, 20);
+			this.textBoxFriendlyName.Location = new System.Drawing.Point(190, 120);
 			this.textBoxFriendlyName.Name = "textBoxFriendlyName";
-			this.textBoxFriendlyName.Size = new System.Drawing.Size(260, 20);
+			this.textBoxFriendlyName.Size = new System.Drawing.Size(220, 20);
 			this.textBoxFriendlyName.MaxLength = 32;
-			this.textBoxFriendlyName.TabIndex = 1;
+			this.textBoxFriendlyName.TabIndex = 6;
 			// 
 			// panelAdminChangePassword
 			// 
+			this.panelAdminChangePassword.Controls.Add(this.textBoxFriendlyName);
+			this.panelAdminChangePassword.Controls.Add(this.labelCaptionFriendlyName);
 			this.panelAdminChangePassword.Controls.Add(this.checkBoxAdminLuChanged);
 			this.panelAdminChangePassword.Controls.Add(this.textBoxAdminConfirmAdministrativepassword);
 			this.panelAdminChangePassword.Controls.Add(this.labelCaptionAdminConfirmPassword);

@@ -192,9 +192,11 @@ namespace HAVAFullSetup
 						}
 						break;
 
-					// Detect tab. The box-not-found pages lead to the questions about the box.
+					// Detect tab. The box-not-found pages, and the cable page for a box set up
+					// without a cable, lead to the questions about the box.
 					case SetupLocation.enmDevicePoweredOn:
 					case SetupLocation.enmDevicePoweredOnEthernet:
+					case SetupLocation.enmConnectEthernet:
 						IsItFirstTime();
 						break;
 
@@ -630,7 +632,9 @@ namespace HAVAFullSetup
 						MapToMCE();
 						break;
 
+					// Without remote viewing the box is set up for viewing at home only.
 					case SetupLocation.enmRemoteviewingSetup:
+					case SetupLocation.enmRegisterationFailed:
 						RemoteViewingSkipped();
 						break;
 				}
