@@ -1188,6 +1188,7 @@ namespace HAVAFullSetup
 	  // before Application.Exit ends the message loops.
 	  if(g_bSmoothingEnabled)
        FontSmoothing.EnableSmoothing(true);
+      this.Closing -= new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
       Application.Exit();
     }
     #endregion EVENT - Wizard and Finish

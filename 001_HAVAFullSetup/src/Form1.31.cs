@@ -293,6 +293,7 @@ namespace HAVAFullSetup
                     {
                         HAVAFullSetup.Utils.StringUtils.FontSmoothing.EnableSmoothing(true);
                     }
+                    this.Closing -= new System.ComponentModel.CancelEventHandler(this.Form1_Closing);
                     Application.Exit();
                 }
             }

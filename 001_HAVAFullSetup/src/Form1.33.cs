@@ -967,8 +967,8 @@ namespace HAVAFullSetup
         }
 
         /// <summary>
-        /// The close is always cancelled and handed to the Exit button handler, so closing the
-        /// window and pressing Exit take the same path.
+        /// The close is cancelled and handed to the Exit button handler, so closing the window and
+        /// pressing Exit take the same path. Exit and Finish unhook it before Application.Exit.
         /// </summary>
         private void Form1_Closing(object sender, System.ComponentModel.CancelEventArgs e)
         {

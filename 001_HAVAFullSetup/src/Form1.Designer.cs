@@ -786,6 +786,7 @@ namespace HAVAFullSetup
 			this.buttonAdvanced.Name = "buttonAdvanced";
 			this.buttonAdvanced.Size = new System.Drawing.Size(130, 30);
 			this.buttonAdvanced.TabIndex = 32;
+			this.buttonAdvanced.Enabled = false;
 			this.buttonAdvanced.Text = "Advanced";
 			this.buttonAdvanced.UseVisualStyleBackColor = true;
 			this.buttonAdvanced.Click += new System.EventHandler(this.buttonAdvanced_Click);
