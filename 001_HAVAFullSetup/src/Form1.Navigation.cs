@@ -215,6 +215,11 @@ namespace HAVAFullSetup
 						WiredSetupFirstTime();
 						break;
 
+					case SetupLocation.enmConnectEthernet:
+						// Without a cable, the box is set up over Wi-Fi instead.
+						ConfigureHAVAFirstTime();
+						break;
+
 					case SetupLocation.enmHAVASSIDAcessPointConnectionFailed:
 						// The user has joined the box's network by hand.
 						TryConnectToSSID(m_ConfigureHAVADevice.HAVAName);
