@@ -192,11 +192,9 @@ namespace HAVAFullSetup
 						}
 						break;
 
-					// Detect tab. The box-not-found pages, and the cable page for a box set up
-					// without a cable, lead to the questions about the box.
+					// Detect tab. The box-not-found pages lead to the questions about the box.
 					case SetupLocation.enmDevicePoweredOn:
 					case SetupLocation.enmDevicePoweredOnEthernet:
-					case SetupLocation.enmConnectEthernet:
 						IsItFirstTime();
 						break;
 
