@@ -1384,15 +1384,16 @@ namespace HAVASrvConfigLib
 
 		/// <summary>
 		/// Writes a firmware image into the box, raising UpdateProgressFirmWare(done, total) as it
-		/// goes; the box then runs the image's firmware version. iNextVersion, when not -1, must be
-		/// that version.
+		/// goes; the box then runs the image's firmware version. iNextVersion is the version
+		/// ValidateFirmwareFile read from the image, which the image must still hold, or the file
+		/// type the wizard's own firmware pages pass (0, any image), or -1 (not validated).
 		/// </summary>
 		public bool UpdateFirmware(string strImageFile, int iNextVersion)
 		{
 			if (!m_bLoggedIn)
 				return false;
 			FirmwareImage image = SimulatedBox.ParseImage(strImageFile);
-			if (image == null || (iNextVersion != -1 && (uint)iNextVersion != image.Firmware))
+			if (image == null || (iNextVersion > 0 && (uint)iNextVersion != image.Firmware))
 				return false;
 			if (!Query(delegate (BoxState s) { return s.HardwareVersion / 1000000 == image.Hardware / 1000000; }))
 				return false;

@@ -360,14 +360,17 @@ namespace HAVAFullSetup
         }
 
         /// <summary>
-        /// Handles the result of the reachability check. During the install step it only records
-        /// the result in m_bCheckPCConnected and returns before the cursor is reset.
+        /// Handles the result of the reachability check. During the install step, and after it
+        /// while the firmware pages wait for the box, it only records the result in
+        /// m_bCheckPCConnected, which the firmware-update tick reads, and returns before the
+        /// cursor is reset.
         /// </summary>
         public void HAVAConnectedStatus(bool bConnected)
         {
             switch(m_Setuplocation)
             {
                 case Form1.SetupLocation.enmInstallVersion:
+                case Form1.SetupLocation.enmFirmwareUpdate:
                     m_bCheckPCConnected = bConnected;
                     return;
                 default:

@@ -446,6 +446,10 @@ namespace HAVAFullSetup
 									m_strNewFirmwareFilePath = strImageFile;
 									
 								}								
+								// m_strNewFirmwareVersion, the version text that InstallVersion shows
+								// on the update page, is that of the image chosen.
+								if(m_strNewFirmwareFilePath == strImageFile)
+									GetFirmwareVersionString(ref strTempVersion, ref m_strNewFirmwareVersion, ref m_strHAVAKernelVersion);
 							}
 						}
 					}
@@ -454,9 +458,6 @@ namespace HAVAFullSetup
 					{
 						return false;
 					}
-					// m_strNewFirmwareVersion, filled here, is the version text that
-					// InstallVersion shows on the update page.
-					GetFirmwareVersionString(ref strTempVersion, ref m_strNewFirmwareVersion, ref m_strHAVAKernelVersion);
 				}
 				else
 				{

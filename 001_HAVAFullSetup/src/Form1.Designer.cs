@@ -830,6 +830,7 @@ namespace HAVAFullSetup
 			this.buttonAdvancedUpdate.Text = "Update";
 			this.buttonAdvancedUpdate.UseVisualStyleBackColor = true;
 			this.buttonAdvancedUpdate.Visible = false;
+			this.buttonAdvancedUpdate.Click += new System.EventHandler(this.buttonAdvancedUpdate_Click);
 			// 
 			// buttonAdvancedSettings
 			// 

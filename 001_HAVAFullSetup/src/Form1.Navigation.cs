@@ -8,7 +8,8 @@
  * or next step, Back shows the page the user came from, Skip takes the way on that the page's text
  * offers. Next and Skip keep the page they leave in m_PrevSetuplocation, which the later pages read
  * to know where the user came from. The IR test sends one command of the chosen device through the
- * box server, and UpdateFirm writes a firmware image into the box.
+ * box server, and UpdateFirm writes a firmware image into the box. The advanced mode's Update
+ * button opens the advanced firmware tab.
  */
 using System;
 using System.Collections;
@@ -778,6 +779,15 @@ namespace HAVAFullSetup
 				LogError(exception);
 			}
 			return m_bFirmwareUpdateResult;
+		}
+
+		/// <summary>
+		/// The advanced firmware tab is rebuilt only when it is not already the current page.
+		/// </summary>
+		private void buttonAdvancedUpdate_Click(object sender, System.EventArgs e)
+		{
+			if (m_Setuplocation != SetupLocation.enmAdvancedFirmwareUpdateTab)
+				AdvancedFirmwareUpdateTab();
 		}
 	}
 }

@@ -654,8 +654,8 @@ namespace HAVAFullSetup
 		
         /// <summary>
         /// Reads the flags left by IsNewVersionAvailable. A new version opens the new-version page
-        /// only for the setup check. A firmware result with a new version matches no case and shows
-        /// nothing here. The error flag is cleared only on the no-new-version path.
+        /// for the setup check and the install page for the firmware check. The error flag is
+        /// cleared only on the no-new-version path.
         /// </summary>
         private bool CheckNewVersion()
 		{
@@ -667,6 +667,9 @@ namespace HAVAFullSetup
                     {
                         case SetupCheckVersion.enmCheckVersionSetup:
                             NewVersionAvailable();
+                            break;
+                        case SetupCheckVersion.enmCheckVersionUpdateFirmWare:
+                            UpdateHavaFirmware();
                             break;
                     }
                 }
