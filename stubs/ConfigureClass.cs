@@ -259,12 +259,13 @@ namespace HAVAConfigLib
 		}
 
 		/// <summary>
-		/// Makes the box an access point named strSSID over the session (iMode 3).
+		/// Makes the box an access point named strSSID (iMode 3). The library reaches the box on its
+		/// own: the wizard opens no session before this call.
 		/// </summary>
 		public bool ConfigureAPHAVA(int iMode, string strSSID, int iSecurity, int iKeyActive, int iKeyIndex,
 			string strKey, int iKeyLength, int iBand, bool bSetChannel, int iChannel)
 		{
-			if (!IsHAVAConnected() || iMode != 3 || string.IsNullOrEmpty(strSSID) || strSSID.Length > 32)
+			if (iMode != 3 || string.IsNullOrEmpty(strSSID) || strSSID.Length > 32)
 				return false;
 			if (iSecurity != 0 && iSecurity != 1)
 				return false;
@@ -273,7 +274,7 @@ namespace HAVAConfigLib
 				return false;
 			return SimulatedBox.Change(delegate (BoxState s)
 			{
-				if (!s.HasWifi)
+				if (!s.HasWifi || !SimulatedBox.IsReachable(s))
 					return false;
 				string strOldAp = s.Wifi.Mode == 3 ? s.Ap.Ssid : null;
 				s.Wifi.Mode = 3;

@@ -366,11 +366,12 @@ namespace HAVAFullSetup
 		private Size m_aspectRatio;
 
 		private bool m_bApplyWaitTime;
-		private bool m_bAutoDNS;
+		// The box takes its address and name servers by DHCP unless the advanced settings say otherwise.
+		private bool m_bAutoDNS = true;
 		private bool m_bChangesForRecordingEventDone;
 		private bool m_bCheckHAVANetwork;
 		private bool m_bCheckPCConnected;
-		private bool m_bConfigureDHCP;
+		private bool m_bConfigureDHCP = true;
 		private bool m_bConnectingToHAVA;
 		private bool m_bDHCPEnabled;
 		private bool m_bDeviceFound;
