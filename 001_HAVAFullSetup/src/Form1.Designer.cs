@@ -810,6 +810,7 @@ namespace HAVAFullSetup
 			this.buttonAdvancedSetup.Text = "Network";
 			this.buttonAdvancedSetup.UseVisualStyleBackColor = true;
 			this.buttonAdvancedSetup.Visible = false;
+			this.buttonAdvancedSetup.Click += new System.EventHandler(this.buttonAdvancedSetup_Click);
 			// 
 			// buttonAdvancedVideo
 			// 
@@ -820,6 +821,7 @@ namespace HAVAFullSetup
 			this.buttonAdvancedVideo.Text = "Video";
 			this.buttonAdvancedVideo.UseVisualStyleBackColor = true;
 			this.buttonAdvancedVideo.Visible = false;
+			this.buttonAdvancedVideo.Click += new System.EventHandler(this.buttonAdvancedVideo_Click);
 			// 
 			// buttonAdvancedUpdate
 			// 
@@ -830,6 +832,7 @@ namespace HAVAFullSetup
 			this.buttonAdvancedUpdate.Text = "Update";
 			this.buttonAdvancedUpdate.UseVisualStyleBackColor = true;
 			this.buttonAdvancedUpdate.Visible = false;
+			this.buttonAdvancedUpdate.Click += new System.EventHandler(this.buttonAdvancedUpdate_Click);
 			// 
 			// buttonAdvancedSettings
 			// 

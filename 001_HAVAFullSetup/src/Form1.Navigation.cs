@@ -643,6 +643,32 @@ namespace HAVAFullSetup
 		}
 
 		/// <summary>
+		/// The advanced mode's Network, Update and Video buttons open their page as Settings and
+		/// Info do: nothing happens when the page is already showing, and the video preview is torn
+		/// down before a page other than video opens (AdvancedSetup does that itself).
+		/// </summary>
+		private void buttonAdvancedSetup_Click(object sender, System.EventArgs e)
+		{
+			if (m_Setuplocation != SetupLocation.enmAdvancedSetup)
+				AdvancedSetup();
+		}
+
+		private void buttonAdvancedUpdate_Click(object sender, System.EventArgs e)
+		{
+			if (m_Setuplocation != SetupLocation.enmAdvancedFirmwareUpdateTab)
+			{
+				DestroyGraph();
+				AdvancedFirmwareUpdateTab();
+			}
+		}
+
+		private void buttonAdvancedVideo_Click(object sender, System.EventArgs e)
+		{
+			if (m_Setuplocation != SetupLocation.enmAdvancedVideoTab)
+				AdvancedVideoTab();
+		}
+
+		/// <summary>
 		/// Sends the command chosen on the video page's IR tab once, as the advanced tab's test
 		/// does: to a learned device through its learned-device record, to any other device by the
 		/// type and the device set of the chosen IR code.
