@@ -1032,9 +1032,32 @@ namespace HAVAFullSetup
 			return true;
 		}
 
+		/// <summary>
+		/// Fills the date and time page: the box's time servers, the time-zone list and the time
+		/// and last-sync labels. The zone combo holds the names of g_tziClientTimeZones in the
+		/// list's own order, since the label update and comboTimeZones_SelectedIndexChanged take a
+		/// combo index as an index into that list. The zones come from the host's registry; where
+		/// it has no Time Zones key the list stays empty and the times are shown in UTC.
+		/// </summary>
 		private bool GetDateTimeTabInformation()
 		{
-			return false;
+			try
+			{
+				DateTimeTab_UpdateNtpServersCombo();
+				this.comboTimeZones.Items.Clear();
+				TimeZoneUtils.BuildClientTimeZones();
+				foreach (TimeZoneUtils.TIME_ZONE_INFO TZ in TimeZoneUtils.g_tziClientTimeZones)
+				{
+					this.comboTimeZones.Items.Add(TZ.Display);
+				}
+				DateTimeTab_UpdateTimeLabels();
+			}
+			catch (System.Exception theException)
+			{
+				LogTrace( theException.Message );
+				LogError( theException );
+			}
+			return true;
 		}
 	}
 }

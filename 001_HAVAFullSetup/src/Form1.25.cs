@@ -545,17 +545,18 @@ namespace HAVAFullSetup
      
         /// <summary>
         /// Switches the form to access point mode. Only G and A are offered, channel selection is
-        /// enabled, and security is reset to none with the key fields disabled.
+        /// enabled first, so that selecting G fills the channel list, and security is reset to
+        /// none with the key fields disabled.
         /// </summary>
         private void radioButtonAdvancedHAVAAsAccesspoint_CheckedChanged(object sender, System.EventArgs e)
         {
             if (radioButtonAdvancedHAVAAsAccesspoint.Checked == true)
             {
+                comboBoxAdvancedChannel.Enabled = true;
                 comboBoxAdvancedBrand.Items.Clear();
                 comboBoxAdvancedBrand.Items.Add("G");
                 comboBoxAdvancedBrand.Items.Add("A");
                 comboBoxAdvancedBrand.SelectedIndex = 0;
-                comboBoxAdvancedChannel.Enabled = true;
                 // The pages are removed from the end, so at most the first page is left. Three
                 // pages lose index 2 and then index 1, and two pages lose index 1. The access
                 // point settings page is then added after it.

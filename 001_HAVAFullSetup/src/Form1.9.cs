@@ -112,7 +112,7 @@ namespace HAVAFullSetup
         /// When this equals trackBarAudioBalance.Minimum, ShowVideo ticks the mute checkbox.
         /// </summary>
         private int m_iAudioVolume;
-        private string m_strHAVADeviceType;
+        private string m_strHAVADeviceType = "";
         private ComboBox comboBoxPressMultipleDigits;
         private ComboBox comboBoxAdvancedIPChannelPadding;
         private CheckBox checkBoxAdvancedIREnterFollows;

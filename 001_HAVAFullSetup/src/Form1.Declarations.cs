@@ -497,7 +497,7 @@ namespace HAVAFullSetup
 		private string m_strAccpoint;
 		private string m_strAuto;
 		private string m_strConnected;
-		private string m_strDhcp;
+		private string m_strDhcp = "DHCP";
 		private string m_strDisabled;
 		private string m_strDisconnected;
 		private string m_strDynamicIP;

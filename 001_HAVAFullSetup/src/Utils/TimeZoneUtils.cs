@@ -142,10 +142,11 @@ namespace HAVAFullSetup.Utils
 			[In] ref SYSTEMTIME lpLocalTime, 
 			out SYSTEMTIME lpUniversalTime);
 
-		public static ArrayList	g_tziClientTimeZones	=	null;
+		public static ArrayList	g_tziClientTimeZones	=	new ArrayList();
 		public static bool g_bBuilt = false;
 		/// <summary>
-		/// Returns false only when the Time Zones key cannot be opened, leaving the list untouched.
+		/// Returns false only when the Time Zones key cannot be opened, leaving the list untouched
+		/// (empty, as it starts, where the host has no such key).
 		/// g_bBuilt is set only after sorting, and from then on every call returns true without
 		/// rereading the registry.
 		/// </summary>
