@@ -811,6 +811,7 @@ namespace HAVAFullSetup
 			this.buttonAdvancedSetup.Text = "Network";
 			this.buttonAdvancedSetup.UseVisualStyleBackColor = true;
 			this.buttonAdvancedSetup.Visible = false;
+			this.buttonAdvancedSetup.Click += new System.EventHandler(this.buttonAdvancedSetup_Click);
 			// 
 			// buttonAdvancedVideo
 			// 
@@ -821,6 +822,7 @@ namespace HAVAFullSetup
 			this.buttonAdvancedVideo.Text = "Video";
 			this.buttonAdvancedVideo.UseVisualStyleBackColor = true;
 			this.buttonAdvancedVideo.Visible = false;
+			this.buttonAdvancedVideo.Click += new System.EventHandler(this.buttonAdvancedVideo_Click);
 			// 
 			// buttonAdvancedUpdate
 			// 
