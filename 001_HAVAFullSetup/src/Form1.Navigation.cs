@@ -813,14 +813,5 @@ namespace HAVAFullSetup
 			}
 			return m_bFirmwareUpdateResult;
 		}
-
-		/// <summary>
-		/// The advanced firmware tab is rebuilt only when it is not already the current page.
-		/// </summary>
-		private void buttonAdvancedUpdate_Click(object sender, System.EventArgs e)
-		{
-			if (m_Setuplocation != SetupLocation.enmAdvancedFirmwareUpdateTab)
-				AdvancedFirmwareUpdateTab();
-		}
 	}
 }
