@@ -91,5 +91,28 @@ namespace HAVAFullSetup.Tests
                 DeleteSettings();
             }
         }
+
+        [Fact]
+        public void SettingsFileUnderAnotherPasswordIsNotReadAndTheWizardStarts()
+        {
+            string strPlain = Path.Combine(Wizard.StartFolder, "other.xml");
+            File.WriteAllText(strPlain, "<melnoro><video><standard>PAL_B</standard><volume>42</volume></video></melnoro>");
+            Encrypt.ClassEncrypt.EncryptFile(strPlain, s_strSettings, "another password");
+            File.Delete(strPlain);
+            try
+            {
+                Wizard.Run(w =>
+                {
+                    w.Start();
+                    Assert.Equal("enmWelcomeStep", w.Location);
+                    Assert.NotEqual("PAL_B", w.Get<string>("m_strHAVAVideoStandard"));
+                    Assert.NotEqual(42, w.Get<int>("m_iAudioVolume"));
+                });
+            }
+            finally
+            {
+                DeleteSettings();
+            }
+        }
     }
 }
