@@ -829,9 +829,12 @@ namespace HAVASrvConfigLib
 			return bOk;
 		}
 
+		// The box's TV standard numbers (0 NTSC-M, 1 PAL-B ...) by the decoder's AnalogVideoStandard bit.
+		static readonly int[] s_TVStandardBits = { 0x1, 0x10, 0x40, 0x20, -1, 0x40000, -1, 0x100, -1, 0x200, 0x400, 0x80 };
+
 		/// <summary>
-		/// The current table as country, mode (0 antenna, 1 cable), the decoder's standard and the
-		/// table number.
+		/// The current table as country, mode (0 antenna, 1 cable), the box's TV standard number
+		/// for the decoder's standard (NTSC-M when it has none) and the table number.
 		/// </summary>
 		public bool GetFrequencyTable2Null(ref int iCountry, ref int iMode, ref uint uTVStandard, ref int iFreqTable)
 		{
@@ -841,7 +844,7 @@ namespace HAVASrvConfigLib
 			{
 				iC = s.Country;
 				iCab = s.Cable ? 1 : 0;
-				uStd = (uint)s.VideoStandard;
+				uStd = (uint)Math.Max(0, Array.IndexOf(s_TVStandardBits, s.VideoStandard));
 				return HasTuner(s);
 			});
 			if (bOk)
@@ -1019,11 +1022,13 @@ namespace HAVASrvConfigLib
 		#region IR blaster
 
 		/// <summary>
-		/// Opens the IR blaster through the capture filter's interface.
+		/// Opens the IR blaster and tuner through the box's capture filter; that opens the session
+		/// too, as Init2 does without a user.
 		/// </summary>
 		public bool InitIRInterface(object filterInterface)
 		{
 			m_bIRInterfaceOpen = Query(delegate (BoxState s) { return true; });
+			m_bInit |= m_bIRInterfaceOpen;
 			return m_bIRInterfaceOpen;
 		}
 
@@ -1277,13 +1282,25 @@ namespace HAVASrvConfigLib
 		}
 
 		/// <summary>
-		/// Sends the stored pattern of a key.
+		/// Sends a key: the stored pattern of a learned device, or the key of a code set downloaded
+		/// into the IR blaster (uSet its device type, uSub its device set).
 		/// </summary>
 		public bool SendPattern(uint uSet, uint uSub, sbyte key)
 		{
 			return IrUpdate(delegate (BoxState s)
 			{
 				LearnedDevice device = SimulatedBox.FindLearned(s, uSet, uSub);
+				IrCodeSet codes = FindCodes(s, uSet, uSub);
+				if (device == null && codes != null)
+				{
+					if (!codes.Keys.Contains(key))
+					{
+						m_iLastIRError = IR_ERR_NO_PATTERN;
+						return false;
+					}
+					s.LastIrSent = "key " + key + " device " + uSet + "/" + uSub;
+					return true;
+				}
 				if (device == null)
 				{
 					m_iLastIRError = IR_ERR_NO_DEVICE;

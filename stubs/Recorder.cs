@@ -178,12 +178,12 @@ namespace MnsmtdRecdr
 		/// Opens the device named by DefaultDeviceID in the default mode and binds the preview to
 		/// the window whose handle is given. A missing install folder or device name leaves the
 		/// recorder in RECORD_STATE_UNINIT until Uninit; a box this machine does not reach leaves it
-		/// closed.
+		/// closed. An open recorder builds its graph anew.
 		/// </summary>
 		public void Init(int hWnd)
 		{
-			if (m_State != RECMMSTATE.RECMM_NULL)
-				throw new InvalidOperationException("The recorder is already initialised (state " + m_State + ")");
+			if (m_State == RECMMSTATE.RECORD_STATE_UNINIT)
+				throw new InvalidOperationException("The recorder failed to open; Uninit it first");
 			if (m_strInstallFolder == null || !System.IO.Directory.Exists(m_strInstallFolder))
 			{
 				m_State = RECMMSTATE.RECORD_STATE_UNINIT;

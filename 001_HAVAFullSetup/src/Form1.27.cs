@@ -728,8 +728,8 @@ namespace HAVAFullSetup
 
         /// <summary>
         /// The recorder's TVStandard is set to this combo's index first. The decoder format is then
-        /// sent as the code from m_arrWDMStandardCodes at comboBoxTVStandard.SelectedIndex. An
-        /// index of -1 or past the end throws, and the catch logs it.
+        /// sent as the code from m_arrWDMStandardCodes at the same index. An index past the end
+        /// throws, and the catch logs it.
         /// </summary>
         private void comboBoxAdvancedVideoTVFormat_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -741,7 +741,7 @@ namespace HAVAFullSetup
                     {
                         m_Recorder.TVStandard = (short)this.comboBoxAdvancedVideoTVFormat.SelectedIndex;
 
-                        int iWDMStandardCode = Convert.ToInt32((m_arrWDMStandardCodes[comboBoxTVStandard.SelectedIndex]));
+                        int iWDMStandardCode = Convert.ToInt32((m_arrWDMStandardCodes[comboBoxAdvancedVideoTVFormat.SelectedIndex]));
                         LogErrorTrace("Setting SetIAMAnalogVideoDecoderTVFormat to - " + iWDMStandardCode.ToString());
                         if (!m_HAVASrvConfig.SetIAMAnalogVideoDecoderTVFormat(iWDMStandardCode))
                         {

@@ -688,7 +688,8 @@ namespace HAVAFullSetup
 		{
 			if(radioButtonExternal.Checked == true)
 			{
-				if(comboBoxConnectionsChannel.SelectedIndex != -1)
+				// Item 0 is 'Scanning', no channel.
+				if(comboBoxConnectionsChannel.SelectedIndex > 0)
 				{
 					int iSelectedChannel = System.Convert.ToInt32(comboBoxConnectionsChannel.Text);
 					SetChannel(iSelectedChannel);
@@ -711,7 +712,7 @@ namespace HAVAFullSetup
 			{
 				comboBoxConnectionsChannel.Enabled = true;
 				int iSelectedChannel = 0;
-				if(comboBoxConnectionsChannel.SelectedIndex != -1)
+				if(comboBoxConnectionsChannel.SelectedIndex > 0)
 				{
 					iSelectedChannel = System.Convert.ToInt32(comboBoxConnectionsChannel.Text);
 					SetChannel(iSelectedChannel);

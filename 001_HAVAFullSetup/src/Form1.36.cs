@@ -64,7 +64,7 @@ namespace HAVAFullSetup
 		/// </summary>
 		private bool m_bCloseDialog = false;					// indicates that the app want to close the dialog. Should exit the dialog loop
 		private String m_strCustomIRType;						// custom ir type text displayed on the combo box (Custom IR/Custom IR (not learned))
-		private String m_strHAVADeviceBrand;					// device brand
+		private String m_strHAVADeviceBrand = "";				// device brand
 		/// <summary>
 		/// Searched by GetDeviceType, which returns the number at the same index in
 		/// m_sFullDeviceTypeDetails.

@@ -248,7 +248,7 @@ public partial class Form1:Form,IMessageFilter
 				// comboBoxAdvancedVideoIRCode_SelectedIndexChanged does: first character for the
 				// type, next four digits for the id.
 				string strDeviceID = comboBoxAdvancedVideoIRCode.Text.Remove(0, 1);
-				string strdecvalue = comboBoxIRCode.Text.Remove(1, comboBoxIRCode.Text.Length - 1);	
+				string strdecvalue = comboBoxAdvancedVideoIRCode.Text.Remove(1, comboBoxAdvancedVideoIRCode.Text.Length - 1);	
 				for (int i = 0; i < m_sFullDeviceLTRTypeDetails.Length; i++)
 				{
 					if (m_sFullDeviceLTRTypeDetails[i] == strdecvalue)

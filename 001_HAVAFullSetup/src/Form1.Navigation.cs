@@ -65,6 +65,7 @@ namespace HAVAFullSetup
 
 				// Event 9 of the recorder tells CheckVideoPresent whether the input carries video.
 				m_Recorder = new MnsmtdRecdr.CMonsnRecorderClass();
+				m_Recorder.SetInstallFolderPath(Application.StartupPath);
 				m_Recorder.OnRecorderEvent += new MnsmtdRecdr.RecorderEventHandler(m_Recorder_OnRecorderEvent);
 				m_Recorder.OnTVTunerEvent += new MnsmtdRecdr.TVTunerEventHandler(m_Recorder_OnTVTunerEvent);
 
@@ -673,7 +674,11 @@ namespace HAVAFullSetup
 		private void buttonAdvancedVideo_Click(object sender, System.EventArgs e)
 		{
 			if (m_Setuplocation != SetupLocation.enmAdvancedVideoTab)
+			{
+				// The tab that UninitializeTabSettings stops the preview of when another page opens.
+				m_CurrentTab = CurrentTab.enmAdvancedVideo;
 				AdvancedVideoTab();
+			}
 		}
 
 		/// <summary>
