@@ -1,6 +1,6 @@
 /*
- * The larger box shown while an IR command is captured: a borderless dialog with a title, the
- * instruction in a bigger font and a Cancel button, laid out in code. Learn shows it modally while
+ * The larger box shown while an IR command is captured: the wizard's message box with the
+ * instruction in a bigger font and a Cancel button. Learn shows it modally while
  * the capture runs on a background thread, and tells the two ends apart by the result:
  *   Cancel button                                  Ignore (the user stopped the capture)
  *   Close() from the capture thread, or Escape     Cancel (the capture ended)
@@ -14,13 +14,8 @@ using System.Windows.Forms;
 
 namespace HAVAFullSetup.MelnoroMessage
 {
-	public class BigLearningBox : System.Windows.Forms.Form
+	public class BigLearningBox : MelnoroMessageBox
 	{
-		private System.Windows.Forms.Label labelTitle;
-		private System.Windows.Forms.Label labelMessage;
-		private System.Windows.Forms.Button btnModeCancel;
-		private System.ComponentModel.Container components = null;
-
 		/// <summary>
 		/// m_bLoaded is set once the box is on screen; a Close asked for before then sets
 		/// m_bCloseRequested, which OnLoad carries out. Both are guarded by m_objLock.
@@ -29,81 +24,19 @@ namespace HAVAFullSetup.MelnoroMessage
 		private bool m_bLoaded = false;
 		private bool m_bCloseRequested = false;
 
-		public enum enmButtons
+		public new enum enmButtons
 		{
 			enmModeCancel
 		};
 
 		public BigLearningBox()
 		{
-			InitializeComponent();
-		}
-
-		/// <summary>
-		/// Clean up any resources being used.
-		/// </summary>
-		protected override void Dispose( bool disposing )
-		{
-			if( disposing )
-			{
-				if (components != null) 
-				{
-					components.Dispose();
-				}
-			}
-			base.Dispose( disposing );
-		}
-
-		private void InitializeComponent()
-		{
-			this.labelTitle = new System.Windows.Forms.Label();
-			this.labelMessage = new System.Windows.Forms.Label();
-			this.btnModeCancel = new System.Windows.Forms.Button();
-			this.SuspendLayout();
-			// 
-			// labelTitle
-			// 
-			this.labelTitle.BackColor = System.Drawing.Color.Transparent;
-			this.labelTitle.Font = new System.Drawing.Font("Tahoma", 9.75F, System.Drawing.FontStyle.Bold);
-			this.labelTitle.Location = new System.Drawing.Point(12, 8);
-			this.labelTitle.Name = "labelTitle";
-			this.labelTitle.Size = new System.Drawing.Size(456, 22);
-			this.labelTitle.TabIndex = 0;
-			this.labelTitle.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
-			// 
-			// labelMessage
-			// 
-			this.labelMessage.BackColor = System.Drawing.Color.Transparent;
-			this.labelMessage.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
-			this.labelMessage.ForeColor = System.Drawing.Color.Black;
-			this.labelMessage.Location = new System.Drawing.Point(12, 38);
-			this.labelMessage.Name = "labelMessage";
-			this.labelMessage.Size = new System.Drawing.Size(456, 130);
-			this.labelMessage.TabIndex = 1;
-			this.labelMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-			// 
-			// btnModeCancel
-			// 
-			this.btnModeCancel.BackColor = System.Drawing.SystemColors.Control;
-			this.btnModeCancel.DialogResult = System.Windows.Forms.DialogResult.Ignore;
-			this.btnModeCancel.Location = new System.Drawing.Point(200, 178);
-			this.btnModeCancel.Name = "btnModeCancel";
-			this.btnModeCancel.Size = new System.Drawing.Size(80, 26);
-			this.btnModeCancel.TabIndex = 2;
-			this.btnModeCancel.Text = "Cancel";
-			// 
-			// BigLearningBox
-			// 
-			this.ClientSize = new System.Drawing.Size(480, 218);
-			this.Controls.Add(this.btnModeCancel);
-			this.Controls.Add(this.labelTitle);
-			this.Controls.Add(this.labelMessage);
-			this.Font = new System.Drawing.Font("Tahoma", 8.25F);
-			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
 			this.Name = "BigLearningBox";
-			this.ShowInTaskbar = false;
+			this.ClientSize = new System.Drawing.Size(480, 218);
+			this.labelTitle.Width = 456;
+			this.labelMessage.Font = new System.Drawing.Font("Tahoma", 12F, System.Drawing.FontStyle.Bold);
+			this.labelMessage.Size = new System.Drawing.Size(456, 130);
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-			this.ResumeLayout(false);
 		}
 
 		/// <summary>
@@ -111,10 +44,9 @@ namespace HAVAFullSetup.MelnoroMessage
 		/// </summary>
 		public void Initialize(string strText, string Caption, enmButtons enmBtns)
 		{
-			labelTitle.Text = Caption;
-			this.Text = Caption;
-			labelMessage.Text = strText;
-			btnModeCancel.Visible = (enmBtns == enmButtons.enmModeCancel);
+			SetTexts(strText, Caption);
+			if (enmBtns == enmButtons.enmModeCancel)
+				AddButtons(new string[] { "Cancel" }, new DialogResult[] { DialogResult.Ignore });
 		}
 
 		/// <summary>
@@ -147,15 +79,6 @@ namespace HAVAFullSetup.MelnoroMessage
 			}
 			if (bClose)
 				this.BeginInvoke(new MethodInvoker(base.Close));
-		}
-
-		/// <summary>
-		/// Draws a one-pixel frame, since the form has no border of its own.
-		/// </summary>
-		protected override void OnPaint(PaintEventArgs e)
-		{
-			base.OnPaint(e);
-			e.Graphics.DrawRectangle(SystemPens.ControlDark, 0, 0, this.ClientSize.Width - 1, this.ClientSize.Height - 1);
 		}
 	}
 }

@@ -3,8 +3,8 @@
  * buttons, laid out in code. The caller calls Initialize to set the texts and the buttons, then
  * ShowDialog, which returns the DialogResult of the button pressed (OK; OK or Cancel; Yes or No;
  * Yes for Reboot or Cancel). Closing the box any other way, as Escape does through the form's
- * message filter, returns Cancel. The message area grows with the text, and the buttons move below
- * it.
+ * message filter, returns Cancel. The message area grows with the text, and the buttons stand in a
+ * centred row below it. The learning boxes are this box with buttons of their own.
  */
 using System;
 using System.Drawing;
@@ -15,10 +15,8 @@ namespace HAVAFullSetup.MelnoroMessage
 {
 	public class MelnoroMessageBox : System.Windows.Forms.Form
 	{
-		private System.Windows.Forms.Label labelTitle;
-		private System.Windows.Forms.Label labelMessage;
-		private System.Windows.Forms.Button btnFirst;
-		private System.Windows.Forms.Button btnSecond;
+		protected System.Windows.Forms.Label labelTitle;
+		protected System.Windows.Forms.Label labelMessage;
 		private System.ComponentModel.Container components = null;
 
 		const int MESSAGE_MIN_HEIGHT	= 92;
@@ -56,8 +54,6 @@ namespace HAVAFullSetup.MelnoroMessage
 		{
 			this.labelTitle = new System.Windows.Forms.Label();
 			this.labelMessage = new System.Windows.Forms.Label();
-			this.btnFirst = new System.Windows.Forms.Button();
-			this.btnSecond = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			// 
 			// labelTitle
@@ -81,25 +77,9 @@ namespace HAVAFullSetup.MelnoroMessage
 			this.labelMessage.TabIndex = 1;
 			this.labelMessage.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
 			// 
-			// btnFirst
-			// 
-			this.btnFirst.BackColor = System.Drawing.SystemColors.Control;
-			this.btnFirst.Name = "btnFirst";
-			this.btnFirst.Size = new System.Drawing.Size(80, 26);
-			this.btnFirst.TabIndex = 2;
-			// 
-			// btnSecond
-			// 
-			this.btnSecond.BackColor = System.Drawing.SystemColors.Control;
-			this.btnSecond.Name = "btnSecond";
-			this.btnSecond.Size = new System.Drawing.Size(80, 26);
-			this.btnSecond.TabIndex = 3;
-			// 
 			// MelnoroMessageBox
 			// 
 			this.ClientSize = new System.Drawing.Size(400, 176);
-			this.Controls.Add(this.btnFirst);
-			this.Controls.Add(this.btnSecond);
 			this.Controls.Add(this.labelTitle);
 			this.Controls.Add(this.labelMessage);
 			this.Font = new System.Drawing.Font("Tahoma", 8.25F);
@@ -123,59 +103,59 @@ namespace HAVAFullSetup.MelnoroMessage
 		/// </summary>
 		public void Initialize(string strText, string Caption, enmButtons enmBtns, bool bLeftAlign)
 		{
-			labelTitle.Text = Caption;
-			this.Text = Caption;
-			labelMessage.Text = strText;
+			SetTexts(strText, Caption);
 			labelMessage.TextAlign = bLeftAlign ? ContentAlignment.MiddleLeft : ContentAlignment.MiddleCenter;
 
 			switch(enmBtns)
 			{
 				case enmButtons.enmOK:
-					SetButton(btnFirst, "OK", DialogResult.OK);
-					btnSecond.Visible = false;
+					AddButtons(new string[] { "OK" }, new DialogResult[] { DialogResult.OK });
 					break;
 				case enmButtons.enmOkCancel:
-					SetButton(btnFirst, "OK", DialogResult.OK);
-					SetButton(btnSecond, "Cancel", DialogResult.Cancel);
+					AddButtons(new string[] { "OK", "Cancel" }, new DialogResult[] { DialogResult.OK, DialogResult.Cancel });
 					break;
 				case enmButtons.enmYesNO:
-					SetButton(btnFirst, "Yes", DialogResult.Yes);
-					SetButton(btnSecond, "No", DialogResult.No);
+					AddButtons(new string[] { "Yes", "No" }, new DialogResult[] { DialogResult.Yes, DialogResult.No });
 					break;
 				case enmButtons.enmRebootCancel:
-					SetButton(btnFirst, "Reboot", DialogResult.Yes);
-					SetButton(btnSecond, "Cancel", DialogResult.Cancel);
+					AddButtons(new string[] { "Reboot", "Cancel" }, new DialogResult[] { DialogResult.Yes, DialogResult.Cancel });
 					break;
 			}
-			LayoutBox();
 		}
 
-		/// <summary>
-		/// A button with a DialogResult closes the modal box with that result when clicked.
-		/// </summary>
-		private void SetButton(Button btn, string strText, DialogResult result)
+		protected void SetTexts(string strText, string Caption)
 		{
-			btn.Text = strText;
-			btn.DialogResult = result;
-			btn.Visible = true;
+			labelTitle.Text = Caption;
+			this.Text = Caption;
+			labelMessage.Text = strText;
 		}
 
 		/// <summary>
-		/// Grows the message label to the height its wrapped text needs, then centres the visible
-		/// buttons under it and sizes the form to fit.
+		/// Grows the message label to its wrapped text, then puts one button per text in a centred
+		/// row under it and sizes the form to fit. A button with a DialogResult closes the modal
+		/// box with that result when clicked.
 		/// </summary>
-		private void LayoutBox()
+		protected void AddButtons(string[] arrTexts, DialogResult[] arrResults)
 		{
 			Size sizeText = TextRenderer.MeasureText(labelMessage.Text, labelMessage.Font,
 				new Size(labelMessage.Width, 0), TextFormatFlags.WordBreak);
-			labelMessage.Height = Math.Max(MESSAGE_MIN_HEIGHT, sizeText.Height + 8);
+			labelMessage.Height = Math.Max(labelMessage.Height, sizeText.Height + 8);
 
 			int iTop = labelMessage.Bottom + 10;
-			int iButtons = btnSecond.Visible ? 2 : 1;
-			int iLeft = (this.ClientSize.Width - (iButtons * btnFirst.Width + (iButtons - 1) * BUTTON_GAP)) / 2;
-			btnFirst.Location = new Point(iLeft, iTop);
-			btnSecond.Location = new Point(iLeft + btnFirst.Width + BUTTON_GAP, iTop);
-			this.ClientSize = new Size(this.ClientSize.Width, iTop + btnFirst.Height + 14);
+			int iWidth = 80;
+			int iLeft = (this.ClientSize.Width - (arrTexts.Length * iWidth + (arrTexts.Length - 1) * BUTTON_GAP)) / 2;
+			for (int i = 0; i < arrTexts.Length; i++)
+			{
+				Button btn = new Button();
+				btn.BackColor = System.Drawing.SystemColors.Control;
+				btn.Text = arrTexts[i];
+				btn.DialogResult = arrResults[i];
+				btn.Size = new Size(iWidth, 26);
+				btn.Location = new Point(iLeft + i * (iWidth + BUTTON_GAP), iTop);
+				btn.TabIndex = 2 + i;
+				this.Controls.Add(btn);
+			}
+			this.ClientSize = new Size(this.ClientSize.Width, iTop + 26 + 14);
 		}
 
 		/// <summary>
