@@ -1019,11 +1019,13 @@ namespace HAVASrvConfigLib
 		#region IR blaster
 
 		/// <summary>
-		/// Opens the IR blaster through the capture filter's interface.
+		/// Opens the IR blaster and tuner through the box's capture filter; that opens the session
+		/// too, as Init2 does without a user.
 		/// </summary>
 		public bool InitIRInterface(object filterInterface)
 		{
 			m_bIRInterfaceOpen = Query(delegate (BoxState s) { return true; });
+			m_bInit |= m_bIRInterfaceOpen;
 			return m_bIRInterfaceOpen;
 		}
 
@@ -1277,13 +1279,25 @@ namespace HAVASrvConfigLib
 		}
 
 		/// <summary>
-		/// Sends the stored pattern of a key.
+		/// Sends a key: the stored pattern of a learned device, or the key of a code set downloaded
+		/// into the IR blaster (uSet its device type, uSub its device set).
 		/// </summary>
 		public bool SendPattern(uint uSet, uint uSub, sbyte key)
 		{
 			return IrUpdate(delegate (BoxState s)
 			{
 				LearnedDevice device = SimulatedBox.FindLearned(s, uSet, uSub);
+				IrCodeSet codes = FindCodes(s, uSet, uSub);
+				if (device == null && codes != null)
+				{
+					if (!codes.Keys.Contains(key))
+					{
+						m_iLastIRError = IR_ERR_NO_PATTERN;
+						return false;
+					}
+					s.LastIrSent = "key " + key + " device " + uSet + "/" + uSub;
+					return true;
+				}
 				if (device == null)
 				{
 					m_iLastIRError = IR_ERR_NO_DEVICE;
@@ -1837,7 +1851,8 @@ namespace HAVASrvConfigLib
 
 		static IrCodeSet FindCodes(BoxState s, uint uType, uint uSet)
 		{
-			return s.CodeSets.Find(delegate (IrCodeSet c) { return c.DeviceType == uType && c.DeviceSet == uSet; });
+			return s.CodeSets.Find(delegate (IrCodeSet c) { return c.DeviceType == uType && c.DeviceSet == uSet; })
+				?? SimulatedBox.BuiltInCodes(uType, uSet);
 		}
 
 		static __MIDL___MIDL_itf_HAVASrvConfig_0000_0004 EthernetStatus(BoxState s)

@@ -839,6 +839,41 @@ namespace BoxStandIn
 			return null;
 		}
 
+		/// <summary>
+		/// The IR blaster's built-in code library: a device type (1 TV ... 7 others), then its
+		/// device sets. Code files (IRDownLoadDevice) bring the sets it lacks.
+		/// </summary>
+		static readonly uint[][] s_BuiltInSets = {
+			new uint[] { 1, 502, 510 },
+			new uint[] { 2, 102, 115, 120, 121 },
+			new uint[] { 3, 201, 202, 210 },
+			new uint[] { 4, 301, 305 },
+			new uint[] { 5, 401, 402 },
+			new uint[] { 6, 601, 602 },
+			new uint[] { 7, 701, 702 } };
+
+		/// <summary>
+		/// A set of the built-in library, null when it has none. Each answers Power, the digits,
+		/// Enter and the menu keys (key codes 1-12, 20-27); all but DVD players (type 5) also
+		/// channel, volume and mute (13-18).
+		/// </summary>
+		public static IrCodeSet BuiltInCodes(uint uType, uint uSet)
+		{
+			foreach (uint[] row in s_BuiltInSets)
+			{
+				if (row[0] != uType || Array.IndexOf(row, uSet, 1) < 1)
+					continue;
+				IrCodeSet set = new IrCodeSet { DeviceType = uType, DeviceSet = uSet };
+				for (int iKey = 1; iKey <= 27; iKey++)
+				{
+					if (iKey != 19 && (uType != 5 || iKey < 13 || iKey > 18))
+						set.Keys.Add(iKey);
+				}
+				return set;
+			}
+			return null;
+		}
+
 		public static LearnedDevice FindLearned(BoxState s, uint uSet, uint uSub)
 		{
 			foreach (LearnedDevice device in s.Learned)

@@ -309,6 +309,8 @@ namespace HAVAFullSetup
                     default:
                         m_strXMLFilePath = m_strXMLFilePathAxum; break;
                 }
+                // Only the chip that receives as well as sends can learn commands.
+                m_bIRLearningSupported = (m_iIRCodeSupported == (int)IR_CODE.IR_CODE_SUPPORTED_TXRX);
                 return true;
             }
             catch (System.Exception excep)

@@ -63,7 +63,7 @@ namespace HAVAFullSetup
         /// in continuous mode it must lie in that range.
         /// </summary>
         private short m_iSelectedIRKeyTime;
-        private string m_strSelectedDeviceModel;   // only if user selected "Custom IR"
+        private string m_strSelectedDeviceModel = "";   // only if user selected "Custom IR"
         /// <summary>
         /// Copy of radioButtonSelectbyModel.Checked, taken when the device details are checked.
         /// </summary>

@@ -245,19 +245,22 @@ namespace HAVAFullSetup
 		private uint iDeviceTypeDVD = 5;
 		private uint iDeviceTypeCustom = 0xFF;
 
-		/// <summary>The device set under which the box keeps the learned device (type 0xFF).</summary>
+		/// <summary>
+		/// The device set under which the box keeps the learned device, 20 as the learned-device
+		/// calls that name it by number pass it (IR_DEVICES_CUSTOM).
+		/// </summary>
 		private enum SET : uint
 		{
-			S_LEARNING = 0xFF
+			S_LEARNING = 20
 		}
 
 		/// <summary>
-		/// The learned (user-defined) device: type 0xFF with no subtype; its category is one of
-		/// the device types above.
+		/// The learned (user-defined) device: set 20 with no subtype; its category is one of the
+		/// device types above. An input that uses it records the device type 0xFF.
 		/// </summary>
 		private enum deviceType : uint
 		{
-			HAVA_LTR_USER_DEF_CUSTOM_IR = 0xFF
+			HAVA_LTR_USER_DEF_CUSTOM_IR = 20
 		}
 
 		private enum deviceSubType : uint
@@ -667,12 +670,15 @@ namespace HAVAFullSetup
 		private ArrayList m_strNIRCommandsOthers = new ArrayList();
 		/// <summary>
 		/// Key codes (uint, sorted ascending) of the basic commands of each IR blaster chip; the
-		/// command list shows only these unless all buttons are shown.
+		/// command list shows only these unless all buttons are shown. They are the keys of the
+		/// IR key files that switch the device on and change its channel: Power, Digit 0 to 9,
+		/// Enter, Channel Up, Channel Down and Last Channel, alike for every chip.
 		/// </summary>
-		private ArrayList m_arrBasicPLCommands = new ArrayList();
-		private ArrayList m_arrBasicPKCommands = new ArrayList();
-		private ArrayList m_arrBasicAxumCommands = new ArrayList();
-		private ArrayList m_arrBasicGondarCommands = new ArrayList();
+		private static readonly uint[] m_uBasicKeyCodes = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15 };
+		private ArrayList m_arrBasicPLCommands = new ArrayList(m_uBasicKeyCodes);
+		private ArrayList m_arrBasicPKCommands = new ArrayList(m_uBasicKeyCodes);
+		private ArrayList m_arrBasicAxumCommands = new ArrayList(m_uBasicKeyCodes);
+		private ArrayList m_arrBasicGondarCommands = new ArrayList(m_uBasicKeyCodes);
 
 		#endregion
 

@@ -65,6 +65,7 @@ namespace HAVAFullSetup
 
 				// Event 9 of the recorder tells CheckVideoPresent whether the input carries video.
 				m_Recorder = new MnsmtdRecdr.CMonsnRecorderClass();
+				m_Recorder.SetInstallFolderPath(Application.StartupPath);
 				m_Recorder.OnRecorderEvent += new MnsmtdRecdr.RecorderEventHandler(m_Recorder_OnRecorderEvent);
 				m_Recorder.OnTVTunerEvent += new MnsmtdRecdr.TVTunerEventHandler(m_Recorder_OnTVTunerEvent);
 

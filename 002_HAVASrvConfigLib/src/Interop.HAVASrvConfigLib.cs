@@ -667,15 +667,17 @@ namespace HAVASrvConfigLib
 
     /// <summary>
     /// Device sets of the IR blaster. IR_DEVICES_CUSTOM is the set of the learned (user-defined)
-    /// device; the others are device types a learned device can report.
+    /// device; the others are the device types a learned device can report whose channels the box
+    /// tunes by sending digits: cable box 2, satellite receiver 3, video recorder 4 and DVD player
+    /// 5, the channel-tuning types of the wizard's advanced IR tab.
     /// </summary>
     public enum IR_DEVICES
     {
         IR_DEVICES_CUSTOM = 20,
-        IR_DEVICES_INFRARED_DETECTOR = 21,
-        IR_DEVICES_DIRECTV = 22,
-        IR_DEVICES_DIRECTV_DIRECTECX = 23,
-        IR_DEVICES_ECHOSTAR_UHF = 24
+        IR_DEVICES_INFRARED_DETECTOR = 2,
+        IR_DEVICES_DIRECTV = 3,
+        IR_DEVICES_DIRECTV_DIRECTECX = 4,
+        IR_DEVICES_ECHOSTAR_UHF = 5
     }
 
     /// <summary>

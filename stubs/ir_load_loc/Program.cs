@@ -16,6 +16,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using BoxStandIn;
 
@@ -30,6 +31,7 @@ namespace IrLoadLoc
 
 		static int Main(string[] args)
 		{
+			AppDomain.CurrentDomain.AssemblyResolve += ResolveBesideProgram;
 			if (args.Length != 2 || (args[0] != "get_codes" && args[0] != "set_codes"))
 			{
 				Console.Error.WriteLine("usage: ir_load_loc get_codes|set_codes \"file.lrn\"");
@@ -44,6 +46,18 @@ namespace IrLoadLoc
 				Console.Error.WriteLine("ir_load_loc: " + ex.Message);
 				return EXIT_FILE;
 			}
+		}
+
+		/// <summary>
+		/// The wizard starts this program by a Windows path ("<start folder>\ir_load_loc.exe"), from
+		/// which Mono takes the folder above as the program's own: the assemblies beside the program
+		/// are looked for here.
+		/// </summary>
+		static Assembly ResolveBesideProgram(object sender, ResolveEventArgs e)
+		{
+			string strFolder = Path.GetDirectoryName(typeof(Program).Assembly.Location.Replace('\\', '/'));
+			string strFile = Path.Combine(strFolder, new AssemblyName(e.Name).Name + ".dll");
+			return File.Exists(strFile) ? Assembly.LoadFrom(strFile) : null;
 		}
 
 		static int GetCodes(string strFile)

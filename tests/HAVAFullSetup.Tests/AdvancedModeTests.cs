@@ -15,7 +15,7 @@ namespace HAVAFullSetup.Tests
 		/// A box configured over the cable (DHCP, so it answers at 127.0.0.1/8): Next through the
 		/// wizard, the box's password on the login page, then Advanced, which opens the info tab.
 		/// </summary>
-		static void EnterAdvanced(Wizard w)
+		internal static void EnterAdvanced(Wizard w)
 		{
 			w.ChangeBox(s => { s.Ethernet.Plugged = true; s.Configured = 1; });
 			w.Start();
