@@ -1854,7 +1854,8 @@ namespace HAVASrvConfigLib
 
 		static IrCodeSet FindCodes(BoxState s, uint uType, uint uSet)
 		{
-			return s.CodeSets.Find(delegate (IrCodeSet c) { return c.DeviceType == uType && c.DeviceSet == uSet; });
+			return s.CodeSets.Find(delegate (IrCodeSet c) { return c.DeviceType == uType && c.DeviceSet == uSet; })
+				?? SimulatedBox.BuiltInCodes(uType, uSet);
 		}
 
 		static __MIDL___MIDL_itf_HAVASrvConfig_0000_0004 EthernetStatus(BoxState s)
