@@ -35,7 +35,7 @@ namespace HAVAFullSetup.Tests
 				int iPort = ((IPEndPoint)probe.LocalEndpoint).Port;
 				probe.Stop();
 				Url = "http://127.0.0.1:" + iPort;
-				string strServer = Path.GetFullPath(Path.Combine(Wizard.StartFolder, "../../../../../stubs/VersionServer/bin/Debug/net48/VersionServer.exe"));
+				string strServer = Path.Combine(Wizard.StartFolder, "VersionServer.exe");
 				ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + strServer + "\" " + iPort + " \"" + Path.Combine(m_strFolder, "versions.txt") + "\"");
 				start.UseShellExecute = false;
 				start.RedirectStandardOutput = true;
