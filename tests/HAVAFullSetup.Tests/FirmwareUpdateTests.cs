@@ -3,7 +3,6 @@ using System.IO;
 using System.Windows.Forms;
 using BoxStandIn;
 using Xunit;
-using VersionServer = HAVAFullSetup.Tests.SoftwareUpdateTests.VersionServer;
 
 namespace HAVAFullSetup.Tests
 {
@@ -70,7 +69,7 @@ namespace HAVAFullSetup.Tests
 		[Fact]
 		public void FirmwarePageInstallsTheNewerImageIntoTheBox()
 		{
-			using (new VersionServer(SoftwareUpdateTests.Installed))
+			using (new SoftwareUpdateTests.VersionServer(SoftwareUpdateTests.Installed))
 				Wizard.Run(w =>
 				{
 					w.Start();
@@ -91,7 +90,7 @@ namespace HAVAFullSetup.Tests
 		[Fact]
 		public void NoNewerImageShowsFirmwareUpToDate()
 		{
-			using (new VersionServer(SoftwareUpdateTests.Installed))
+			using (new SoftwareUpdateTests.VersionServer(SoftwareUpdateTests.Installed))
 				Wizard.Run(w =>
 				{
 					w.Start();
@@ -111,7 +110,7 @@ namespace HAVAFullSetup.Tests
 		[Fact]
 		public void WithoutInternetNextOffersTheNewerLocalImage()
 		{
-			using (VersionServer server = new VersionServer(SoftwareUpdateTests.Installed))
+			using (SoftwareUpdateTests.VersionServer server = new SoftwareUpdateTests.VersionServer(SoftwareUpdateTests.Installed))
 			{
 				server.Stop();
 				Wizard.Run(w =>
@@ -138,7 +137,7 @@ namespace HAVAFullSetup.Tests
 		[Fact]
 		public void PreparatoryImageIsInstalledBeforeTheImage()
 		{
-			using (new VersionServer(SoftwareUpdateTests.Installed))
+			using (new SoftwareUpdateTests.VersionServer(SoftwareUpdateTests.Installed))
 				Wizard.Run(w =>
 				{
 					w.Start();
@@ -160,7 +159,7 @@ namespace HAVAFullSetup.Tests
 		[Fact]
 		public void AfterTheUpdateABoxOnTheHomeNetworkGoesOnToVideo()
 		{
-			using (new VersionServer(SoftwareUpdateTests.Installed))
+			using (new SoftwareUpdateTests.VersionServer(SoftwareUpdateTests.Installed))
 				Wizard.Run(w =>
 				{
 					w.ChangeBox(s =>
