@@ -1,7 +1,7 @@
 /*
  * Form1's own declarations that the other partial files use and declare nowhere: the state fields
- * the pages share, the wizard's constants and enums, the user32 calls, and the two ThreadProcs
- * entry points that start the box-availability check and the UPnP system-updated wait.
+ * the pages share, the wizard's constants and enums, the user32 calls, PostMessage, and the two
+ * ThreadProcs entry points that start the box-availability check and the UPnP system-updated wait.
  * Controls and components are declared in Form1.Designer.cs.
  */
 using System;
@@ -19,8 +19,6 @@ namespace HAVAFullSetup
 
 		[DllImport("user32.dll")]
 		private static extern int SendMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
-		[DllImport("user32.dll")]
-		private static extern bool PostMessage(IntPtr hWnd, int Msg, int wParam, int lParam);
 		[DllImport("user32.dll", CharSet = CharSet.Auto)]
 		private static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
 		[DllImport("user32.dll")]
@@ -29,6 +27,17 @@ namespace HAVAFullSetup
 		private static extern bool SetForegroundWindow(IntPtr hWnd);
 		[DllImport("user32.dll")]
 		private static extern bool ReleaseCapture();
+
+		/// <summary>
+		/// Queues the message to the form's own thread, where PreFilterMessage answers it, and
+		/// returns at once, so a worker thread that posts never touches controls itself.
+		/// </summary>
+		private bool PostMessage(IntPtr hWnd, int Msg, int wParam, int lParam)
+		{
+			Message m = Message.Create(hWnd, Msg, (IntPtr)wParam, (IntPtr)lParam);
+			BeginInvoke((MethodInvoker)delegate { PreFilterMessage(ref m); });
+			return true;
+		}
 
 		#endregion
 

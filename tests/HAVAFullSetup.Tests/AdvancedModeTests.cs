@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using HAVAFullSetup.Utils;
 using Xunit;
@@ -72,6 +73,11 @@ namespace HAVAFullSetup.Tests
 			{
 				EnterAdvanced(w);
 
+				// The General list, the IR chip's name in it and the Wi-Fi tab come from the
+				// messages the wizard posts to itself.
+				Assert.Equal(w.Box(s => s.Name), Row(w, "listView1", "str_495"));
+				Assert.Equal(ResourceReader.GetString("str_686"), Row(w, "listView1", "str_499"));
+				Assert.Contains(w.Get<TabPage>("tabPageNetwork"), w.Get<TabControl>("tabControlInfo").TabPages.Cast<TabPage>());
 				Assert.Equal("DHCP", Row(w, "listViewLan", "str_524"));
 				Assert.Equal("127.0.0.1", Row(w, "listViewLan", "str_525"));
 				Assert.Equal("255.0.0.0", Row(w, "listViewLan", "str_526"));
@@ -113,11 +119,13 @@ namespace HAVAFullSetup.Tests
 			});
 		}
 
+		// A box without Wi-Fi: the page sets its cable link.
 		[Fact]
 		public void ApplyWithAManualAddressReachesTheBox()
 		{
 			Wizard.Run(w =>
 			{
+				w.ChangeBox(s => s.HasWifi = false);
 				EnterAdvanced(w);
 				OpenNetworkPage(w);
 
@@ -131,9 +139,7 @@ namespace HAVAFullSetup.Tests
 			});
 		}
 
-		// On a host where the info tab's General page completes, a box with Wi-Fi is in wireless
-		// mode and the page has its Wi-Fi tab; here that page stops at its user32 call, so the test
-		// sets the mode the page would.
+		// A box with Wi-Fi is in wireless mode and the page has its Wi-Fi tab; one without has not.
 		[Theory]
 		[InlineData(true, "short12", "192.168.1.50")]
 		[InlineData(false, "", "")]
@@ -141,8 +147,8 @@ namespace HAVAFullSetup.Tests
 		{
 			Wizard.Run(w =>
 			{
+				w.ChangeBox(s => s.HasWifi = bWireless);
 				EnterAdvanced(w);
-				w.Set("m_bHAVAWirelessMode", bWireless);
 				OpenNetworkPage(w);
 				string strBefore = w.Box(s => s.Wifi.Mode + s.Wifi.Ssid + s.Ethernet.Dhcp);
 
@@ -171,7 +177,6 @@ namespace HAVAFullSetup.Tests
 			Wizard.Run(w =>
 			{
 				EnterAdvanced(w);
-				w.Set("m_bHAVAWirelessMode", true);
 				OpenNetworkPage(w);
 
 				w.Get<RadioButton>("radioButtonAdvancedHAVAAsAccesspoint").Checked = true;

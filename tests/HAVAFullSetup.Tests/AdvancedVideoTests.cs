@@ -40,7 +40,7 @@ namespace HAVAFullSetup.Tests
 			{
 				VideoSteps.Start(w);
 				ToAdvancedVideoTab(w);
-				Assert.Equal(new object[] { "Composite", "S-Video", "Component" }, w.Get<ComboBox>("comboBoxVideoInputType").Items.Cast());
+				Assert.Equal(new object[] { "Composite", "S-Video", "Component", "Antenna/Cable (RF)" }, w.Get<ComboBox>("comboBoxVideoInputType").Items.Cast());
 
 				Select(w, "comboBoxVideoInputType", "S-Video");
 				Assert.Equal(1, w.Box(s => s.CurrentInput));
@@ -75,9 +75,6 @@ namespace HAVAFullSetup.Tests
 			{
 				TunerTests.ToScanPage(w);
 				Assert.Equal("NTSC_M", w.Get<ComboBox>("comboBoxTVStandard").Text);
-				// The box has a tuner; the hardware info that tells the wizard so comes after a
-				// PostMessage (user32) that fails here.
-				w.Set("m_bTunnerAvailable", true);
 				AdvancedThenVideo(w);
 				Assert.Equal(w.Get<RadioButton>("radioButtonInternalTuner").Text, w.Get<ComboBox>("comboBoxVideoInputType").Text);
 				Assert.True(w.Get<ComboBox>("comboBoxAdvancedVideoTVFormat").Enabled);

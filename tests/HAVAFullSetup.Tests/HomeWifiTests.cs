@@ -26,10 +26,7 @@ namespace HAVAFullSetup.Tests
 				Click(w, "buttonSkip");
 				Assert.True(w.PumpUntil(() => w.Location == "enmConnectedToHAVA", 60000), w.Location);
 
-				// The connected page's firmware check ends in Network_IsHavaConfigured. The box's
-				// Wi-Fi capability is read after a user32 PostMessage that fails on this host, so
-				// it is set as the box reports it.
-				w.Set("m_bHAVAWirelessMode", true);
+				// The connected page's firmware check ends in Network_IsHavaConfigured.
 				w.Call("Network_IsHavaConfigured");
 				Assert.Equal("enmEnterWiFiNetworkSettings", w.Location);
 				ComboBox comboSSID = w.Get<ComboBox>("comboBoxSSID23");

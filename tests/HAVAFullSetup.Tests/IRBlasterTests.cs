@@ -13,10 +13,9 @@ namespace HAVAFullSetup.Tests
 		/// A box on the cable with the newest firmware image's version: Next through the wizard,
 		/// the box's password at the login, the composite input of the video page, to the device
 		/// page. The IR chip's versions are read in the handler of a message the wizard posts to
-		/// itself through user32, which this host lacks (the wizard then takes the first chip's
-		/// database); bReadChip runs that handler where the message would.
+		/// itself at the connected page.
 		/// </summary>
-		static void ToDevicePage(Wizard w, bool bReadChip)
+		static void ToDevicePage(Wizard w)
 		{
 			w.ChangeBox(s => { s.Ethernet.Plugged = true; s.Configured = 1; s.FirmwareVersion = 2010006; });
 			w.Start();
@@ -24,8 +23,6 @@ namespace HAVAFullSetup.Tests
 			{
 				if (w.Location == "enmNetworkLogin")
 					w.Get<TextBox>("textBoxVideoPassword").Text = w.Box(s => s.Password);
-				if (w.Location == "enmConnectedToHAVA" && bReadChip)
-					w.Call("GetIRChipVersion");
 				string strPage = w.Location;
 				w.Get<Button>("buttonNext").PerformClick();
 				w.PumpUntil(() => w.Location != strPage && w.Get<Button>("buttonNext").Enabled);
@@ -44,7 +41,7 @@ namespace HAVAFullSetup.Tests
 		{
 			Wizard.Run(w =>
 			{
-				ToDevicePage(w, false);
+				ToDevicePage(w);
 				w.Get<ComboBox>("comboBox2").SelectedItem = ResourceReader.GetString("str_633");
 				w.Get<ComboBox>("comboBoxBrand").SelectedItem = "Alder";
 				w.Get<RadioButton>("radioButtonSelectByCode").Checked = true;
@@ -53,9 +50,13 @@ namespace HAVAFullSetup.Tests
 				Assert.Equal(15, commands.Items.Count);
 				commands.SelectedItem = "Channel Up";
 
-				// C0101 comes with a code file, C0102 is built into the box; Try next code tests it.
+				// C0101 comes with a code file, C0102 is built into the box; Try next code tests
+				// each in turn. The box's chip learns, so each code comes also in its
+				// continuous-key form (" +").
 				w.Get<Button>("buttonVideoIRTest").PerformClick();
 				Assert.Equal("key 13 device 2/101", w.Box(s => s.LastIrSent));
+				w.Get<Button>("buttonVideoIRTestNextCode").PerformClick();
+				Assert.Equal("C0101 +", w.Get<ComboBox>("comboBoxIRCode").Text);
 				w.Get<Button>("buttonVideoIRTestNextCode").PerformClick();
 				Assert.Equal("key 13 device 2/102", w.Box(s => s.LastIrSent));
 
@@ -82,7 +83,7 @@ namespace HAVAFullSetup.Tests
 		{
 			Wizard.Run(w =>
 			{
-				ToDevicePage(w, false);
+				ToDevicePage(w);
 				w.Get<ComboBox>("comboBox2").SelectedItem = ResourceReader.GetString("str_636");
 				w.Get<ComboBox>("comboBoxBrand").SelectedIndex = -1;
 				List<string> seen = new List<string>();
@@ -108,7 +109,7 @@ namespace HAVAFullSetup.Tests
 					learned.Patterns[0].Size = iSize;
 					s.Learned.Add(learned);
 				});
-				ToDevicePage(w, true);
+				ToDevicePage(w);
 				string strLearned = ResourceReader.GetString("str_582");
 				w.Answer("OK");
 				w.Get<ComboBox>("comboBox2").SelectedItem = strLearned;

@@ -142,8 +142,7 @@ namespace HAVAFullSetup.Tests
 
 		/// <summary>
 		/// A box that needs the router's UPnP: the router check's Retry searches again, and the
-		/// stand-in's answer is drawn when the posted message arrives. Here user32's PostMessage
-		/// is missing and throws on the callback's thread, so the test delivers the message.
+		/// stand-in's answer is drawn when the message the search posts arrives.
 		/// </summary>
 		[Theory]
 		[InlineData(true, "str_209")]
@@ -158,12 +157,7 @@ namespace HAVAFullSetup.Tests
 				Assert.Equal("enmUPnPProblem", w.Location);
 
 				w.Get<Button>("buttonRetry").PerformClick();
-				Assert.True(w.PumpUntil(() => w.Get<object>("m_enumUPnPStatus").ToString() != "enumUPnPStatus_WaitingForResponse"));
-				Message posted = Message.Create(w.Form.Handle, 0x8001, IntPtr.Zero, IntPtr.Zero);
-				w.Form.PreFilterMessage(ref posted);
-
-				Assert.Equal(ResourceReader.GetString(strTitle), w.Title);
-				Assert.Equal(!bUpnp, w.Get<Button>("buttonRetry").Enabled);
+				Assert.True(w.PumpUntil(() => w.Title == ResourceReader.GetString(strTitle) && w.Get<Button>("buttonRetry").Enabled == !bUpnp), w.Title);
 			});
 		}
 	}

@@ -11,10 +11,7 @@ namespace HAVAFullSetup.Tests
 	public class TunerTests
 	{
 		/// <summary>
-		/// The video page of a box whose input is its tuner, then Next. The wizard offers the tuner
-		/// input only when the box's hardware info says it has one, and that info is read after a
-		/// PostMessage (user32) that fails here; the box already on its tuner input checks the
-		/// tuner button all the same.
+		/// The video page of a box whose input is its tuner, then Next: the tuner button is checked.
 		/// </summary>
 		static void ToConnectionsPage(Wizard w)
 		{
