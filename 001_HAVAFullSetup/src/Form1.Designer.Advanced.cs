@@ -439,13 +439,13 @@ namespace HAVAFullSetup
 			// 
 			this.tabControlInfo.Controls.AddRange(new System.Windows.Forms.Control[] {
 				this.tabPageGeneral,
-				this.tabPageStatus,
-				this.tabPageNetwork,
 				this.tabPageLAN,
+				this.tabPageNetwork,
+				this.tabPageStatus,
 				this.tabPageAudioVideo,
 				this.tabPageRemoteInfo,
-				this.tabPageDateTimeInfo,
-				this.tabPageUSBInfo});
+				this.tabPageUSBInfo,
+				this.tabPageDateTimeInfo});
 			this.tabControlInfo.Dock = System.Windows.Forms.DockStyle.Fill;
 			this.tabControlInfo.Name = "tabControlInfo";
 			this.tabControlInfo.TabIndex = 0;

@@ -82,6 +82,11 @@ namespace HAVAFullSetup.Tests
 				Assert.Equal("127.0.0.1", Row(w, "listViewLan", "str_525"));
 				Assert.Equal("255.0.0.0", Row(w, "listViewLan", "str_526"));
 				Assert.Equal(w.Box(s => s.EthernetMac), Row(w, "listViewLan", "str_528"));
+				// Refresh reloads the tab on show, with what the box holds now.
+				w.ChangeBox(s => s.EthernetMac = "02:1A:2B:3C:4D:99");
+				w.Get<TabControl>("tabControlInfo").SelectedTab = w.Get<TabPage>("tabPageLAN");
+				w.Get<Button>("buttonRefresh").PerformClick();
+				Assert.Equal("02:1A:2B:3C:4D:99", Row(w, "listViewLan", "str_528"));
 				ListViewItem usb = w.Get<ListView>("listViewAdvancedUSB").Items[0];
 				Assert.Contains("Flash Disk", usb.SubItems[1].Text);
 				Assert.Contains("Composite", Row(w, "listView4", "str_508"));
