@@ -294,8 +294,13 @@ namespace HAVAFullSetup
 						break;
 
 					case SetupLocation.enmVideoDisplayVideo:
-						// The chosen input becomes the one the IR and tuner pages set up.
+						// The chosen input becomes the one the IR and tuner pages set up; its
+						// picture and sound come next (the hue slider follows the input chosen).
 						UpdateVideoSettingsToDataMembers();
+						Video_AVSettings();
+						break;
+
+					case SetupLocation.enmAVSettings:
 						CheckVideoDisplayVideoInputs();
 						break;
 
@@ -343,7 +348,7 @@ namespace HAVAFullSetup
 
 					// Admin and remote tabs.
 					case SetupLocation.enmAdminChangePassword:
-						if (CheckFriendlyNameInputs() && CheckUserNamePasswordInputs())
+						if (CheckUserNamePasswordInputs() && CheckFriendlyNameInputs())
 						{
 							RemoteviewingSetup();
 						}
@@ -531,6 +536,7 @@ namespace HAVAFullSetup
 						ConnectedToHava();
 						break;
 
+					case SetupLocation.enmAVSettings:
 					case SetupLocation.enmDeviceDetails:
 					case SetupLocation.enmVideoConnection:
 					case SetupLocation.enmConfigureAnotherInput:

@@ -67,6 +67,7 @@ namespace HAVAFullSetup.Tests
 				w.Start();
 				ToAdminPage(w);
 
+				w.Get<TextBox>("textBoxFriendlyName").Text = "Den Box";
 				w.Get<TextBox>("textBoxAdminAdministrativePassword").Text = strPassword;
 				w.Get<TextBox>("textBoxAdminConfirmAdministrativepassword").Text = strConfirm;
 				List<string> seen = new List<string>();
@@ -77,6 +78,8 @@ namespace HAVAFullSetup.Tests
 				Assert.Equal("enmAdminChangePassword", w.Location);
 				Assert.Equal("", w.Get<TextBox>("textBoxAdminConfirmAdministrativepassword").Text);
 				Assert.Equal("admin", w.Box(s => s.Password));
+				// Nothing reaches the box from a refused page: not the name either.
+				Assert.NotEqual("Den Box", w.Box(s => s.Name));
 			});
 		}
 	}

@@ -11,13 +11,16 @@ namespace HAVAFullSetup.Tests
 	public class TunerTests
 	{
 		/// <summary>
-		/// The video page of a box whose input is its tuner, then Next: the tuner button is checked.
+		/// The video page of a box whose input is its tuner (the tuner button is checked), then Next
+		/// past the picture and sound page.
 		/// </summary>
 		static void ToConnectionsPage(Wizard w)
 		{
 			VideoSteps.Start(w, s => s.CurrentInput = 3);
 			VideoSteps.ToVideoPage(w);
 			Assert.True(w.Get<RadioButton>("radioButtonInternalTuner").Checked);
+			VideoSteps.Click(w, "buttonNext");
+			Assert.Equal("enmAVSettings", w.Location);
 			VideoSteps.Click(w, "buttonNext");
 			Assert.Equal("enmVideoConnection", w.Location);
 		}

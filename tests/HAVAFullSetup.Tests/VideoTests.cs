@@ -100,6 +100,17 @@ namespace HAVAFullSetup.Tests
 					Assert.Equal(0, w.Box(s => s.CurrentInput));
 					Assert.True(w.Get<bool>("m_bVideoPesent"));
 
+					// Next: the picture and sound page, whose sliders reach the recorder; Back and Next.
+					VideoSteps.Click(w, "buttonNext");
+					Assert.Equal("enmAVSettings", w.Location);
+					TrackBar brightness = w.Get<TrackBar>("trackBarBrightness");
+					Assert.True(brightness.Visible && brightness.Enabled);
+					brightness.Value = 200;
+					w.Call("trackBarBrightness_Scroll", brightness, EventArgs.Empty);
+					Assert.Equal(10000 / 255 * 200, VideoSteps.Recorder(w).VideoBrightness);
+					VideoSteps.Click(w, "buttonBack");
+					Assert.True(w.PumpUntil(() => w.Location == "enmVideoDisplayVideo", VideoSteps.SEARCH_MS), w.Location);
+					VideoSteps.Click(w, "buttonNext");
 					VideoSteps.Click(w, "buttonNext");
 					Assert.Equal("enmDeviceDetails", w.Location);
 					Assert.Equal("Composite", w.Get<string>("m_strHAVACurrentConnection"));
