@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -11,6 +12,13 @@ namespace HAVAFullSetup.Tests
 	// Job 6: the software update check of the Update tab, against the version server stand-in.
 	public class SoftwareUpdateTests
 	{
+		// The wizard's web links start the browser by name; the browser stand-in (stubs/IExplore),
+		// which the build copies into this folder, is found on PATH.
+		static SoftwareUpdateTests()
+		{
+			Environment.SetEnvironmentVariable("PATH", Wizard.StartFolder + Path.PathSeparator + Environment.GetEnvironmentVariable("PATH"));
+		}
+
 		/// <summary>
 		/// The version server stand-in (stubs/VersionServer) as a child process on a free port of
 		/// this machine, answering from a versions file of its own; VERSION_SERVER_PORT tells the
@@ -98,6 +106,22 @@ namespace HAVAFullSetup.Tests
 					LinkLabel link = w.Get<LinkLabel>("linkLabelDownLoadFile");
 					Assert.True(link.Visible);
 					Assert.Equal(server.Url + "/newversion", link.Text);
+
+					// The link opens the page in the browser, which saves it into the current folder.
+					string strOldFolder = Environment.CurrentDirectory;
+					Environment.CurrentDirectory = w.StateFolder;
+					try
+					{
+						typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic)
+							.Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+					}
+					finally
+					{
+						Environment.CurrentDirectory = strOldFolder;
+					}
+					string strPage = Path.Combine(w.StateFolder, "newversion");
+					Assert.True(w.PumpUntil(() => File.Exists(strPage) && File.ReadAllText(strPage).Contains("9.0.0.0"), 20000));
+					Assert.Equal("enmNewVersionAvailable", w.Location);
 				});
 		}
 
