@@ -1,10 +1,12 @@
 // Stand-in for the product installer: run once before the wizard's first start (and by the tests),
 // it writes the registry values the wizard reads (FillHavaWizardRegRootKeys, ReadRegistry,
 // sGetUserSelectedLangFromRegistry, the client key, LearnTimeout) and the device manager entries of
-// the box's drivers (read by the DeviceInfo stand-in). The company, player and wizard
-// names, the root key and the device name are read at run time from the wizard assembly's static
-// fields, so no file here holds them. Values point at the files shipped with the wizard and at this
-// machine (the version server stand-in for UpdateURL and InternetURL).
+// the box's drivers (read by the DeviceInfo stand-in), and the Windows time-zone key that
+// TimeZoneUtils.BuildClientTimeZones reads, computed from this machine's own time-zone database.
+// The company, player and wizard names, the root key and the device name are read at run time
+// from the wizard assembly's static fields, so no file here holds them. Values point at the files
+// shipped with the wizard and at this machine (the version server stand-in for UpdateURL and
+// InternetURL).
 //   Installer.exe [wizard exe] [port]
 // wizard exe: default HAVAFullSetup.exe beside this program, else the wizard's build output
 // (../../../../../001_HAVAFullSetup/bin/Debug/net48/HAVAFullSetup.exe from this program's folder).
@@ -24,6 +26,7 @@ namespace Installer
 		const int DEFAULT_PORT = 8765;
 		// The device manager's class of media devices.
 		const string MEDIA_CLASS_GUID = "{4D36E96C-E325-11CE-BFC1-08002BE10318}";
+		const string TIME_ZONES_KEY = @"SOFTWARE\Microsoft\Windows NT\CurrentVersion\Time Zones";
 
 		static int Main(string[] args)
 		{
@@ -149,7 +152,83 @@ namespace Installer
 					key.SetValue("DriverVersion", strVersion);
 				}
 			}
+			WriteTimeZones();
 			Console.WriteLine("Registry values written for the wizard at " + strWizard + " (servers at " + strServer + ")");
+		}
+
+		// One subkey per zone of this machine (a '/' of its ID would nest keys, so it becomes a
+		// space), as Windows fills the key: Display "(GMT+01:00) Europe/Berlin", Std and Dlt the
+		// zone's standard and daylight names, and TZI in the REG_TZI_FORMAT layout (Bias,
+		// StandardBias, DaylightBias, then StandardDate and DaylightDate as SYSTEMTIMEs; 44 bytes,
+		// minutes west of UTC) from the zone's base offset and its daylight rule for this year.
+		static void WriteTimeZones()
+		{
+			int iYear = DateTime.Now.Year;
+			using (RegistryKey zones = Registry.LocalMachine.CreateSubKey(TIME_ZONES_KEY))
+				foreach (TimeZoneInfo zone in TimeZoneInfo.GetSystemTimeZones())
+				{
+					// Windows keeps one daylight period a year: it begins where a daylight rule's
+					// start falls in this year and ends where one's end does (for a zone south of
+					// the equator these are two rules). A rule of fixed dates has its start in the
+					// year it begins and its end in the year it ends.
+					TimeZoneInfo.AdjustmentRule daylightStart = null, daylightEnd = null;
+					foreach (TimeZoneInfo.AdjustmentRule rule in zone.GetAdjustmentRules())
+					{
+						if (rule.DaylightDelta == TimeSpan.Zero || rule.DateStart.Year > iYear || rule.DateEnd.Year < iYear)
+							continue;
+						if (!rule.DaylightTransitionStart.IsFixedDateRule || rule.DateStart.Year == iYear)
+							daylightStart = rule;
+						if (!rule.DaylightTransitionEnd.IsFixedDateRule || rule.DateEnd.Year == iYear)
+							daylightEnd = rule;
+					}
+					bool bDaylight = daylightStart != null && daylightEnd != null;
+					MemoryStream tzi = new MemoryStream();
+					using (BinaryWriter writer = new BinaryWriter(tzi))
+					{
+						writer.Write(-(int)zone.BaseUtcOffset.TotalMinutes);
+						writer.Write(0);
+						writer.Write(bDaylight ? -(int)daylightStart.DaylightDelta.TotalMinutes : 0);
+						WriteTransition(writer, bDaylight ? daylightEnd.DaylightTransitionEnd : (TimeZoneInfo.TransitionTime?)null, iYear);
+						WriteTransition(writer, bDaylight ? daylightStart.DaylightTransitionStart : (TimeZoneInfo.TransitionTime?)null, iYear);
+					}
+					TimeSpan offset = zone.BaseUtcOffset;
+					using (RegistryKey key = zones.CreateSubKey(zone.Id.Replace('/', ' ')))
+					{
+						key.SetValue("Display", "(GMT" + (offset < TimeSpan.Zero ? "-" : "+") + offset.Duration().ToString(@"hh\:mm") + ") " + zone.Id);
+						key.SetValue("Std", zone.StandardName);
+						key.SetValue("Dlt", zone.DaylightName);
+						key.SetValue("TZI", tzi.ToArray(), RegistryValueKind.Binary);
+					}
+				}
+		}
+
+		// A SYSTEMTIME as Windows gives a yearly transition: year 0, month, day of the week, its
+		// week in the month (5 the last), and the local time of day; all zero for none. A fixed
+		// date of this year becomes its weekday's week.
+		static void WriteTransition(BinaryWriter writer, TimeZoneInfo.TransitionTime? transition, int iYear)
+		{
+			short[] time = new short[8];
+			if (transition.HasValue)
+			{
+				TimeZoneInfo.TransitionTime t = transition.Value;
+				time[1] = (short)t.Month;
+				if (t.IsFixedDateRule)
+				{
+					time[2] = (short)new DateTime(iYear, t.Month, t.Day).DayOfWeek;
+					time[3] = (short)(t.Day + 7 > DateTime.DaysInMonth(iYear, t.Month) ? 5 : (t.Day + 6) / 7);
+				}
+				else
+				{
+					time[2] = (short)t.DayOfWeek;
+					time[3] = (short)t.Week;
+				}
+				time[4] = (short)t.TimeOfDay.Hour;
+				time[5] = (short)t.TimeOfDay.Minute;
+				time[6] = (short)t.TimeOfDay.Second;
+				time[7] = (short)t.TimeOfDay.Millisecond;
+			}
+			foreach (short sPart in time)
+				writer.Write(sPart);
 		}
 	}
 }

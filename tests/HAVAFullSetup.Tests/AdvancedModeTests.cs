@@ -96,8 +96,10 @@ namespace HAVAFullSetup.Tests
 				EnterAdvanced(w);
 				w.Get<TabControl>("tabControlInfo").SelectedTab = w.Get<TabPage>("tabPageDateTimeInfo");
 
-				// The host has no time zones here: the list is empty and times are shown in UTC.
-				Assert.Empty(w.Get<ComboBox>("comboTimeZones").Items);
+				// The list holds this machine's zones (the installer stand-in wrote them); the box has
+				// no zone yet, so times are shown in UTC.
+				ComboBox zones = w.Get<ComboBox>("comboTimeZones");
+				Assert.Equal(TimeZoneInfo.GetSystemTimeZones().Count, zones.Items.Count);
 				Assert.Equal(w.Box(s => s.TimeServers.Count), w.Get<ComboBox>("comboTimeServers").Items.Count);
 				Assert.Equal(ResourceReader.GetString("str_649"), w.Get<Label>("labelCurrentTime").Text);
 				w.Get<TextBox>("textUserTimeServer").Text = "time.example.org";
@@ -116,6 +118,24 @@ namespace HAVAFullSetup.Tests
 				Assert.InRange(lBoxTime - (long)TimeZoneUtils.ToLinuxTime(custom.ToUniversalTime()), -5, 5);
 				Assert.Contains("2030", w.Get<Label>("labelCurrentTime").Text);
 				Assert.Contains("(UTC)", w.Get<Label>("labelCurrentTime").Text);
+
+				// Two zones of the list, the first and the first in daylight time at the box's time:
+				// the box gets each one's ID and the page shows the box's time in it.
+				Func<DateTime> box = () => TimeZoneUtils.FromLinuxTime((ulong)w.Box(s => (long)BoxStandIn.SimulatedBox.UnixNow() + s.ClockOffsetSeconds));
+				Func<int, TimeZoneInfo> host = i => TimeZoneInfo.FindSystemTimeZoneById(((string)zones.Items[i]).Substring(((string)zones.Items[i]).IndexOf(") ") + 2));
+				DateTime now = box();
+				int iDaylight = Enumerable.Range(0, zones.Items.Count).First(i => host(i).IsDaylightSavingTime(TimeZoneInfo.ConvertTimeFromUtc(now, host(i))));
+				foreach (int iZone in new[] { 0, iDaylight })
+				{
+					TimeZoneInfo zone = host(iZone);
+					Func<DateTime, string> shown = t => TimeZoneInfo.ConvertTimeFromUtc(t, zone).ToLongDateString() + ", "
+						+ TimeZoneInfo.ConvertTimeFromUtc(t, zone).ToShortTimeString() + " (" + zone.Id + ")";
+					string strBefore = shown(box());
+					zones.SelectedIndex = iZone;
+					string strShown = w.Get<Label>("labelCurrentTime").Text;
+					Assert.True(strShown.EndsWith(strBefore) || strShown.EndsWith(shown(box())), strShown);
+					Assert.Equal(((TimeZoneUtils.TIME_ZONE_INFO)TimeZoneUtils.g_tziClientTimeZones[iZone]).Id, w.Box(s => s.TimeZoneId));
+				}
 			});
 		}
 
