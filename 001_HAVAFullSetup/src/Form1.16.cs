@@ -809,9 +809,10 @@ namespace HAVAFullSetup
                 }
                 else
                 {
-                    // While reconnecting, this branch does not navigate and leaves the current
-                    // page in place.
-                    if (!m_ConfigureHAVADevice.Reconnecting)
+                    // While reconnecting to a box that was configured, this branch does not
+                    // navigate and leaves the current page in place (it may not have booted); a
+                    // box that was not configured goes on as a new box.
+                    if (!m_ConfigureHAVADevice.Reconnecting || !m_ConfigureHAVADevice.Configured)
                     {
                         // The WiFi settings page is offered only in wireless mode, not in
                         // Ethernet-only mode, and only when at least one SSID was found. Otherwise

@@ -35,6 +35,7 @@ namespace HAVAFullSetup
 		private HAVAFullSetup.TransparentLinkLabel linkLabelMoreHelp3;
 		private HAVAFullSetup.TransparentLinkLabel linkLabelAdditionalHelp;
 		private System.Windows.Forms.LinkLabel linkLabelDownLoadFile;
+		private System.Windows.Forms.Panel panelDownLoadFile;
 		private System.Windows.Forms.CheckBox checkBoxMAPMCE;
 		private MelnoroCntrls.TabButton buttonUpdate;
 		private MelnoroCntrls.TabButton buttonDetect;
@@ -229,6 +230,7 @@ namespace HAVAFullSetup
 			this.linkLabelMoreHelp3 = new HAVAFullSetup.TransparentLinkLabel();
 			this.linkLabelAdditionalHelp = new HAVAFullSetup.TransparentLinkLabel();
 			this.linkLabelDownLoadFile = new System.Windows.Forms.LinkLabel();
+			this.panelDownLoadFile = new System.Windows.Forms.Panel();
 			this.checkBoxMAPMCE = new System.Windows.Forms.CheckBox();
 			this.pictureBoxPreview = new System.Windows.Forms.PictureBox();
 			this.lblRecordingInProgress = new System.Windows.Forms.Label();
@@ -492,7 +494,7 @@ namespace HAVAFullSetup
 			// 
 			this.labelMessage.Location = new System.Drawing.Point(150, 42);
 			this.labelMessage.Name = "labelMessage";
-			this.labelMessage.Size = new System.Drawing.Size(600, 40);
+			this.labelMessage.Size = new System.Drawing.Size(600, 64);
 			this.labelMessage.TabIndex = 2;
 			this.labelMessage.Text = "";
 			this.labelMessage.MouseMove += new System.Windows.Forms.MouseEventHandler(this.labelMessage_MouseMove);
@@ -676,9 +678,10 @@ namespace HAVAFullSetup
 			this.linkLabelAdditionalHelp.Visible = false;
 			this.linkLabelAdditionalHelp.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelAdditionalHelp_LinkClicked);
 			// 
-			// linkLabelDownLoadFile
+			// linkLabelDownLoadFile: docked in its row under labelMessage, so the fixed place the new
+			// version page gives it, in pixels of an unscaled layout, does not take it off the text column.
 			// 
-			this.linkLabelDownLoadFile.Location = new System.Drawing.Point(144, 250);
+			this.linkLabelDownLoadFile.Dock = System.Windows.Forms.DockStyle.Left;
 			this.linkLabelDownLoadFile.Name = "linkLabelDownLoadFile";
 			this.linkLabelDownLoadFile.Size = new System.Drawing.Size(200, 15);
 			this.linkLabelDownLoadFile.AutoSize = true;
@@ -686,6 +689,14 @@ namespace HAVAFullSetup
 			this.linkLabelDownLoadFile.Text = "Download";
 			this.linkLabelDownLoadFile.Visible = false;
 			this.linkLabelDownLoadFile.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.linkLabelDownLoadFile_LinkClicked);
+			// 
+			// panelDownLoadFile
+			// 
+			this.panelDownLoadFile.Controls.Add(this.linkLabelDownLoadFile);
+			this.panelDownLoadFile.Location = new System.Drawing.Point(150, 106);
+			this.panelDownLoadFile.Name = "panelDownLoadFile";
+			this.panelDownLoadFile.Size = new System.Drawing.Size(600, 18);
+			this.panelDownLoadFile.TabIndex = 22;
 			// 
 			// checkBoxMAPMCE
 			// 
@@ -2705,8 +2716,9 @@ namespace HAVAFullSetup
 			this.ClientSize = new System.Drawing.Size(760, 560);
 			this.Controls.Add(this.labelTitle);
 			this.Controls.Add(this.bitmapButtonHelp);
-			this.Controls.Add(this.labelMessage);
 			this.Controls.Add(this.labelMessage2);
+			// labelMessage behind labelMessage2, which covers its lower lines where a page shows both.
+			this.Controls.Add(this.labelMessage);
 			this.Controls.Add(this.labelMessage3);
 			this.Controls.Add(this.labelMessage4);
 			this.Controls.Add(this.labelMessage5);
@@ -2725,7 +2737,7 @@ namespace HAVAFullSetup
 			this.Controls.Add(this.linkLabelMoreHelp2);
 			this.Controls.Add(this.linkLabelMoreHelp3);
 			this.Controls.Add(this.linkLabelAdditionalHelp);
-			this.Controls.Add(this.linkLabelDownLoadFile);
+			this.Controls.Add(this.panelDownLoadFile);
 			this.Controls.Add(this.checkBoxMAPMCE);
 			this.Controls.Add(this.pictureBoxPreview);
 			this.Controls.Add(this.lblRecordingInProgress);

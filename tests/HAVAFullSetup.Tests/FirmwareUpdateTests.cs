@@ -84,6 +84,8 @@ namespace HAVAFullSetup.Tests
 					Assert.Equal(2010007u, w.Box(s => s.FirmwareVersion));
 					Assert.Equal("\n" + ResourceReader.GetString("str_557"), w.Get<Label>("labelMessage6").Text);
 					Assert.Equal(255, w.Get<ProgressBar>("progressBarFirmwareUpdate").Value);
+					// The factory box, back after its restart, goes on to its Wi-Fi settings.
+					Assert.True(w.PumpUntil(() => w.Location == "enmEnterWiFiNetworkSettings", 20000), w.Location);
 				});
 		}
 
