@@ -722,6 +722,8 @@ namespace HAVAFullSetup
                         LogErrorTrace("comboBoxAdvancedVideoCountry_SelectedIndexChanged:GetTunerMode failed");
                     }
                     FillVideoStandard((int)iStandard, ref comboBoxAdvancedVideoTVFormat, false);
+                    // On the tuner tab this keeps the country for the settings file.
+                    UpdateAdvanceVideoSettings();
                 }
             }
         }
@@ -747,6 +749,8 @@ namespace HAVAFullSetup
                         {
                             LogErrorTrace("Error Setting SetIAMAnalogVideoDecoderTVFormat");
                         }
+                        // On the tuner tab this keeps the format for the settings file.
+                        UpdateAdvanceVideoSettings();
                     }
                 }
             }

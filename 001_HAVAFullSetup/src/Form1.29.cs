@@ -51,6 +51,8 @@ namespace HAVAFullSetup
                         // whenever a location is selected.
                         if (SetCountry(ref comboBoxVideoLocation, comboBoxVideoLocation.Text, !bCableBox, ref comboBoxChannelList) == true)
                         {
+                            // Kept for the settings file, as the advanced tuner tab keeps its own.
+                            m_strHAVACountry = comboBoxVideoLocation.Text;
                             int iTunerType = 1;
                             UInt32 iVideoStandard = 0;
                             bool bMapMCE = false;

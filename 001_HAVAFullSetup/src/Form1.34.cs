@@ -104,6 +104,13 @@ namespace HAVAFullSetup
                             }
                         }
 
+                        // The code list shows the code, so Test sends to it. Its handler writes the
+                        // record by the device list's type, so the code is stored after it, below.
+                        string strCode = strFirstSelectCode + iTvCode.ToString("0000");
+                        if (!comboBoxAdvancedVideoIRCode.Items.Contains(strCode))
+                            comboBoxAdvancedVideoIRCode.Items.Add(strCode);
+                        comboBoxAdvancedVideoIRCode.Text = strCode;
+
                         // The selection fields are updated before the device record is written, so
                         // they already hold the new code even if GetDeviceInfo2 below fails.
                         m_iSelectedDeviceId = (uint)iTvCode;

@@ -53,6 +53,8 @@ namespace HAVAFullSetup
 						{
 							LogErrorTrace("Error Setting SetIAMAnalogVideoDecoderTVFormat");
 						}
+						// Kept for the settings file, as the advanced tuner tab keeps its own.
+						m_strHAVAVideoStandard = comboBoxTVStandard.Text;
 					}
 				}
 			}

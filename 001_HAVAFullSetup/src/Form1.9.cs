@@ -109,9 +109,10 @@ namespace HAVAFullSetup
         private Button buttonAdvancedDefault;
         private TrackBar trackBarIRSpeed;
         /// <summary>
-        /// When this equals trackBarAudioBalance.Minimum, ShowVideo ticks the mute checkbox.
+        /// When this equals trackBarAudioBalance.Minimum, ShowVideo ticks the mute checkbox. -1
+        /// until a volume is stored: BuildGraph then takes the recorder's own level.
         /// </summary>
-        private int m_iAudioVolume;
+        private int m_iAudioVolume = -1;
         private string m_strHAVADeviceType = "";
         private ComboBox comboBoxPressMultipleDigits;
         private ComboBox comboBoxAdvancedIPChannelPadding;

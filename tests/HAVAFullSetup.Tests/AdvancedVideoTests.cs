@@ -65,6 +65,16 @@ namespace HAVAFullSetup.Tests
 				string strSent = w.Box(s => s.LastIrSent);
 				Assert.StartsWith("key 2 ", strSent);
 				Assert.Contains(Convert.ToUInt32(strCode.Substring(1, 4)).ToString(), strSent);
+
+				// A custom code (a DVR's, type 4): the box keeps it and Test sends to it.
+				w.Get<TextBox>("textBoxIRAdvancedUserCode").Text = "V0305";
+				VideoSteps.Click(w, "buttonADvancedIRUserCodeUpdate");
+				int iInput = (int)w.Get<uint>("m_iHAVASelectedInput");
+				IrDeviceSetting device = w.Box(s => s.IrDevices.Find(d => d.Input == iInput));
+				Assert.Equal("4 305", device.DeviceType + " " + device.DeviceId);
+				Select(w, "comboBoxAdvancedVideoButtons", "Digit 0");
+				VideoSteps.Click(w, "buttonAdvancedVideoTest");
+				Assert.Equal("key 2 device 4/305", w.Box(s => s.LastIrSent));
 			});
 		}
 
@@ -75,13 +85,34 @@ namespace HAVAFullSetup.Tests
 			{
 				TunerTests.ToScanPage(w);
 				Assert.Equal("NTSC_M", w.Get<ComboBox>("comboBoxTVStandard").Text);
+				// What the scan page chooses is kept for the settings file, as is the tuner tab's.
+				Select(w, "comboBoxVideoLocation", "Germany");
+				Select(w, "comboBoxTVStandard", "PAL_B");
+				Assert.Equal("Germany PAL_B", w.Get<string>("m_strHAVACountry") + " " + w.Get<string>("m_strHAVAVideoStandard"));
 				AdvancedThenVideo(w);
 				Assert.Equal(w.Get<RadioButton>("radioButtonInternalTuner").Text, w.Get<ComboBox>("comboBoxVideoInputType").Text);
 				Assert.True(w.Get<ComboBox>("comboBoxAdvancedVideoTVFormat").Enabled);
 
 				w.Get<TabControl>("tabControlAdvancedVideoSettings").SelectedTab = w.Get<TabPage>("tabPageTVTuner");
+				Select(w, "comboBoxAdvancedVideoCountry", "France");
 				Select(w, "comboBoxAdvancedVideoTVFormat", "NTSC_M_J");
 				Assert.Equal(0x2, w.Box(s => s.VideoStandard));
+				Assert.Equal("France NTSC_M_J", w.Get<string>("m_strHAVACountry") + " " + w.Get<string>("m_strHAVAVideoStandard"));
+			});
+		}
+
+		[Fact]
+		public void OpenedBeforeAnyVolumeIsStoredTheTabKeepsTheRecordersVolume()
+		{
+			System.IO.File.Delete(System.IO.Path.Combine(Wizard.StartFolder, "WizardSettings.dat"));
+			Wizard.Run(w =>
+			{
+				AdvancedModeTests.EnterAdvanced(w);
+				VideoSteps.Recorder(w).SetVolumeLevel(60);
+				VideoSteps.Click(w, "buttonAdvancedVideo");
+				Assert.True(w.PumpUntil(() => w.Location == "enmAdvancedVideoTab"), w.Location);
+				Assert.Equal(60, w.Get<TrackBar>("trackBarVolume").Value);
+				Assert.Equal(60, w.Get<int>("m_iAudioVolume"));
 			});
 		}
 
