@@ -477,7 +477,8 @@ namespace HAVAFullSetup
             
         }
         /// <summary>
-        /// Hiding sets a zero-size window and drops the volume to the slider minimum unless muted.
+        /// Hiding sets a zero-size window and drops the volume to the slider minimum unless muted or
+        /// no volume is stored yet (-1), so that BuildGraph still finds the recorder's own level.
         /// Showing first sizes the window to the whole preview box at 0,0, then sets it again to
         /// the rectangle CalculatePreviewRect fits inside that box (16:9 for HD content, 4:3
         /// otherwise), and restores m_iAudioVolume unless muted. It always returns true; exceptions
@@ -502,7 +503,7 @@ namespace HAVAFullSetup
                         // window position has already been applied.
                         try
                         {
-                            if (!checkBoxMuteAudio.Checked)
+                            if (!checkBoxMuteAudio.Checked && m_iAudioVolume != -1)
                                 m_Recorder.SetVolumeLevel(trackBarVolume.Minimum);
                         }
                         catch (Exception ex)

@@ -80,9 +80,13 @@ namespace HAVAFullSetup.Tests
 				Wizard.Run(w =>
 				{
 					VideoSteps.Start(w);
+					VideoSteps.Recorder(w).SetVolumeLevel(60);
 					VideoSteps.ToVideoPage(w);
 
 					Assert.Equal(ResourceReader.GetString("str_189"), w.Title);
+					// No volume is stored yet: the page keeps the recorder's own.
+					Assert.Equal(60, w.Get<int>("m_iAudioVolume"));
+					Assert.False(w.Get<CheckBox>("checkBoxMuteAudio").Checked);
 					RadioButton composite = w.Get<RadioButton>("radioButtonComposite");
 					RadioButton svideo = w.Get<RadioButton>("radioButtonSVideo");
 					Assert.True(composite.Checked, "the box's input");
