@@ -251,6 +251,7 @@ namespace HAVAFullSetup
                         // leaving this page rewrites m_iSelectedIRKeyMode even if it held another
                         // value.
                         m_iSelectedIRKeyMode = (int)IR_KEY_MODE.IR_KEY_MODE_MINFRAMES;
+                        trackBarCommandDuration.Minimum = 0;
                         trackBarCommandDuration.Value = 0;
                         labelCommandDurationValue.Text = "0";
                         trackBarCommandDuration.Enabled = false;
@@ -372,8 +373,9 @@ namespace HAVAFullSetup
 
                 // The caption is added only if it is not already in the list. Starting from an
                 // empty list and choosing X then Y gives "X, Y", and choosing X again leaves it as
-                // is. An empty caption gives IndexOf 0 and is never added.
-                if (m_strHAVAInputsConfigured.IndexOf(strInput) == -1)
+                // is. Captions are matched whole, so "Composite" is still added after
+                // "AV (Composite)", and an empty caption is never added.
+                if (strInput.Length != 0 && Array.IndexOf(Array.ConvertAll(m_strHAVAInputsConfigured.Split(','), s => s.Trim()), strInput) == -1)
                 {
                     // The separator goes in only between entries, so the first input adds no
                     // leading comma.
@@ -438,6 +440,9 @@ namespace HAVAFullSetup
                     {
                         return true;
                     }
+                    ShowMessage(ResourceReader.GetString("str_470"), ResourceReader.GetString("str_inperr"), MelnoroMessage.MelnoroMessageBox.enmButtons.enmOK);
+                    textBoxFriendlyName.Focus();
+                    return false;
                 }
             }
             catch (Exception ex)
@@ -706,6 +711,7 @@ namespace HAVAFullSetup
                 this.Cursor = Cursors.WaitCursor;
 
 
+                bool bResult = false;
                 if (InitHAVASrv())
                 {
                     int id = 0;
@@ -714,11 +720,14 @@ namespace HAVAFullSetup
                         if (m_HAVASrvConfig.ChangePassword(id, strAdminPassowrd) == true)
                         {
                             m_HAVAPassword = strAdminPassowrd;
+                            bResult = true;
                         }
 
                     }
+                    UninitHAVASrv();
                 }
                 this.Cursor = Cursors.Arrow;
+                return bResult;
 
             }
             catch (Exception ex)
@@ -748,7 +757,9 @@ namespace HAVAFullSetup
 
 
 
-                    if (m_HAVASrvConfig.GetHavaStatus(ref status))
+                    bool bStatus = m_HAVASrvConfig.GetHavaStatus(ref status);
+                    UninitHAVASrv();
+                    if (bStatus)
                     {
                         if ((iLevel == 0) && ((status.configured & 0x02) == 0x02))
                         {
