@@ -250,7 +250,10 @@ namespace HAVAFullSetup
 						{
 							LogTrace("GetBCastConfig failed");
 							if (j == Attempts - 1)
+							{
+								UninitHAVASrv();
 								return false;
+							}
 							System.Threading.Thread.Sleep(200);
 							continue;
 						}
@@ -262,6 +265,7 @@ namespace HAVAFullSetup
 						if (false == m_HAVASrvConfig.SetBCastConfig(ref hvccBroadcast))
 						{
 							LogTrace("SetBCastConfig rem_channel_flags failed");
+							UninitHAVASrv();
 							return false;
 						}
 						break;
@@ -406,6 +410,7 @@ namespace HAVAFullSetup
 
 						if (m_HAVASrvConfig.reset_network() == 1)
 						{
+							UninitHAVASrv();
 							return false;
 						}
 
@@ -418,6 +423,7 @@ namespace HAVAFullSetup
 							if (false == m_HAVASrvConfig.SetBCastConfig(ref hvccBroadcast))
 							{
 								LogTrace("SetBCastConfig rem_channel_flags failed");
+								UninitHAVASrv();
 								return false;
 							}
 						}
@@ -443,7 +449,7 @@ namespace HAVAFullSetup
 				LogError(Exp);
 			}
 
-			return true;
+			return false;
 		}
 		/// <summary>
 		/// Has no effect other than returning true.
