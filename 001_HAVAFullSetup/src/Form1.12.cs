@@ -678,6 +678,7 @@ namespace HAVAFullSetup
                         // Any mode other than 1 is forced to 0, and the duration controls are
                         // zeroed and disabled.
                         this.m_iSelectedIRKeyMode = 0;
+                        this.trackBarCommandDuration.Minimum = 0;
                         this.trackBarCommandDuration.Value = 0;
                         this.labelCommandDurationValue.Text = "0";
 
