@@ -342,6 +342,7 @@ namespace HAVAFullSetup
                         // Any mode other than continuous is normalized to the minimum-frames mode
                         // here. Its duration control is zeroed and locked.
                         m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
+                        this.trackBarCommandDuration.Minimum = 0;
                         this.trackBarCommandDuration.Value = 0;
                         this.labelCommandDurationValue.Text = Convert.ToString(0);
                         this.trackBarCommandDuration.Enabled = false;
