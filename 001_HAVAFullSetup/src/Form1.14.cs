@@ -252,6 +252,7 @@ namespace HAVAFullSetup
                         // Any mode other than 1 is rewritten to 0 in the shared field, so code
                         // that runs after this page sees only 0 or 1.
                         this.m_iSelectedIRKeyMode = 0;
+                        this.trackBarCommandDuration.Minimum = 0;
                         this.trackBarCommandDuration.Value = 0;
                         this.labelCommandDurationValue.Text = "0";
                         this.trackBarCommandDuration.Enabled = false;
@@ -643,6 +644,8 @@ namespace HAVAFullSetup
                     {
                         // Normalises any other mode to 0, exactly as MapToMCE does.
                         this.m_iSelectedIRKeyMode = 0;
+
+                        this.trackBarCommandDuration.Minimum = 0;
 
                         this.trackBarCommandDuration.Value = 0;
 
