@@ -226,6 +226,7 @@ namespace HAVAFullSetup
                     else
                     {
                         m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
+                        trackBarCommandDuration.Minimum = 0;
                         trackBarCommandDuration.Value = IR_KEY_MODE_MINFRAMES;
                         labelCommandDurationValue.Text = (IR_KEY_MODE_MINFRAMES).ToString();
                         trackBarCommandDuration.Enabled = false;
@@ -502,7 +503,8 @@ namespace HAVAFullSetup
         /// <summary>
         /// Switches the tuner between air and cable and refills FillCombo with that mode's
         /// channels, keeping the country the service already has. Failures of the individual steps
-        /// are only logged, and the method always returns true.
+        /// are logged, a failure to read the current country stops the method before anything is
+        /// written to the service, and the method always returns true.
         /// </summary>
         private bool FillChannelField(bool bAntena, ref System.Windows.Forms.ComboBox FillCombo)
         {
@@ -533,6 +535,7 @@ namespace HAVAFullSetup
                 if (!GetTunerMode(ref bAntenaChoice, ref iCountryCode, ref uiTVStandard))
                 {
                     LogErrorTrace(@"FillChannelField:GetTunerMode failed");
+                    return true;
                 }
                 // The table switch must happen before the upload and scan below, otherwise the
                 // combo would be filled from the previous mode's table.
