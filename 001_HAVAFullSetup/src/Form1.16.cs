@@ -424,6 +424,7 @@ namespace HAVAFullSetup
                     // Any mode other than 1 is treated as mode 0 and written back to
                     // m_iSelectedIRKeyMode, and the duration shows 0.
                     m_iSelectedIRKeyMode = 0; //IR_KEY_MODE_MINFRAMES
+                    this.trackBarCommandDuration.Minimum = 0;
                     trackBarCommandDuration.Value = 0;
                     this.labelCommandDurationValue.Text = (0).ToString();
                     this.trackBarCommandDuration.Enabled = false;
