@@ -349,7 +349,7 @@ namespace HAVAFullSetup
 						}
 						string [] strIPGateway = (string[])result["DefaultIPGateway"];
 						m_strHAVAEhernetGateway = "";
-						foreach(string str in strIPGateway)
+						foreach(string str in strIPGateway ?? new string[0])
 						{
 							m_strHAVAEhernetGateway += str + " ";
 						}
@@ -541,7 +541,12 @@ namespace HAVAFullSetup
 					m_strHAVAHardwareVersion = csgeninfo.hw_ver.ToString();
 					PostMessage(this.Handle, WM_CUSTOM_MESSAGE_GET_IR_CHIP_VERSION, 0, 0);
 
-					Thread.Sleep (1000);
+					// On the form's thread the posted message is handled here; a worker waits
+					// while the form's thread handles it.
+					if (InvokeRequired)
+						Thread.Sleep (1000);
+					else
+						Application.DoEvents();
 					GetDriverVersions();
 
 					m_bHAVAWirelessMode = true;
