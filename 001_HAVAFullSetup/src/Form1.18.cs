@@ -774,7 +774,7 @@ namespace HAVAFullSetup
 			int strLength = 0;
 			for(; strLength<src.Length; ++strLength)
 			{
-				chars[strLength] = System.Convert.ToChar(src[strLength]);
+				chars[strLength] = (char)(byte)src[strLength];
 				if(0 == chars[strLength])
 				{
 					break;
