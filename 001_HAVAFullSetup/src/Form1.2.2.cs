@@ -218,6 +218,7 @@ namespace HAVAFullSetup
                         // Resetting the field changes form state beyond this screen: a mode other
                         // than 1 read here is left as 0 for later code.
                         m_iSelectedIRKeyMode = 0;
+                        trackBarCommandDuration.Minimum = 0;
                         trackBarCommandDuration.Value = 0;
                         labelCommandDurationValue.Text = "0";
                         trackBarCommandDuration.Enabled = false;
