@@ -315,9 +315,9 @@ namespace HAVAFullSetup
             }
             catch (System.Exception excep)
             {
-                // On any failure the index becomes 1 while the path is set to the PL database, and
+                // On any failure the index becomes 0 and the path is set to the PL database, and
                 // the caller still gets true.
-                m_iIRCodeSupported = 1;
+                m_iIRCodeSupported = 0;
                 m_strXMLFilePath = m_strXMLFilePathPL;
 
                 LogTrace(excep.Message);
@@ -332,6 +332,7 @@ namespace HAVAFullSetup
         /// </summary>
         private bool LoadIRCommandsFiles()
         {
+            StreamReader IRCodesFileData = null;
             try
             {
                 if (m_iIRCodeSupported == -1)
@@ -367,7 +368,7 @@ namespace HAVAFullSetup
                     }
                 }
 
-                StreamReader IRCodesFileData = File.OpenText(strFilePath);
+                IRCodesFileData = File.OpenText(strFilePath);
 
                 // Every list is cleared before parsing, so a reload replaces the previous contents
                 // rather than appending to them.
@@ -447,12 +448,17 @@ namespace HAVAFullSetup
             }
             catch (System.Exception exception)
             {
-                // Exceptions are logged and the method still returns true, so only the explicit
-                // checks above report failure.
+                // Exceptions are logged and the method returns false, like the explicit
+                // checks above.
                 LogTrace(exception.Message);
                 LogError(exception);
             }
-            return true;
+            finally
+            {
+                if (IRCodesFileData != null)
+                    IRCodesFileData.Close();
+            }
+            return false;
         }
         /// <summary>
         /// Decrypts the stored settings file to the plain path with the configured password, then
@@ -612,7 +618,7 @@ namespace HAVAFullSetup
                 LogTrace(exception.Message);
                 LogError(exception);
             }
-            return true;
+            return false;
         }
 
         /// <summary>
@@ -989,6 +995,9 @@ namespace HAVAFullSetup
 					}
                 }
 
+                if (RClientKey != null)
+                    RClientKey.Close();
+
                 Object objbHAVAConnected = RSubKey.GetValue("HAVAConnected");
                 if (objbHAVAConnected != null)
                     m_bHAVAConnected = Convert.ToBoolean(objbHAVAConnected);
@@ -1068,7 +1077,11 @@ namespace HAVAFullSetup
                 Object objWlanAPIPath = RSubKey.GetValue("WlanApiPath");
                 if (objWlanAPIPath != null)
                     m_strWlanApiPath = objWlanAPIPath.ToString();
+
+                RSubKey.Close();
             }
+
+            RHAVAKey.Close();
 
             // Returns true whenever the product root key exists, even if the wizard key was absent
             // and no value was read.
@@ -1083,6 +1096,7 @@ namespace HAVAFullSetup
         /// </summary>
         public void ThreadFirmwareUpdateWizard(ref bool bWait)
         {
+            bool bUpdateEnabled = buttonAdvanced.Enabled;
 			
 
             try
@@ -1110,7 +1124,7 @@ namespace HAVAFullSetup
 
                 // The advanced button's prior state is saved so it can be restored exactly, rather
                 // than forced on, once the update finishes.
-                bool bUpdateEnabled = buttonAdvanced.Enabled;
+                bUpdateEnabled = buttonAdvanced.Enabled;
 
                 buttonAdvanced.Enabled = false;
 
@@ -1175,10 +1189,10 @@ namespace HAVAFullSetup
             }
             catch (System.Exception exception)
             {
-                // On an exception, buttonUpdate and buttonAdvancedSetup are enabled, the cursor is
-                // reset to the arrow, and the error is logged.
+                // On an exception, buttonUpdate is enabled, buttonAdvanced regains its prior state,
+                // the cursor is reset to the arrow, and the error is logged.
                 buttonUpdate.Enabled = true;
-                buttonAdvancedSetup.Enabled = true;
+                buttonAdvanced.Enabled = bUpdateEnabled;
 
                 this.Cursor = Cursors.Arrow;
 
