@@ -209,8 +209,8 @@ namespace HAVAFullSetup
 							#endregion
 						}
 						m_bConnectingToHAVA = ValidateWiFiConnected(m_sWiFiCardName, m_iWZCTimeOut);
-						// If the card never joined, control leaves this block and the method still
-						// reaches the final return true.
+						// If the connection check fails, control leaves this block and the method
+						// returns false.
 						if (m_bConnectingToHAVA)
 						{
 							if (CheckPCConnectedToAccessPoint(strHomeSsid, true))
@@ -250,6 +250,7 @@ namespace HAVAFullSetup
 							}
 							return false;
 						}
+						return false;
 					}  
 				}
 				 
