@@ -500,8 +500,8 @@ namespace HAVAFullSetup
                     this.trackBarHue.AccessibleDescription = iVideoHueMin.ToString();
                     this.trackBarHue.AccessibleName = iVideoHueMax.ToString();
 
-                    // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                    this.trackBarHue.Value = (255 * iCurrentValue) / (iVideoHueMax - iVideoHueMin);
+                    // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                    this.trackBarHue.Value = (255 * (iCurrentValue - iVideoHueMin)) / (iVideoHueMax - iVideoHueMin);
                     // Worked example: range 0..10000 and current 5000 gives 255*5000/10000 = 127.
                     // A result outside 0..255 makes the Value setter throw, which ends the build
                     // through the outer catch.
@@ -735,7 +735,7 @@ namespace HAVAFullSetup
 
                         try
                         {
-                            m_Recorder.SetVolumeLevel(iVideoContrastMin );
+                            m_Recorder.SetVolumeLevel(m_iAudioVolume);
                         }
                         catch (Exception ex)
                         {
