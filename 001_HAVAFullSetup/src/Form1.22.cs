@@ -980,7 +980,7 @@ namespace HAVAFullSetup
                 LogTrace(e.Message);
                 LogError(e);
             }
-            return true;
+            return false;
         }
 
         private bool IsFileExit(String strFilePath)
