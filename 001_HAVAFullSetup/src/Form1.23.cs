@@ -986,7 +986,7 @@ namespace HAVAFullSetup {
 								//
 								// Run netsh.exe
 								//
-								Process process = new Process();
+								using (Process process = new Process()) {
 								process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 								process.StartInfo.Arguments = arguments;
 								process.StartInfo.FileName = "netsh.exe";
@@ -998,6 +998,7 @@ namespace HAVAFullSetup {
 								// If the process cannot be started, the loop stops at the first
 								// suitable adapter and false is returned.
 								break; // We found our network adapter.
+								}
 							}
 						}
 					}
