@@ -139,10 +139,10 @@ namespace HAVAFullSetup
 			}
 			catch(System.Exception Ex)
 			{
-				// The exception is logged and the method falls through to return true, the same
-				// result as a successful renew.
+				// The exception is logged and the method reports failure.
 				LogTrace(Ex.Message);
 				LogError(Ex);
+				return false;
 			}
 			return true;
 
@@ -168,7 +168,8 @@ namespace HAVAFullSetup
 				}
 				LogTrace("ARP.EXE", strCommand );
 
-            System.Diagnostics.Process process = new System.Diagnostics.Process();
+            using (System.Diagnostics.Process process = new System.Diagnostics.Process())
+            {
             process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
             process.StartInfo.Arguments = strCommand;
             process.StartInfo.FileName = "arp.exe";
@@ -179,6 +180,7 @@ namespace HAVAFullSetup
                 // run that starts counts as success.
                 process.WaitForExit();
 				return true;
+            }
             }
 
             LogTrace("ARP -d release process failed");
@@ -210,12 +212,13 @@ namespace HAVAFullSetup
 				}
 				// NetConnectionStatus=2 limits the query to adapters that WMI reports as
 				// connected.
-				System.Management.ManagementObjectSearcher collection =
-					new ManagementObjectSearcher ("SELECT * FROM Win32_NetworkAdapter WHERE NetConnectionStatus=2");
+				using (System.Management.ManagementObjectSearcher collection =
+					new ManagementObjectSearcher ("SELECT * FROM Win32_NetworkAdapter WHERE NetConnectionStatus=2"))
 
-				ManagementObjectCollection coll = collection.Get();
+				using (ManagementObjectCollection coll = collection.Get())
 
 				foreach(ManagementObject obj in coll)
+				using (obj)
 				{
 
 					string strName = 
@@ -391,8 +394,8 @@ namespace HAVAFullSetup
 		/// <returns></returns>
 		private bool CheckHAVAAvailable(bool bApplyWaitTime, bool bSetUser)
 		{
-			// The state is polled only after InitHAVASrv returns true, and UninitHAVASrv then
-			// closes that session. InitHAVASrv also returns true after its locked-device dialog
+			// The state is polled only after InitHAVASrv returns true, and UninitHAVASrv closes
+			// the session on every path. InitHAVASrv also returns true after its locked-device dialog
 			// and after a caught exception, so polling follows in those cases too.
 			bool bSuccess = false;
 			try
@@ -478,7 +481,6 @@ namespace HAVAFullSetup
 							LogTrace("GetHAVAState not connected");
 						}
 					}
-					UninitHAVASrv();
 
 				}
 
@@ -490,6 +492,10 @@ namespace HAVAFullSetup
 				LogTrace(Ex.Message);
 				LogError(Ex);
 				this.Cursor = Cursors.Arrow;
+			}
+			finally
+			{
+				UninitHAVASrv();
 			}
 			return bSuccess;
 		}
@@ -1021,7 +1027,11 @@ namespace HAVAFullSetup
 				firstCharIndex = 0;
 			string stringToMeasure = label.Text.Substring(firstCharIndex, lastCharIndex - firstCharIndex);
 			//Make sure that the last part of label.Text is the subString, or who knows what will show up. 
-			Size nextToSize = HAVAFullSetup.Utils.StringUtils.MeasureDisplayString(label.CreateGraphics(), stringToMeasure, label.Font);
+			Size nextToSize;
+			using (Graphics grMeasure = label.CreateGraphics())
+			{
+				nextToSize = HAVAFullSetup.Utils.StringUtils.MeasureDisplayString(grMeasure, stringToMeasure, label.Font);
+			}
 			labelLink.Left = label.Left + nextToSize.Width;
 			// When the text has newlines, the link moves down by the measured height minus 2 for
 			// each newline in the whole text, one step in the example above.
