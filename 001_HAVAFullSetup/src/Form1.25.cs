@@ -123,11 +123,16 @@ namespace HAVAFullSetup
         private void buttonAdvancedSoftwareVersionCheck_Click(object sender, System.EventArgs e)
         {
             linkLabelAdvancedSoftwareLink.Visible = false;
+            if(m_VersionCheck == SetupCheckVersion.enmCheckVersionUpdateFirmWare && !buttonCheckFirmwareUpdates.Enabled)
+            {
+                buttonCheckFirmwareUpdates.Enabled = true;
+                labelAdvancedFirmwareUpdateNewVersionAvailable.Text = "";
+            }
             m_VersionCheck = SetupCheckVersion.enmCheckVersionSetup;
             labelAdvancedSoftwareNewVersion.Text = ResourceReader.GetString("str_429");
          
             // The button stays disabled until NewVersionAvailableResults re-enables it in the
-            // matching branch.
+            // matching branch, or until a firmware check started meanwhile does.
             buttonAdvancedSoftwareVersionCheck.Enabled = false;
             if(m_thdCheckVersion != null && m_thdCheckVersion.IsAlive==true)
             {
@@ -145,6 +150,11 @@ namespace HAVAFullSetup
         private void buttonCheckFirmwareUpdates_Click(object sender, System.EventArgs e)
         {
             linkLabelFirmwareUpdate.Visible = false;
+            if(m_VersionCheck == SetupCheckVersion.enmCheckVersionSetup && !buttonAdvancedSoftwareVersionCheck.Enabled)
+            {
+                buttonAdvancedSoftwareVersionCheck.Enabled = true;
+                labelAdvancedSoftwareNewVersion.Text = "";
+            }
             m_VersionCheck = SetupCheckVersion.enmCheckVersionUpdateFirmWare;
             labelAdvancedFirmwareUpdateNewVersionAvailable.Text = ResourceReader.GetString("str_429");
             buttonCheckFirmwareUpdates.Enabled = false;
@@ -322,7 +332,7 @@ namespace HAVAFullSetup
             m_iFirmwareFileType = iFileType;
 
             Cursor = Cursors.WaitCursor;
-            buttonAdvancedFirmwareUpdate.Enabled = true;
+            buttonAdvancedFirmwareUpdate.Enabled = false;
             m_thdFirmwareUpdate = new Thread(new ThreadStart(ThreadProcs.FirmwareUpdate));
             m_thdFirmwareUpdate.IsBackground = true;
             m_thdFirmwareUpdate.Start();
