@@ -439,7 +439,8 @@ namespace HAVAFullSetup
 				// runs only after the first has exited.
 				if ( !IsMSXml6Installed() )
 				{
-					Process process = new Process();
+					using( Process process = new Process() )
+					{
 					process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 					process.StartInfo.FileName = wlanApiPath + "\\msxml6.msi";
 					// Process.Start returns false when no new process was started. That ends the
@@ -448,15 +449,18 @@ namespace HAVAFullSetup
 					// Blocks the UI thread until the installer exits. The exit code is not read,
 					// so a failed install still counts as done.
 					process.WaitForExit();
+					}
 				}
 				if( !m_bWlanApiInstalled )
 				{
-					Process process = new Process();
+					using( Process process = new Process() )
+					{
 					process.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
 					process.StartInfo.FileName = wlanApiPath + "\\WindowsXP-KB918997-v6-x86-ENU.exe";
 					if ( !process.Start() ) return false;
 					process.WaitForExit();
 					return true;
+					}
 				}
 			}
 			catch( Exception ex )
@@ -484,12 +488,15 @@ namespace HAVAFullSetup
 				// labelMessage4's font. For example, a label at Left 20 with text 200 pixels wide
 				// puts the link at 217. The offsets of 89 and 104 pixels put the links on fixed
 				// lines of the label.
-				Size sMSXML6ConnectionTextSize = Utils.StringUtils.MeasureDisplayString( this.labelMessage4.CreateGraphics(), ResourceReader.GetString("str_578"), this.labelMessage4.Font );
+				using( Graphics graphics = this.labelMessage4.CreateGraphics() )
+				{
+				Size sMSXML6ConnectionTextSize = Utils.StringUtils.MeasureDisplayString( graphics, ResourceReader.GetString("str_578"), this.labelMessage4.Font );
 				linkLabelMSXML6Download.Left = this.labelMessage4.Left + sMSXML6ConnectionTextSize.Width -3;
 				linkLabelMSXML6Download.Top = this.labelMessage4.Top + 89;
-				Size sWLANAPIConnectionTextSize = Utils.StringUtils.MeasureDisplayString( this.labelMessage4.CreateGraphics(), ResourceReader.GetString("str_579"), this.labelMessage4.Font );
+				Size sWLANAPIConnectionTextSize = Utils.StringUtils.MeasureDisplayString( graphics, ResourceReader.GetString("str_579"), this.labelMessage4.Font );
 				linkLabelWLANAPIDownload.Left = this.labelMessage4.Left + sWLANAPIConnectionTextSize.Width -2;
 				linkLabelWLANAPIDownload.Top = this.labelMessage4.Top + 104;
+				}
 
 				labelMessage.Visible = true;
 				labelMessage3.Visible = true;
@@ -559,9 +566,9 @@ namespace HAVAFullSetup
 				LogTrace(ex.Message);
 				LogError( ex );
             }
-            // This is reached only after a logged exception, and the method then returns true as
-            // if all the ports were open.
-            return true;
+            // This is reached only after a logged exception, and the method then returns false
+            // because the ports could not be confirmed open.
+            return false;
 		}
 		/// <summary>
 		/// Shows the page that explains the port step and records the step as enmCheckUDPPort. It
