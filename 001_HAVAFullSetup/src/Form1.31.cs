@@ -502,6 +502,7 @@ namespace HAVAFullSetup
                     }
                     num3++;
                 }
+                key2.Close();
             }
             // The ID is set after all inputs are attached and just before ShowDialog, which blocks
             // until the user closes the dialog.
@@ -548,7 +549,7 @@ namespace HAVAFullSetup
                     }
                 }
                 comboBoxObject.Items.AddRange(arrayList.ToArray());
-                if (bSelectItem)
+                if (bSelectItem && (comboBoxObject.Items.Count != 0))
                 {
                     comboBoxObject.SelectedIndex = 0;
                 }
@@ -574,7 +575,7 @@ namespace HAVAFullSetup
                 string attribute = nav.GetAttribute("name", "");
                 Console.WriteLine(nav.Name + ":" + attribute + " Type : " + nav.ToString());
                 this.LogErrorTrace(nav.Name + ":" + attribute + " Type : " + nav.ToString());
-                attribute.Trim();
+                attribute = attribute.Trim();
 
                 if (comboBoxObject.Items.Count == 0)
                 {
@@ -761,10 +762,9 @@ namespace HAVAFullSetup
                 while (iBrand.MoveNext())
                 {
                     strCurrentBrand = iBrand.Current.GetAttribute("name", "");
-                    // This branch drops only a brand equal to the one immediately before it, with
-                    // no Contains check. For brands A, A, B, A the list holds A, B, A before
-                    // sorting.
-                    if (strCurrentBrand != preCurrentBrand)
+                    // This branch drops a brand equal to the one immediately before it or already
+                    // listed. For brands A, A, B, A the list holds A, B before sorting.
+                    if (strCurrentBrand != preCurrentBrand && !alAllBrand.Contains(strCurrentBrand))
                     {
                         alAllBrand.Add(strCurrentBrand);
                     }
@@ -809,9 +809,9 @@ namespace HAVAFullSetup
             String strCurrentBrand = "";
             String strCurrentModel = "";
             String strCurrentDeviceSet = "";
-            // strPrevCurrentDeviceSet and preCurrentBrand carry over through all loops. A code or
-            // brand equal to the last one seen is skipped without a Contains lookup, even across
-            // models and devices.
+            // strPrevCurrentDeviceSet carries over through all loops, and preCurrentBrand through
+            // the brands of one device. A code equal to the last one seen is skipped without a
+            // Contains lookup, even across models and devices.
             String strPrevCurrentDeviceSet = "0";
 
             String preCurrentBrand = "0";
@@ -830,6 +830,7 @@ namespace HAVAFullSetup
                 {
                     currentDevice = iDevice.Current.GetAttribute("type", "");
                     strCurrentDevice = iDevice.Current.GetAttribute("letterep", "");
+                    preCurrentBrand = "0";
                     // When brand is also the custom entry, every brand of the current device is
                     // visited; otherwise only the given brand is queried under each device.
                     if (brand == m_strCustomIRType)
