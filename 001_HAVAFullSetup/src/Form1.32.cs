@@ -204,7 +204,7 @@ namespace HAVAFullSetup
                 // first item in sorted order is selected.
                 if (m_strSelectedDeviceModel.Length > 0)
                 {
-                    comboBox.SelectedText = m_strSelectedDeviceModel;
+                    comboBox.SelectedItem = m_strSelectedDeviceModel;
                 }
                 else
                 {
@@ -462,7 +462,7 @@ namespace HAVAFullSetup
 
                             // For the m_strCustomIRTypeLearned type, brand, select-by-code and IR
                             // code selection stay disabled. Every other type gets them back.
-                            if (comboBox2.SelectedText != m_strCustomIRTypeLearned)
+                            if (comboBox2.Text != m_strCustomIRTypeLearned)
                             {
                                 this.comboBoxBrand.Enabled = true;
                                 this.radioButtonSelectByCode.Enabled = true;
@@ -513,7 +513,7 @@ namespace HAVAFullSetup
                             this.comboBoxAdvancedVideoButtons.Enabled = true;
                             this.buttonAdvancedVideoTest.Enabled = true;
 
-                            if (comboBoxAdvancedVideoDeviceList.SelectedText != m_strCustomIRTypeLearned)
+                            if (comboBoxAdvancedVideoDeviceList.Text != m_strCustomIRTypeLearned)
                             {
                                 this.comboBoxAdvancedVideoBrand.Enabled = true;
                                 this.radioButtonAdvSelectbyCode.Enabled = true;
@@ -559,6 +559,7 @@ namespace HAVAFullSetup
                                 // Any mode other than 1 is forced to 0, and the duration control
                                 // is zeroed and disabled.
                                 m_iSelectedIRKeyMode = 0;
+                                trackBarCommandDuration.Minimum = 0;
                                 trackBarCommandDuration.Value = 0;
                                 labelCommandDurationValue.Text = "0";
                                 trackBarCommandDuration.Enabled = false;
