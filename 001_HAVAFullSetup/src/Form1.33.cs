@@ -495,7 +495,9 @@ namespace HAVAFullSetup
 
 
                     DeviceInfo.send_key_mode = m_iSelectedIRKeyMode;
-                    SetIRSettings(ref DeviceInfo, m_strHAVADeviceBrand, m_strSelectedDeviceModel);
+                    if (!SetIRSettings(ref DeviceInfo, m_strHAVADeviceBrand, m_strSelectedDeviceModel)) {
+                        return false;
+                    }
 
                     if (m_bSelectByModel) {
                         // Selecting by model clears only the lowest bit of rc_tag (65534 has every
@@ -558,6 +560,7 @@ namespace HAVAFullSetup
             catch(Exception exp){
                 LogTrace (exp.Message);
                 LogError (exp);
+                return false;
             }
             return true;
         } // SetIRSettings
@@ -757,7 +760,7 @@ namespace HAVAFullSetup
         /// <summary>
         /// Turns a code string into a number. Strings longer than four characters are rejected
         /// before any conversion, and any exception, such as non-digit text, returns false. For
-        /// "0123", Remove(4,0) leaves "0123" and the conversion gives 123.
+        /// "0123", Substring(0,4) keeps "0123" and the conversion gives 123.
         /// </summary>
         private bool GetCode(ref string strCode, ref int iCode){
             try{
@@ -765,7 +768,7 @@ namespace HAVAFullSetup
                     return false;
                 }
 
-                string strVal = strCode.Remove(4,strCode.Length-4);
+                string strVal = strCode.Substring(0, Math.Min(4, strCode.Length));
                 int iVal = (int) Convert.ToUInt32(strVal);
                 iCode = iVal;
 
@@ -806,6 +809,7 @@ namespace HAVAFullSetup
             catch(Exception exp){
                 LogTrace (exp.Message);
                 LogError (exp);
+                return false;
             }
             return true;
         } // UploadDeviceFile
