@@ -301,8 +301,8 @@ namespace HAVAFullSetup
 
 						// Dashes are removed from the ID and key before they are sent, for example
 						// "AB-CD" becomes "ABCD".
-						string strBoxID = m_strHAVABoxID.Replace("-","");
-						string strBoxKey = m_strHAVABoxKey.Replace("-","");
+						string strBoxID = m_strHAVABoxID == null ? null : m_strHAVABoxID.Replace("-","");
+						string strBoxKey = m_strHAVABoxKey == null ? null : m_strHAVABoxKey.Replace("-","");
 
 						if(strBoxID == null || strBoxKey == null)
 							return false;
