@@ -556,6 +556,7 @@ namespace HAVAFullSetup
         {
           string manufacturer = "";
           string model = "";
+          getLearnStatus = 0;
           /* Check if we have learned device */
           if (!m_HAVASrvConfig.GetLearnedDevice((uint)SET.S_LEARNING, 0, ref manufacturer, ref model, ref iDeviceType))
           {
@@ -581,7 +582,7 @@ namespace HAVAFullSetup
           {
             if (iDeviceType == m_sAdvancedDeviceTypeDetails[i])
             {
-              comboBoxLearningDeviceCategory.SelectedIndex = i;
+              comboBoxLearningDeviceCategory.SelectedItem = m_sAdvancedDeviceDetails[i];
             }
           }
         }
@@ -640,7 +641,7 @@ namespace HAVAFullSetup
               // share the same order.
               uint iCommand = Convert.ToUInt32(arrKeys[i]);
               int iPos = m_iIRCommands.BinarySearch(iCommand);
-              if (iPos != -1)
+              if (iPos >= 0)
               {
                 //enlist the commands to the combo box 
                 objComboToFill.Items.Add(arrIRCommands[iPos]);
