@@ -168,14 +168,14 @@ namespace HAVAFullSetup
             /// </summary>
             public static void FirmwareUpdate()
             {
-                m_MainForm.buttonAdvancedFirmwareUpdate.Enabled = false;
+                m_MainForm.BeginInvoke((MethodInvoker)delegate { m_MainForm.buttonAdvancedFirmwareUpdate.Enabled = false; });
                 Boolean bPassFlag = false;
                 m_MainForm.ThreadFirmwareUpdate(ref bPassFlag);
                 if (bPassFlag == true)
                 {
                     System.Threading.Thread.Sleep(800);
                 }
-                m_MainForm.buttonAdvancedFirmwareUpdate.Enabled = true;
+                m_MainForm.BeginInvoke((MethodInvoker)delegate { m_MainForm.buttonAdvancedFirmwareUpdate.Enabled = true; });
             }
 
             /// <summary>
@@ -364,11 +364,11 @@ namespace HAVAFullSetup
         }
 
         /// <summary>
-        /// Draws the current UPnP status into two views, each only if its one-shot flag is set. The
-        /// flag is cleared at the end of each block, so a later call does nothing for that view
-        /// until something sets the flag again. The Advanced USB list gets a status row; the wizard
-        /// page gets labels or a jump to the result handler. For the None status, both views also
-        /// start a new search.
+        /// Draws the current UPnP status into two views, each only if its flag is set. The list
+        /// block clears its flag at the end; the wizard block keeps its flag while a search runs
+        /// (None or WaitingForResponse) and clears it once a result is drawn. The Advanced USB list
+        /// gets a status row; the wizard page gets labels or a jump to the result handler. For the
+        /// None status, both views also start a new search.
         /// </summary>
         private void SetUPnPUIState()
         {
@@ -446,7 +446,7 @@ namespace HAVAFullSetup
                         buttonRetry.Enabled = false;
                         RestartUPnPSearch();
                         
-                        break;
+                        return;
                     case enumUPnPStatus.enumUPnPStatus_OK:
                         RemoteViewingConfigured();
                         break;
@@ -458,7 +458,7 @@ namespace HAVAFullSetup
                         labelMessage.Text = ResourceReader.GetString("str_658");//UPnPSearching
                         m_bIsWizardUPnPPage = true;
                         buttonRetry.Enabled = false;
-                        break;
+                        return;
                 }
                 m_bIsWizardUPnPPage = false;
             }
