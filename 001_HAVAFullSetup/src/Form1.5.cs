@@ -222,6 +222,7 @@ namespace HAVAFullSetup
 					else
 					{
 						m_iSelectedIRKeyMode		=	0;
+						trackBarCommandDuration.Minimum = 0;
 						trackBarCommandDuration.Value = 0;
 						labelCommandDurationValue.Text	=	"0";
 						trackBarCommandDuration.Enabled							=	false;
