@@ -724,6 +724,7 @@ namespace HAVAFullSetup
                 if (subKey != null)
                 {
                     object subKeyValue = subKey.GetValue("RebootRequired");
+                    subKey.Close();
                     if (subKeyValue != null)
                     {
                         // Convert.ToBoolean accepts "True" or "False" text and nonzero or zero
