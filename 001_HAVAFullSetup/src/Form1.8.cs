@@ -229,7 +229,7 @@ namespace HAVAFullSetup
                 LogTrace(ex.Message);
                 LogError(ex);
             }
-            return true;
+            return false;
         }
     }
 }
