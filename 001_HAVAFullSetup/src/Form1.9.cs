@@ -522,6 +522,7 @@ namespace HAVAFullSetup
                     else
                     {
                         m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
+                        trackBarCommandDuration.Minimum = 0;
                         trackBarCommandDuration.Value = 0;
                         labelCommandDurationValue.Text = "0";
                         trackBarCommandDuration.Enabled = false;
