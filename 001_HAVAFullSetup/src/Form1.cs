@@ -34,7 +34,7 @@ namespace HAVAFullSetup
   {
    // The key code is computed for every message but used only inside the key-down branch; masking
    // with KeyCode drops the Shift, Ctrl and Alt bits.
-   Keys keyPressed = (Keys)(int)m.WParam & Keys.KeyCode;
+   Keys keyPressed = (Keys)(int)m.WParam.ToInt64() & Keys.KeyCode;
    if (m.Msg == WM_KEYDOWN)
    {
     if (keyPressed == Keys.Escape)
@@ -197,7 +197,8 @@ namespace HAVAFullSetup
     // the real root path for one product.
     RegistryKey rootRegKey = Registry.LocalMachine;
     string regEntryName = @"SOFTWARE\" + m_strCompanyName + @"\Registry Keys";
-    RegistryKey havaRootRegKey = rootRegKey.OpenSubKey(regEntryName);
+    using (RegistryKey havaRootRegKey = rootRegKey.OpenSubKey(regEntryName))
+    {
     if (havaRootRegKey == null)
     {
      return false;
@@ -213,7 +214,8 @@ namespace HAVAFullSetup
      if (subKeyName.IndexOf(m_strHavaPlayerName) != -1 ||
       subKeyName.IndexOf(m_strHavaWizardName) != -1)
      {
-      RegistryKey subKeyRegName = havaRootRegKey.OpenSubKey(subKeys[j]);
+      using (RegistryKey subKeyRegName = havaRootRegKey.OpenSubKey(subKeys[j]))
+      {
       if (subKeyRegName == null)
       {
        // One matching subkey that can't be opened or has no value aborts the whole scan with
@@ -239,10 +241,12 @@ namespace HAVAFullSetup
        // The wizard's key value is also kept alone as the shared root path.
        m_strHavaRootKey = subRegKeyName;
       }
+      }
      }
     }
     //success.
     return true;
+    }
    }
    catch (System.Exception exp)
    {
@@ -273,6 +277,7 @@ namespace HAVAFullSetup
      //fix the language code to state the country.
      szLang = szLang.Replace("_", "-");
     }
+    SetWizRegKey.Close();
    }
    return szLang;
   }
