@@ -994,7 +994,7 @@ namespace HAVAFullSetup
 							return false;
 						}
 						strGetVersionInfo = strGetVersionInfo.Remove (0, iFirstComma + 1);
-						strGetVersionInfo.Trim();
+						strGetVersionInfo = strGetVersionInfo.Trim();
 
 						iFirstComma =  strGetVersionInfo.IndexOf (',');
 						if (iFirstComma == -1)
@@ -1006,7 +1006,7 @@ namespace HAVAFullSetup
 						// m_strNewVersion is used afterwards.
 						m_strNewVersion = strGetVersionInfo.Substring(0, iFirstComma);
 						strGetVersionInfo = strGetVersionInfo.Remove (0, iFirstComma + 1);
-						strGetVersionInfo.Trim();
+						strGetVersionInfo = strGetVersionInfo.Trim();
 
 						iFirstComma =  strGetVersionInfo.IndexOf (',');
 						if (iFirstComma == -1)
