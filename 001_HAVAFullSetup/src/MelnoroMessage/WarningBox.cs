@@ -107,7 +107,8 @@ namespace HAVAFullSetup.MelnoroMessage
 		/// </summary>
 		private void InitializeComponent()
 		{
-			resources = ResourceManager.CreateFileBasedResourceManager(m_strBaseControlsResourceFileName, m_strResourcesFilePath, null);
+			if (resources == null)
+				resources = ResourceManager.CreateFileBasedResourceManager(m_strBaseControlsResourceFileName, m_strResourcesFilePath, null);
 			this.labelTitle = new System.Windows.Forms.Label();
 			this.labelMessage = new System.Windows.Forms.Label();
 			this.btnMode4Ok = new System.Windows.Forms.Button();
