@@ -125,8 +125,8 @@ namespace HAVAFullSetup.Utils
 					// before the type is written.
 					if ( bEnable && ( ! bIsSmoothingEnabled ) )
 						EnableSmoothing( bEnable );
-					uint iType = FE_FONTSMOOTHINGCLEARTYPE;
-					StringUtils.SystemParametersInfo( SPI_SETFONTSMOOTHINGTYPE, 0, ref iType, SPIF_UPDATEINIFILE | SPIF_SENDCHANGE );
+					uint iType = (uint)( bEnable ? FE_FONTSMOOTHINGCLEARTYPE : FE_FONTSMOOTHINGSTANDARD );
+					StringUtils.SystemParametersInfo( SPI_SETFONTSMOOTHINGTYPE, 0, new IntPtr( iType ), SPIF_UPDATEINIFILE | SPIF_SENDCHANGE );
 				}
 				catch (Exception e)
 				{
@@ -185,9 +185,13 @@ namespace HAVAFullSetup.Utils
 		///<summary>Selects an object into the specified device context (DC). The new object replaces the previous one of the same type. in gdi32.dll</summary>
 		[DllImport("gdi32")]
 		public static extern IntPtr SelectObject( IntPtr hdc, IntPtr hgdiobj );
+		[DllImport("gdi32")]
+		private static extern bool DeleteObject( IntPtr hObject );
+		[ DllImport("user32.dll", EntryPoint="SystemParametersInfo")]
+		private static extern int SystemParametersInfo( uint uiAction, uint uiParam, IntPtr pvParam, uint fWinIni );
 		/// <summary>
-		/// One signature serves both the get and the set actions; get actions return their value
-		/// through pvParam.
+		/// Get actions return their value through pvParam; SPI_SETFONTSMOOTHINGTYPE takes its value
+		/// in pvParam itself and uses the IntPtr form above.
 		/// </summary>
 		[ DllImport("user32.dll", EntryPoint="SystemParametersInfo")]
 		public static extern int SystemParametersInfo( uint uiAction, uint uiParam, ref uint pvParam, uint fWinIni );
@@ -208,12 +212,14 @@ namespace HAVAFullSetup.Utils
 			// The HDC locks the Graphics for GDI+ until ReleaseHdc, so the old font must be
 			// restored and the HDC released before the Graphics is used again.
 			IntPtr hdc = graphics.GetHdc();
-			IntPtr hFontOrg = SelectObject( hdc, font.ToHfont() );
+			IntPtr hFont = font.ToHfont();
+			IntPtr hFontOrg = SelectObject( hdc, hFont );
 			ABC abc = new ABC();
 			// A is the space before the glyph, B the glyph's drawn width and C the space after it.
 			// A and C can be negative where a glyph overhangs its neighbours.
 			GetCharABCWidths( hdc, cNextChar, cNextChar, ref abc );
 			SelectObject( hdc, hFontOrg );
+			DeleteObject( hFont );
 			graphics.ReleaseHdc( hdc );
 			return abc;
 		}
@@ -238,7 +244,8 @@ namespace HAVAFullSetup.Utils
 			// height of 16.
 			size.cy				= 16;
 			IntPtr hdc			= graphics.GetHdc();
-			IntPtr hFontOrg		= SelectObject( hdc, font.ToHfont() );
+			IntPtr hFont		= font.ToHfont();
+			IntPtr hFontOrg		= SelectObject( hdc, hFont );
 			for ( int i=0; i<strMessage.Length; ++i )
 			{
 				ABC	abc = new ABC();
@@ -250,6 +257,7 @@ namespace HAVAFullSetup.Utils
 				size.cx	+= ((int)abc.abcA + (int)abc.abcB + (int)abc.abcC );
 			}
 			SelectObject( hdc, hFontOrg );
+			DeleteObject( hFont );
 			graphics.ReleaseHdc( hdc );
 			// iTotalWidth starts at 0, so this only lifts a negative width to 0.
 			if ( size.cx > iTotalWidth  ) iTotalWidth	= size.cx;
@@ -275,11 +283,13 @@ namespace HAVAFullSetup.Utils
 			size.cx				= 0;
 			size.cy				= 0;
 			IntPtr hdc			= graphics.GetHdc();
-			IntPtr hFontOrg		= SelectObject( hdc, font.ToHfont() );
+			IntPtr hFont		= font.ToHfont();
+			IntPtr hFontOrg		= SelectObject( hdc, hFont );
 			// Measures the whole string in one call with the selected font, so the width includes
 			// kerning and overhang and the height is the font's line height.
 			GetTextExtentPoint32( hdc, strMessage, strMessage.Length, ref size );
 			SelectObject( hdc, hFontOrg );
+			DeleteObject( hFont );
 			graphics.ReleaseHdc( hdc );
 			if ( size.cx > iTotalWidth  ) iTotalWidth	= size.cx;
 			iTotalHeight						+= size.cy;
@@ -568,6 +578,7 @@ namespace HAVAFullSetup.Utils
 					if (strSubstringPlusSpaces[0] != ' ' && !(label.Text.IndexOf(strSubstringPlusSpacesO) == 0) )
 					{
 						// String is not is the begin of line
+						graphics.Dispose();
 						return;
 					}
 					else
@@ -608,7 +619,7 @@ namespace HAVAFullSetup.Utils
 			if (iAfterBoldStringSpaces >= 1)
 			{
 				// Before punctuation, the trailing run is cut to one space.
-				if (v.IndexOf(strAfterBoldString[0]) > -1)
+				if (strAfterBoldString != string.Empty && v.IndexOf(strAfterBoldString[0]) > -1)
 				{
 					strSubstringPlusSpaces = strSubstringPlusSpaces.TrimEnd(null);
 					label.Text = label.Text.Remove(label.Text.IndexOf(SubsString) + SubsString.Length, iAfterBoldStringSpaces - 1);
@@ -660,7 +671,9 @@ namespace HAVAFullSetup.Utils
 				MeasureDisplayStringWithABC(graphics, strAfterBoldString, label.Font);
 			// The bold width is measured on the overlay's own surface with the bold font and
 			// becomes the overlay's size.
-			Size SubsLengthBold = (bClearType) ? MeasureDisplayStringWithABC(labelBold.CreateGraphics(), SubsString, newLabelBoldFont) : MeasureDisplayString(labelBold.CreateGraphics(), SubsString, newLabelBoldFont);
+			Graphics graphicsBold = labelBold.CreateGraphics();
+			Size SubsLengthBold = (bClearType) ? MeasureDisplayStringWithABC(graphicsBold, SubsString, newLabelBoldFont) : MeasureDisplayString(graphicsBold, SubsString, newLabelBoldFont);
+			graphicsBold.Dispose();
 
 			labelBold.AutoSize=true; 
 			
