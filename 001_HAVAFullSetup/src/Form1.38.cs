@@ -85,6 +85,7 @@ public partial class Form1:Form,IMessageFilter
 			else
 			{
 				m_iSelectedIRKeyMode = 0;
+				trackBarCommandDuration.Minimum = 0;
 				trackBarCommandDuration.Value = 0;
 				labelCommandDurationValue.Text = "0";
 				trackBarCommandDuration.Enabled = false;
