@@ -82,5 +82,27 @@ namespace HAVAFullSetup.Tests
 				Assert.NotEqual("Den Box", w.Box(s => s.Name));
 			});
 		}
+
+		[Fact]
+		public void NameTheBoxRefusesIsToldAndKeepsThePage()
+		{
+			Wizard.Run(w =>
+			{
+				w.ChangeBox(s => s.Ethernet.Plugged = true);
+				w.Start();
+				ToAdminPage(w);
+
+				// The box takes names of up to 31 characters.
+				w.Get<TextBox>("textBoxFriendlyName").Text = new string('n', 32);
+				w.Get<TextBox>("textBoxAdminAdministrativePassword").Text = "secret1";
+				w.Get<TextBox>("textBoxAdminConfirmAdministrativepassword").Text = "secret1";
+				List<string> seen = new List<string>();
+				w.Answer("OK", seen);
+				w.Get<Button>("buttonNext").PerformClick();
+
+				Assert.Contains(ResourceReader.GetString("str_470"), Assert.Single(seen));
+				Assert.Equal("enmAdminChangePassword", w.Location);
+			});
+		}
 	}
 }

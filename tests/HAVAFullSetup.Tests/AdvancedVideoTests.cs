@@ -66,6 +66,14 @@ namespace HAVAFullSetup.Tests
 				Assert.StartsWith("key 2 ", strSent);
 				Assert.Contains(Convert.ToUInt32(strCode.Substring(1, 4)).ToString(), strSent);
 
+				// A plain code after a continuous-key one (" +") takes the duration back to 0.
+				Select(w, "comboBoxAdvancedVideoIRCode", strCode + " +");
+				Select(w, "comboBoxAdvancedVideoIRCode", "C0102");
+				Assert.Equal(0, w.Get<TrackBar>("trackBarCommandDuration").Value);
+				Select(w, "comboBoxAdvancedVideoButtons", "Digit 0");
+				VideoSteps.Click(w, "buttonAdvancedVideoTest");
+				Assert.Equal("key 2 device 2/102", w.Box(s => s.LastIrSent));
+
 				// A custom code (a DVR's, type 4): the box keeps it and Test sends to it.
 				w.Get<TextBox>("textBoxIRAdvancedUserCode").Text = "V0305";
 				VideoSteps.Click(w, "buttonADvancedIRUserCodeUpdate");

@@ -79,6 +79,44 @@ namespace HAVAFullSetup.Tests
 		}
 
 		[Fact]
+		public void APlainCodeAfterAContinuousKeyCodeGoesOnWithTheDurationAtZero()
+		{
+			Wizard.Run(w =>
+			{
+				ToDevicePage(w);
+				w.Get<ComboBox>("comboBox2").SelectedItem = ResourceReader.GetString("str_633");
+				w.Get<ComboBox>("comboBoxBrand").SelectedItem = "Alder";
+				w.Get<RadioButton>("radioButtonSelectByCode").Checked = true;
+				w.Get<ComboBox>("comboBoxIRCode").SelectedItem = "C0101 +";
+				w.Get<Button>("buttonNext").PerformClick();
+				Assert.Equal("enmRemoteControlSettings", w.Location);
+				w.Get<Button>("buttonBack").PerformClick();
+				Assert.True(w.PumpUntil(() => w.Location == "enmDeviceDetails"), w.Location);
+
+				w.Get<ComboBox>("comboBoxIRCode").SelectedItem = "C0101";
+				w.Get<Button>("buttonNext").PerformClick();
+				w.Get<Button>("buttonNext").PerformClick();
+				Assert.Equal("enmMapMCE", w.Location);
+				Assert.Equal(0, w.Get<TrackBar>("trackBarCommandDuration").Value);
+				Assert.Equal(0, Device(w).SendKeyMode);
+			});
+		}
+
+		[Fact]
+		public void AllTypesAndAllBrandsListTheCodesOfABrandSharedByTwoTypes()
+		{
+			Wizard.Run(w =>
+			{
+				ToDevicePage(w);
+				string strAll = ResourceReader.GetString("str_ALL");
+				w.Get<ComboBox>("comboBox2").SelectedItem = strAll;
+				w.Get<ComboBox>("comboBoxBrand").SelectedItem = strAll;
+				w.Get<RadioButton>("radioButtonSelectByCode").Checked = true;
+				Assert.Contains("S0201", w.Get<ComboBox>("comboBoxIRCode").Items.Cast());
+			});
+		}
+
+		[Fact]
 		public void NextWithADeviceTypeButNoBrandAsksForTheBrandAndStaysOnThePage()
 		{
 			Wizard.Run(w =>
