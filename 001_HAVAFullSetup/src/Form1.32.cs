@@ -76,6 +76,7 @@ namespace HAVAFullSetup
                     // The letterep attribute is the key every later query uses to pick this
                     // device's brand and model elements.
                     deviceTypeLetterRep = deviceNodeSet.Current.GetAttribute("letterep", "");
+                    brandNameTemporaryTemp = "0";
                     if (brand == m_strCustomIRType)
                     {
                         // All brands of the current device are collected here, and then each

@@ -83,6 +83,12 @@ namespace HAVAFullSetup.Tests
 				Select(w, "comboBoxAdvancedVideoButtons", "Digit 0");
 				VideoSteps.Click(w, "buttonAdvancedVideoTest");
 				Assert.Equal("key 2 device 4/305", w.Box(s => s.LastIrSent));
+
+				// All types and all brands list the models of a brand that two types share.
+				Select(w, "comboBoxAdvancedVideoDeviceList", "All");
+				Select(w, "comboBoxAdvancedVideoBrand", "All");
+				w.Get<RadioButton>("radioButtonAdvSelectbyModel").Checked = true;
+				Assert.Contains("RS-20", w.Get<ComboBox>("comboBoxAdvancedVideoModel").Items.Cast());
 			});
 		}
 
