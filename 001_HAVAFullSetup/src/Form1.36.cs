@@ -481,6 +481,7 @@ namespace HAVAFullSetup
 
 				do
 				{
+					ret = DialogResult.None;
 					// The server returns the stored key codes as one string, with one character
 					// per code.
 					if(!m_HAVASrvConfig.GetPatternList((uint)deviceType.HAVA_LTR_USER_DEF_CUSTOM_IR, 
@@ -713,6 +714,7 @@ namespace HAVAFullSetup
 			// None and ends the loop.
 			do
 			{
+				ret = DialogResult.None;
 				if(!m_HAVASrvConfig.SendPattern((uint)deviceType.HAVA_LTR_USER_DEF_CUSTOM_IR, (uint)deviceSubType.HAVA_LTR_SDEV_NOT_APPLICABLE, cur))
 				{
 					// Display error
@@ -762,6 +764,7 @@ namespace HAVAFullSetup
 
 			do
 			{
+				ret = DialogResult.None;
 				if(!m_HAVASrvConfig.DeletePattern((uint)deviceType.HAVA_LTR_USER_DEF_CUSTOM_IR, (uint)deviceSubType.HAVA_LTR_SDEV_NOT_APPLICABLE, 
 					(uint)(m_iIRCommands[tempIndex])))
 				{
@@ -834,6 +837,7 @@ namespace HAVAFullSetup
 
 			do
 			{
+				ret = DialogResult.None;
 				if(!m_HAVASrvConfig.DeleteAllPatterns((uint)deviceType.HAVA_LTR_USER_DEF_CUSTOM_IR, (uint)deviceSubType.HAVA_LTR_SDEV_NOT_APPLICABLE))
 				{
 					// Display error
