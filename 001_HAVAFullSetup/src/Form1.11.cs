@@ -1292,6 +1292,7 @@ namespace HAVAFullSetup
 			{
 				LogTrace(Exp.Message);
 				LogError(Exp);
+				return false;
 			}
 			return true;
 		}
