@@ -1135,7 +1135,7 @@ namespace HAVAFullSetup {
 		/// </summary>
 		private bool IPAddress(bool bRenew, string strAdapterID)   {
 			try {
-				Process process = new Process();
+				using (Process process = new Process()) {
 				string strArg = null;
 				if(bRenew) {
 					strArg = "/renew \"";
@@ -1156,6 +1156,7 @@ namespace HAVAFullSetup {
 					return true;
 				}
 				LogTrace("IP Renew release process failed");
+				}
 
 			}
 			catch(Exception e) {
