@@ -518,8 +518,8 @@ namespace HAVAFullSetup
                     this.trackBarAdvancedVideoHue.AccessibleName = iVideoHueMax.ToString();
 
                     LogTrace("Values : Minimum : " + iVideoHueMin.ToString() + " Maximum : " + iVideoHueMax.ToString() + "Current : " + iCurrentValue);
-                    // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                    this.trackBarAdvancedVideoHue.Value = (255 * iCurrentValue) / (iVideoHueMax - iVideoHueMin);
+                    // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                    this.trackBarAdvancedVideoHue.Value = (255 * (iCurrentValue - iVideoHueMin)) / (iVideoHueMax - iVideoHueMin);
                     this.labelAdvHueValue.Text = this.trackBarAdvancedVideoHue.Value.ToString();
                 }
 
@@ -556,8 +556,8 @@ namespace HAVAFullSetup
                         this.trackBarSaturation.AccessibleDescription = iVideoSaturationMin.ToString();
                         this.trackBarSaturation.AccessibleName = iVideoSaturationMax.ToString();
 
-                        // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                        this.trackBarSaturation.Value = (255 * iCurrentValue) / (iVideoSaturationMax - iVideoSaturationMin);
+                        // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                        this.trackBarSaturation.Value = (255 * (iCurrentValue - iVideoSaturationMin)) / (iVideoSaturationMax - iVideoSaturationMin);
                         this.labelSaturationValue.Text = this.trackBarSaturation.Value.ToString();
 
                     }
@@ -570,8 +570,8 @@ namespace HAVAFullSetup
                         this.trackBarAdvancedVideoSaturation.AccessibleName = iVideoSaturationMax.ToString();
 
                         LogTrace("Values : Minimum : " + iVideoSaturationMin.ToString() + " Maximum : " + iVideoSaturationMax.ToString() + "Current : " + iCurrentValue);
-                        // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                        this.trackBarAdvancedVideoSaturation.Value = (255 * iCurrentValue) / (iVideoSaturationMax - iVideoSaturationMin);
+                        // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                        this.trackBarAdvancedVideoSaturation.Value = (255 * (iCurrentValue - iVideoSaturationMin)) / (iVideoSaturationMax - iVideoSaturationMin);
                         this.labelAdvSaturationValue.Text = this.trackBarAdvancedVideoSaturation.Value.ToString();
                     }
 
@@ -606,8 +606,8 @@ namespace HAVAFullSetup
                         this.trackBarBrightness.AccessibleDescription = iVideoBrightnessMin.ToString();
                         this.trackBarBrightness.AccessibleName = iVideoBrightnessMax.ToString();
 
-                        // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                        this.trackBarBrightness.Value = (255 * iCurrentValue) / (iVideoBrightnessMax - iVideoBrightnessMin);
+                        // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                        this.trackBarBrightness.Value = (255 * (iCurrentValue - iVideoBrightnessMin)) / (iVideoBrightnessMax - iVideoBrightnessMin);
                         this.labelBrightnessValue.Text = this.trackBarBrightness.Value.ToString();
                     }
                     else
@@ -617,7 +617,7 @@ namespace HAVAFullSetup
                         this.trackBarAdvancedVideoBrightness.AccessibleDescription = iVideoBrightnessMin.ToString();
                         this.trackBarAdvancedVideoBrightness.AccessibleName = iVideoBrightnessMax.ToString();
                         LogTrace("Values : Minimum : " + iVideoBrightnessMin.ToString() + " Maximum : " + iVideoBrightnessMax.ToString() + "Current : " + iCurrentValue);
-                        this.trackBarAdvancedVideoBrightness.Value = (255 * iCurrentValue) / (iVideoBrightnessMax - iVideoBrightnessMin);
+                        this.trackBarAdvancedVideoBrightness.Value = (255 * (iCurrentValue - iVideoBrightnessMin)) / (iVideoBrightnessMax - iVideoBrightnessMin);
                         this.labelAdvBrightnessValue.Text = this.trackBarAdvancedVideoBrightness.Value.ToString();
                     }
                     Console.WriteLine(iCurrentValue);
@@ -645,8 +645,8 @@ namespace HAVAFullSetup
                         this.trackBarContrast.AccessibleDescription = iVideoContrastMin.ToString();
                         this.trackBarContrast.AccessibleName = iVideoContrastMax.ToString();
 
-                        // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                        this.trackBarContrast.Value = (255 * iCurrentValue) / (iVideoContrastMax - iVideoContrastMin);
+                        // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                        this.trackBarContrast.Value = (255 * (iCurrentValue - iVideoContrastMin)) / (iVideoContrastMax - iVideoContrastMin);
                         this.labelContrastValue.Text = this.trackBarContrast.Value.ToString();
                     }
                     else
@@ -657,8 +657,8 @@ namespace HAVAFullSetup
                         this.trackBarAdvancedVideoContrast.AccessibleName = iVideoContrastMax.ToString();
 
                         LogTrace("Values : Minimum : " + iVideoContrastMin.ToString() + " Maximum : " + iVideoContrastMax.ToString() + "Current : " + iCurrentValue);
-                        // Calculation : Scaled value = (255 * eulerValue) / (Maximum - Minumum) at this point scaled value will be done at given range
-                        this.trackBarAdvancedVideoContrast.Value = (255 * iCurrentValue) / (iVideoContrastMax - iVideoContrastMin);
+                        // Calculation : Scaled value = (255 * (eulerValue - Minimum)) / (Maximum - Minumum) at this point scaled value will be done at given range
+                        this.trackBarAdvancedVideoContrast.Value = (255 * (iCurrentValue - iVideoContrastMin)) / (iVideoContrastMax - iVideoContrastMin);
                         this.labelAdvContrastValue.Text = this.trackBarAdvancedVideoContrast.Value.ToString();
                     }
                     // The contrast default completes the set of four defaults kept for the reset

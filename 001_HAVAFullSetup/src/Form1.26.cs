@@ -452,9 +452,8 @@ namespace HAVAFullSetup
                 int iTrackBarMaximum = System.Convert.ToInt32(this.trackBarHue.AccessibleName);
 
                 // Integer math, applied step by step: with a range of 0 to 10000, (10000 - 0) /
-                // 255 gives 39, so slider value 128 sends 39 * 128 = 4992; the minimum itself is
-                // not added back.
-                int iHueValue = ((iTrackBarMaximum - iTrackBarMinimum) / 255) * (trackBarHue.Value);
+                // 255 gives 39, so slider value 128 sends 0 + 39 * 128 = 4992.
+                int iHueValue = iTrackBarMinimum + ((iTrackBarMaximum - iTrackBarMinimum) / 255) * (trackBarHue.Value);
 
                 LogTrace("Hue : ", iHueValue.ToString());
 
@@ -476,7 +475,7 @@ namespace HAVAFullSetup
                 int iTrackBarMinimum = System.Convert.ToInt32(this.trackBarSaturation.AccessibleDescription);
                 int iTrackBarMaximum = System.Convert.ToInt32(this.trackBarSaturation.AccessibleName);
 
-                int iSaturationValue = ((iTrackBarMaximum - iTrackBarMinimum)/255) * (trackBarSaturation.Value);
+                int iSaturationValue = iTrackBarMinimum + ((iTrackBarMaximum - iTrackBarMinimum)/255) * (trackBarSaturation.Value);
 
                 LogTrace("Saturation : ", iSaturationValue.ToString());
 
@@ -496,7 +495,7 @@ namespace HAVAFullSetup
                 int iTrackBarMinimum = System.Convert.ToInt32(this.trackBarBrightness.AccessibleDescription);
                 int iTrackBarMaximum = System.Convert.ToInt32(this.trackBarBrightness.AccessibleName);
 
-                int iBrightnessValue = ((iTrackBarMaximum - iTrackBarMinimum) / 255) * (trackBarBrightness.Value);
+                int iBrightnessValue = iTrackBarMinimum + ((iTrackBarMaximum - iTrackBarMinimum) / 255) * (trackBarBrightness.Value);
 
                 LogTrace("Brightness : ", iBrightnessValue.ToString());
 
@@ -516,7 +515,7 @@ namespace HAVAFullSetup
                 int iTrackBarMinimum = System.Convert.ToInt32(this.trackBarContrast.AccessibleDescription);
                 int iTrackBarMaximum = System.Convert.ToInt32(this.trackBarContrast.AccessibleName);
 
-                int iContrastValue = ((iTrackBarMaximum - iTrackBarMinimum) /255) * (trackBarContrast.Value);
+                int iContrastValue = iTrackBarMinimum + ((iTrackBarMaximum - iTrackBarMinimum) /255) * (trackBarContrast.Value);
 
                 LogTrace("Contrast : ", iContrastValue.ToString());
 

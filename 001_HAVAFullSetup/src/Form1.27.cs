@@ -246,7 +246,7 @@ namespace HAVAFullSetup
         /// The slider's minimum and maximum are kept as integer strings in AccessibleDescription
         /// and AccessibleName. Convert.ToInt32 throws on non-numeric text, and nothing in this
         /// handler catches it. The step is (max − min) / 255 with integer division, and the value
-        /// sent is step × slider position, with no offset for the minimum. For example, min 0 and
+        /// sent is the minimum plus step × slider position. For example, min 0 and
         /// max 10000 give step 39, so position 128 sends 4992. The label shows the slider position,
         /// not the sent value.
         /// </summary>
@@ -257,7 +257,7 @@ namespace HAVAFullSetup
                 int miniumRange = Convert.ToInt32(this.trackBarAdvancedVideoHue.AccessibleDescription);
                 int maxiumRange = Convert.ToInt32(this.trackBarAdvancedVideoHue.AccessibleName);
                 int stepValue = (maxiumRange - miniumRange) / 255;
-                int value = (stepValue) * this.trackBarAdvancedVideoHue.Value;
+                int value = miniumRange + (stepValue) * this.trackBarAdvancedVideoHue.Value;
                 LogTrace("Hue : ", value.ToString());
                 this.labelAdvHueValue.Text = this.trackBarAdvancedVideoHue.Value.ToString();
                 m_Recorder.VideoHue = value;
@@ -274,7 +274,7 @@ namespace HAVAFullSetup
                 int miniumRange = Convert.ToInt32(this.trackBarAdvancedVideoSaturation.AccessibleDescription);
                 int maxiumRange = Convert.ToInt32(this.trackBarAdvancedVideoSaturation.AccessibleName);
                 int stepValue = (maxiumRange - miniumRange) / 255;
-                int value = (stepValue) * this.trackBarAdvancedVideoSaturation.Value;
+                int value = miniumRange + (stepValue) * this.trackBarAdvancedVideoSaturation.Value;
                 LogTrace("Saturation : ", value.ToString());
                 this.labelAdvSaturationValue.Text = this.trackBarAdvancedVideoSaturation.Value.ToString();
                 m_Recorder.VideoSaturation = value;
@@ -290,7 +290,7 @@ namespace HAVAFullSetup
                 int miniumRange = Convert.ToInt32(this.trackBarAdvancedVideoBrightness.AccessibleDescription);
                 int maxiumRange = Convert.ToInt32(this.trackBarAdvancedVideoBrightness.AccessibleName);
                 int stepValue = (maxiumRange - miniumRange) / 255;
-                int value = (stepValue) * this.trackBarAdvancedVideoBrightness.Value;
+                int value = miniumRange + (stepValue) * this.trackBarAdvancedVideoBrightness.Value;
                 this.labelAdvBrightnessValue.Text = this.trackBarAdvancedVideoBrightness.Value.ToString();
                 LogTrace("Brighteness : ", value.ToString());
                 m_Recorder.VideoBrightness = value;
@@ -307,7 +307,7 @@ namespace HAVAFullSetup
                 int miniumRange = Convert.ToInt32(this.trackBarAdvancedVideoContrast.AccessibleDescription);
                 int maxiumRange = Convert.ToInt32(this.trackBarAdvancedVideoContrast.AccessibleName);
                 int stepValue = (maxiumRange - miniumRange) / 255;
-                int value = (stepValue) * this.trackBarAdvancedVideoContrast.Value;
+                int value = miniumRange + (stepValue) * this.trackBarAdvancedVideoContrast.Value;
                 LogTrace("Contrast : ", value.ToString());
                 this.labelAdvContrastValue.Text = this.trackBarAdvancedVideoContrast.Value.ToString();
                 m_Recorder.VideoContrast = value;
@@ -594,7 +594,7 @@ namespace HAVAFullSetup
         }
 
         /// <summary>
-        /// Inverse of the scroll mapping: slider position = 255 × default / (max − min). For
+        /// Inverse of the scroll mapping: slider position = 255 × (default − min) / (max − min). For
         /// example, min 0, max 10000 and default 5000 give 127. The recorder gets the raw default
         /// before the slider is moved. If max equals min, or a position falls outside the slider
         /// range, the exception is caught below and the remaining properties are skipped.
@@ -608,7 +608,7 @@ namespace HAVAFullSetup
                     int miniumRange = Convert.ToInt32(this.trackBarHue.AccessibleDescription);
                     int maxiumRange = Convert.ToInt32(this.trackBarHue.AccessibleName);
                     {
-                        int value = (255 * m_iHAVADefaultHue) / (maxiumRange - miniumRange);
+                        int value = (255 * (m_iHAVADefaultHue - miniumRange)) / (maxiumRange - miniumRange);
                         m_Recorder.VideoHue = m_iHAVADefaultHue;
                         trackBarHue.Value = value;
                         this.labelHueValue.Text = value.ToString();
@@ -617,7 +617,7 @@ namespace HAVAFullSetup
                     miniumRange = Convert.ToInt32(this.trackBarSaturation.AccessibleDescription);
                     maxiumRange = Convert.ToInt32(this.trackBarSaturation.AccessibleName);
                     {
-                        int value = (255 * m_iHAVADefaultSaturation) / (maxiumRange - miniumRange);
+                        int value = (255 * (m_iHAVADefaultSaturation - miniumRange)) / (maxiumRange - miniumRange);
                         m_Recorder.VideoSaturation = m_iHAVADefaultSaturation;
                         trackBarSaturation.Value = value;
                         this.labelSaturationValue.Text = value.ToString();
@@ -626,7 +626,7 @@ namespace HAVAFullSetup
                     miniumRange = Convert.ToInt32(this.trackBarBrightness.AccessibleDescription);
                     maxiumRange = Convert.ToInt32(this.trackBarBrightness.AccessibleName);
                     {
-                        int value = (255 * m_iHAVADefaultBrightness) / (maxiumRange - miniumRange);
+                        int value = (255 * (m_iHAVADefaultBrightness - miniumRange)) / (maxiumRange - miniumRange);
                         m_Recorder.VideoBrightness = m_iHAVADefaultBrightness;
                         trackBarBrightness.Value = value;
                         this.labelBrightnessValue.Text = value.ToString();
@@ -635,7 +635,7 @@ namespace HAVAFullSetup
                     miniumRange = Convert.ToInt32(this.trackBarContrast.AccessibleDescription);
                     maxiumRange = Convert.ToInt32(this.trackBarContrast.AccessibleName);
                     {
-                        int value = (255 * m_iHAVADefaultContrast) / (maxiumRange - miniumRange);
+                        int value = (255 * (m_iHAVADefaultContrast - miniumRange)) / (maxiumRange - miniumRange);
                         m_Recorder.VideoContrast = m_iHAVADefaultContrast;
                         trackBarContrast.Value = value;
                         this.labelContrastValue.Text = value.ToString();

@@ -308,7 +308,7 @@ namespace HAVAFullSetup
                     int iMinValue	= Convert.ToInt32(trackBarAdvancedVideoHue.AccessibleName);
                     // The scaled value is assigned straight to the trackbar, so a result outside
                     // its Minimum..Maximum throws here and the remaining settings are skipped.
-                    int iHueValue   = 255*m_iHAVADefaultHue/(iMinValue - iMaxValue);
+                    int iHueValue   = 255*(m_iHAVADefaultHue - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoHue = m_iHAVADefaultHue;
                     trackBarAdvancedVideoHue.Value = iHueValue;
@@ -317,7 +317,7 @@ namespace HAVAFullSetup
                     // Set Saturation Default
                     iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleDescription);
                     iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleName);
-                    int iSatValue   = 255*m_iHAVADefaultSaturation/(iMinValue - iMaxValue);
+                    int iSatValue   = 255*(m_iHAVADefaultSaturation - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoSaturation = m_iHAVADefaultSaturation;
                     trackBarAdvancedVideoSaturation.Value = iSatValue;
@@ -327,7 +327,7 @@ namespace HAVAFullSetup
                     // Set Bright Default
                     iMaxValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleDescription);
                     iMinValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleName);
-                    int iBrightValue = 255*m_iHAVADefaultBrightness/(iMinValue - iMaxValue);
+                    int iBrightValue = 255*(m_iHAVADefaultBrightness - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoBrightness = m_iHAVADefaultBrightness;
                     trackBarAdvancedVideoBrightness.Value = iBrightValue;
@@ -337,7 +337,7 @@ namespace HAVAFullSetup
                     // Set Contrast Default
                     iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleDescription);
                     iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleName);
-                    int iCntValue   = 255*m_iHAVADefaultContrast/(iMinValue - iMaxValue);
+                    int iCntValue   = 255*(m_iHAVADefaultContrast - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoContrast = m_iHAVADefaultContrast;
                     trackBarAdvancedVideoContrast.Value = iCntValue;
