@@ -512,8 +512,8 @@ namespace HAVAFullSetup
                 DateTime end = dt.AddMilliseconds(iTimeOut);
                 // Polls every 500 ms until the adapter reports connected or iTimeOut milliseconds
                 // pass. For example, 5000 gives about ten polls. Running out of time still returns
-                // true. Only a failing IsAdapterConnected call returns false, after recording the
-                // failed access-point connection as the current location.
+                // true. A failing IsAdapterConnected call returns false, after recording the failed
+                // access-point connection as the current location; so does an exception.
                 while (end > DateTime.Now)
                 {
                     bool bWiFiConnected = true;
@@ -538,6 +538,7 @@ namespace HAVAFullSetup
             {
                 LogTrace (exc.Message);
                 LogError (exc);
+                return false;
             }
             
             return true;
