@@ -1102,7 +1102,7 @@ namespace HAVAFullSetup
 		/// Body of the scan thread (ThreadProcs.TuneChannels). The scan runs on a second config
 		/// object, whose progress HavaScanConfig_ChannelScanned passes to the form's handler, where a
 		/// cleared m_ScanStarted stops it. Uploading the frequency table of the box's country and
-		/// signal makes the box scan it; the scanned channels then fill the channel list of the
+		/// signal makes the box scan it (nothing is uploaded when they cannot be read); the scanned channels then fill the channel list of the
 		/// page the scan was started from, and its controls are unlocked.
 		/// </summary>
 		public void ScanHAVAChannels()
@@ -1118,13 +1118,12 @@ namespace HAVAFullSetup
 					bool bAntena = true;
 					Int32 iCountryCode = 1;
 					UInt32 uiTVStandard = 0;
+					tag_freq_channel_s cStruct = new tag_freq_channel_s();
 					if(!GetTunerMode(ref HavaScanConfig, ref bAntena, ref iCountryCode, ref uiTVStandard))
 					{
 						LogErrorTrace("ScanHAVAChannels:GetTunerMode failed");
 					}
-
-					tag_freq_channel_s cStruct = new tag_freq_channel_s();
-					if(HavaScanConfig.SetFrequencyTable2(iCountryCode, System.Convert.ToInt32(!bAntena), 0, 0, ref cStruct) == false)
+					else if(HavaScanConfig.SetFrequencyTable2(iCountryCode, System.Convert.ToInt32(!bAntena), 0, 0, ref cStruct) == false)
 					{
 						LogError("SetFrequencyTable2 failed for country : " + iCountryCode.ToString());
 					}
