@@ -986,7 +986,7 @@ namespace HAVAFullSetup {
 								//
 								// Run netsh.exe
 								//
-								Process process = new Process();
+								using (Process process = new Process()) {
 								process.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
 								process.StartInfo.Arguments = arguments;
 								process.StartInfo.FileName = "netsh.exe";
@@ -998,6 +998,7 @@ namespace HAVAFullSetup {
 								// If the process cannot be started, the loop stops at the first
 								// suitable adapter and false is returned.
 								break; // We found our network adapter.
+								}
 							}
 						}
 					}
@@ -1134,7 +1135,7 @@ namespace HAVAFullSetup {
 		/// </summary>
 		private bool IPAddress(bool bRenew, string strAdapterID)   {
 			try {
-				Process process = new Process();
+				using (Process process = new Process()) {
 				string strArg = null;
 				if(bRenew) {
 					strArg = "/renew \"";
@@ -1155,6 +1156,7 @@ namespace HAVAFullSetup {
 					return true;
 				}
 				LogTrace("IP Renew release process failed");
+				}
 
 			}
 			catch(Exception e) {

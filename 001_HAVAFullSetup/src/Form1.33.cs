@@ -308,7 +308,7 @@ namespace HAVAFullSetup
                     int iMinValue	= Convert.ToInt32(trackBarAdvancedVideoHue.AccessibleName);
                     // The scaled value is assigned straight to the trackbar, so a result outside
                     // its Minimum..Maximum throws here and the remaining settings are skipped.
-                    int iHueValue   = 255*m_iHAVADefaultHue/(iMinValue - iMaxValue);
+                    int iHueValue   = 255*(m_iHAVADefaultHue - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoHue = m_iHAVADefaultHue;
                     trackBarAdvancedVideoHue.Value = iHueValue;
@@ -317,7 +317,7 @@ namespace HAVAFullSetup
                     // Set Saturation Default
                     iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleDescription);
                     iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleName);
-                    int iSatValue   = 255*m_iHAVADefaultSaturation/(iMinValue - iMaxValue);
+                    int iSatValue   = 255*(m_iHAVADefaultSaturation - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoSaturation = m_iHAVADefaultSaturation;
                     trackBarAdvancedVideoSaturation.Value = iSatValue;
@@ -327,7 +327,7 @@ namespace HAVAFullSetup
                     // Set Bright Default
                     iMaxValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleDescription);
                     iMinValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleName);
-                    int iBrightValue = 255*m_iHAVADefaultBrightness/(iMinValue - iMaxValue);
+                    int iBrightValue = 255*(m_iHAVADefaultBrightness - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoBrightness = m_iHAVADefaultBrightness;
                     trackBarAdvancedVideoBrightness.Value = iBrightValue;
@@ -337,7 +337,7 @@ namespace HAVAFullSetup
                     // Set Contrast Default
                     iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleDescription);
                     iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleName);
-                    int iCntValue   = 255*m_iHAVADefaultContrast/(iMinValue - iMaxValue);
+                    int iCntValue   = 255*(m_iHAVADefaultContrast - iMaxValue)/(iMinValue - iMaxValue);
 
                     m_Recorder.VideoContrast = m_iHAVADefaultContrast;
                     trackBarAdvancedVideoContrast.Value = iCntValue;
@@ -495,7 +495,9 @@ namespace HAVAFullSetup
 
 
                     DeviceInfo.send_key_mode = m_iSelectedIRKeyMode;
-                    SetIRSettings(ref DeviceInfo, m_strHAVADeviceBrand, m_strSelectedDeviceModel);
+                    if (!SetIRSettings(ref DeviceInfo, m_strHAVADeviceBrand, m_strSelectedDeviceModel)) {
+                        return false;
+                    }
 
                     if (m_bSelectByModel) {
                         // Selecting by model clears only the lowest bit of rc_tag (65534 has every
@@ -558,6 +560,7 @@ namespace HAVAFullSetup
             catch(Exception exp){
                 LogTrace (exp.Message);
                 LogError (exp);
+                return false;
             }
             return true;
         } // SetIRSettings
@@ -757,7 +760,7 @@ namespace HAVAFullSetup
         /// <summary>
         /// Turns a code string into a number. Strings longer than four characters are rejected
         /// before any conversion, and any exception, such as non-digit text, returns false. For
-        /// "0123", Remove(4,0) leaves "0123" and the conversion gives 123.
+        /// "0123", Substring(0,4) keeps "0123" and the conversion gives 123.
         /// </summary>
         private bool GetCode(ref string strCode, ref int iCode){
             try{
@@ -765,7 +768,7 @@ namespace HAVAFullSetup
                     return false;
                 }
 
-                string strVal = strCode.Remove(4,strCode.Length-4);
+                string strVal = strCode.Substring(0, Math.Min(4, strCode.Length));
                 int iVal = (int) Convert.ToUInt32(strVal);
                 iCode = iVal;
 
@@ -806,6 +809,7 @@ namespace HAVAFullSetup
             catch(Exception exp){
                 LogTrace (exp.Message);
                 LogError (exp);
+                return false;
             }
             return true;
         } // UploadDeviceFile
