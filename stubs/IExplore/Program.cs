@@ -1,5 +1,5 @@
 // Stand-in for the web browser that the wizard's web links start by name
-// (Process.Start("IExplore", url), Form1.25.cs and Form1.35.cs). Mono finds it on PATH as the script
+// (Process.Start("IExplore", url), Form1.UpdateTab.cs and Form1.Firmware.cs). Mono finds it on PATH as the script
 // IExplore beside this program. It fetches the page or file at the URL it is given into the current
 // folder, named after the URL's last path segment (index.html when there is none), and says where
 // it saved it:
