@@ -294,8 +294,8 @@ namespace HAVAFullSetup
         /// <summary>
         /// Puts the four picture settings back to the device defaults. Each default is sent
         /// unscaled to m_Recorder, while the trackbar and its label get a value scaled by 255 over
-        /// the trackbar range. The range is read from the trackbar's AccessibleName, used as the
-        /// minimum, and AccessibleDescription, used as the maximum. When both are equal the
+        /// the trackbar range. The range is read from the trackbar's AccessibleDescription, which
+        /// holds the minimum, and AccessibleName, which holds the maximum. When both are equal the
         /// division throws, the catch logs it, and the later settings keep their old values.
         /// </summary>
         private void buttonAdvancedDefault_Click(object sender, System.EventArgs e)
@@ -304,20 +304,20 @@ namespace HAVAFullSetup
                 if (m_Recorder != null ){
 
                     // Set Hue Default
-                    int iMaxValue	= Convert.ToInt32(trackBarAdvancedVideoHue.AccessibleDescription);
-                    int iMinValue	= Convert.ToInt32(trackBarAdvancedVideoHue.AccessibleName);
+                    int iMinValue	= Convert.ToInt32(trackBarAdvancedVideoHue.AccessibleDescription);
+                    int iMaxValue	= Convert.ToInt32(trackBarAdvancedVideoHue.AccessibleName);
                     // The scaled value is assigned straight to the trackbar, so a result outside
                     // its Minimum..Maximum throws here and the remaining settings are skipped.
-                    int iHueValue   = 255*(m_iHAVADefaultHue - iMaxValue)/(iMinValue - iMaxValue);
+                    int iHueValue   = 255*(m_iHAVADefaultHue - iMinValue)/(iMaxValue - iMinValue);
 
                     m_Recorder.VideoHue = m_iHAVADefaultHue;
                     trackBarAdvancedVideoHue.Value = iHueValue;
                     labelAdvHueValue.Text = iHueValue.ToString();
 
                     // Set Saturation Default
-                    iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleDescription);
-                    iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleName);
-                    int iSatValue   = 255*(m_iHAVADefaultSaturation - iMaxValue)/(iMinValue - iMaxValue);
+                    iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleDescription);
+                    iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoSaturation.AccessibleName);
+                    int iSatValue   = 255*(m_iHAVADefaultSaturation - iMinValue)/(iMaxValue - iMinValue);
 
                     m_Recorder.VideoSaturation = m_iHAVADefaultSaturation;
                     trackBarAdvancedVideoSaturation.Value = iSatValue;
@@ -325,9 +325,9 @@ namespace HAVAFullSetup
 
 
                     // Set Bright Default
-                    iMaxValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleDescription);
-                    iMinValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleName);
-                    int iBrightValue = 255*(m_iHAVADefaultBrightness - iMaxValue)/(iMinValue - iMaxValue);
+                    iMinValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleDescription);
+                    iMaxValue	     = Convert.ToInt32(trackBarAdvancedVideoBrightness.AccessibleName);
+                    int iBrightValue = 255*(m_iHAVADefaultBrightness - iMinValue)/(iMaxValue - iMinValue);
 
                     m_Recorder.VideoBrightness = m_iHAVADefaultBrightness;
                     trackBarAdvancedVideoBrightness.Value = iBrightValue;
@@ -335,9 +335,9 @@ namespace HAVAFullSetup
 
 
                     // Set Contrast Default
-                    iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleDescription);
-                    iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleName);
-                    int iCntValue   = 255*(m_iHAVADefaultContrast - iMaxValue)/(iMinValue - iMaxValue);
+                    iMinValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleDescription);
+                    iMaxValue	 = Convert.ToInt32(trackBarAdvancedVideoContrast.AccessibleName);
+                    int iCntValue   = 255*(m_iHAVADefaultContrast - iMinValue)/(iMaxValue - iMinValue);
 
                     m_Recorder.VideoContrast = m_iHAVADefaultContrast;
                     trackBarAdvancedVideoContrast.Value = iCntValue;
