@@ -209,7 +209,7 @@ namespace HAVAFullSetup
 					// of 1. For example, a stored time of 200 puts the slider at 200 and the label
 					// at "200". Any other mode is normalised to 0, and the slider is zeroed and
 					// locked along with its help button.
-					if (m_iSelectedIRKeyMode == 1)
+					if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
 					{ 
 						trackBarCommandDuration.SetRange(50, 750);
 						trackBarCommandDuration.SmallChange = 1;
@@ -221,7 +221,7 @@ namespace HAVAFullSetup
 					}
 					else
 					{
-						m_iSelectedIRKeyMode		=	0;
+						m_iSelectedIRKeyMode		=	IR_KEY_MODE_MINFRAMES;
 						trackBarCommandDuration.Minimum = 0;
 						trackBarCommandDuration.Value = 0;
 						labelCommandDurationValue.Text	=	"0";

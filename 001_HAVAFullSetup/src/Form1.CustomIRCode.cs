@@ -199,7 +199,7 @@ namespace HAVAFullSetup
                     }
                     // Key mode 1 is the only value that enables the duration bar. Any other value,
                     // not only 0, falls to the else branch and is stored back as 0.
-                    if (m_iSelectedIRKeyMode == 1) // If mode is enabled from database
+                    if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) // If mode is enabled from database
                     {
                         trackBarCommandDuration.SetRange(50, 750); // Set Range of the command duration track bar
                         trackBarCommandDuration.SmallChange = 1; // Set Small increament value to 1 milli second
@@ -217,7 +217,7 @@ namespace HAVAFullSetup
                     {
                         // Resetting the field changes form state beyond this screen: a mode other
                         // than 1 read here is left as 0 for later code.
-                        m_iSelectedIRKeyMode = 0;
+                        m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
                         trackBarCommandDuration.Minimum = 0;
                         trackBarCommandDuration.Value = 0;
                         labelCommandDurationValue.Text = "0";

@@ -406,7 +406,7 @@ namespace HAVAFullSetup
                 // Enable Additional IR Tab controls
                 // Enable advanced command duration only if stored values in HAVA indicate advanced mode
                 // this is regardless of whether '+' is used or not in RC tab
-                if (m_iSelectedIRKeyMode == 1) //IR_KEY_MODE_CONTINUOUS
+                if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
                 {
                     // Continuous mode allows durations of 50 to 750 in steps of 1.
                     // GetCurrentSelectedIRDeviceDetails replaces any stored time below 50 with
@@ -423,7 +423,7 @@ namespace HAVAFullSetup
                 {
                     // Any mode other than 1 is treated as mode 0 and written back to
                     // m_iSelectedIRKeyMode, and the duration shows 0.
-                    m_iSelectedIRKeyMode = 0; //IR_KEY_MODE_MINFRAMES
+                    m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
                     this.trackBarCommandDuration.Minimum = 0;
                     trackBarCommandDuration.Value = 0;
                     this.labelCommandDurationValue.Text = (0).ToString();
@@ -547,7 +547,7 @@ namespace HAVAFullSetup
                     {
                         m_iSelectedIRKeyTime = 250;	//default device 			
                     }
-                    if (m_iSelectedIRKeyMode == 1) //IR_KEY_MODE_CONTINUOUS
+                    if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
                     {
                         // The suffix is appended in continuous mode, so the code string carries
                         // the mode along with the id.

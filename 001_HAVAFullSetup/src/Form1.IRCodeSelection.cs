@@ -71,7 +71,7 @@ public partial class Form1:Form,IMessageFilter
 			// five-character code this is the empty string.
 			if (strIRCodePlus == AXUM_IR_CODE_SUFFIX)
 			{
-				m_iSelectedIRKeyMode = 1;
+				m_iSelectedIRKeyMode = IR_KEY_MODE_CONTINUOUS;
 				trackBarCommandDuration.SetRange(50, 750);
 				trackBarCommandDuration.SmallChange = 1;
 				// The saved key time must fall within 50 to 750, or the TrackBar.Value setter
@@ -84,7 +84,7 @@ public partial class Form1:Form,IMessageFilter
 			}
 			else
 			{
-				m_iSelectedIRKeyMode = 0;
+				m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
 				trackBarCommandDuration.Minimum = 0;
 				trackBarCommandDuration.Value = 0;
 				labelCommandDurationValue.Text = "0";

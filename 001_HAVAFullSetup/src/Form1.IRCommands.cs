@@ -117,7 +117,7 @@ namespace HAVAFullSetup
 					strHAVADeviceID = strHAVADeviceID + m_iSelectedDeviceId;
 					// Key mode 1 means the stored device is matched against its suffixed code, so
 					// the suffix constant is appended before the lookup.
-					if (m_iSelectedIRKeyMode == 1) 
+					if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 					{
 						strHAVADeviceID += AXUM_IR_CODE_SUFFIX;
 						LogTrace("IR Key Mode as read from HAVA is IR_KEY_MODE_CONTINUOUS - selecting '+' IR Code");
@@ -140,7 +140,7 @@ namespace HAVAFullSetup
 								if(comboBoxIRCode.Items.Count > 0)
 								{
 									comboBoxIRCode.SelectedIndex = 0;
-									if (m_iSelectedIRKeyMode == 1) 
+									if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 									{
 										//If the selected device was read from HAVA and contains a '+' 
 										LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as " + strHAVADeviceID + " is absent from IR Code list");
@@ -158,7 +158,7 @@ namespace HAVAFullSetup
 							if(comboBoxIRCode.SelectedIndex == -1)
 							{
 								comboBoxIRCode.SelectedIndex = 0;
-								if (m_iSelectedIRKeyMode == 1) 
+								if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 								{
 									//If the selected device was read from HAVA and contains a '+' 
 									LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as " + strHAVADeviceID + " is absent from IR Code list");
@@ -176,7 +176,7 @@ namespace HAVAFullSetup
 						if(comboBoxIRCode.SelectedIndex == -1)
 						{
 							comboBoxIRCode.SelectedIndex = 0;
-							if (m_iSelectedIRKeyMode == 1) 
+							if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 							{
 								//If the selected device was read from HAVA and contains a '+' 
 								LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as the required '+' IR Code is absent from IR Code list");
@@ -254,12 +254,12 @@ namespace HAVAFullSetup
 				string strActivator = comboBoxIRCode.Text.Remove(0,5);
 				if (strActivator == AXUM_IR_CODE_SUFFIX) 
 				{
-					m_iSelectedIRKeyMode = 1;
+					m_iSelectedIRKeyMode = IR_KEY_MODE_CONTINUOUS;
 					LogTrace("IR Key Mode set as IR_KEY_MODE_CONTINUOUS due to '+' IR Code");
 				}
 				else
 				{
-					m_iSelectedIRKeyMode = 0;
+					m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
 					LogTrace("IR Key Mode set as IR_KEY_MODE_MINFRAMES due to normal IR Code");
 				}
 				HAVASrvConfigLib.tag_irb_devinfo HAV_IRB_DevInfo = new HAVASrvConfigLib.tag_irb_devinfo();
@@ -275,7 +275,7 @@ namespace HAVAFullSetup
 					LogTrace("IR Configuration: Brand(" + comboBoxBrand.Text + "), Model(" + comboBoxModel.Text + "), Device Type(" + iDeviceType + "), DeviceSet(" + iDeviceSet + ")");
 					if(m_HAVASrvConfig.SetDeviceInfo2(ref HAV_IRB_DevInfo,iDeviceType,iDeviceSet,true))
 					{
-						if (m_iSelectedIRKeyMode == 1) 
+						if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 						{
 							LogTrace("IR Key Mode set to IR_KEY_MODE_CONTINUOUS successfully.");
 						}
@@ -286,7 +286,7 @@ namespace HAVAFullSetup
 					}
 					else
 					{
-						if(m_iSelectedIRKeyMode == 1)
+						if(m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
 						{
 							LogTrace("IR Key Time could not be set to IR_KEY_MODE_CONTINUOUS.");
 						}
@@ -850,7 +850,7 @@ namespace HAVAFullSetup
 					{
 						strHAVADeviceID = strHAVADeviceID+"0000";
 					}
-					if (m_iSelectedIRKeyMode == 1) 
+					if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 					{
 						strHAVADeviceID += AXUM_IR_CODE_SUFFIX;
 						LogTrace("IR Key Mode as read from HAVA is IR_KEY_MODE_CONTINUOUS - selecting '+' IR Code");
@@ -871,7 +871,7 @@ namespace HAVAFullSetup
 							if(comboBoxIRCode.Text != strHAVADeviceID)
 							{
 								comboBoxIRCode.SelectedIndex = 0;
-								if (m_iSelectedIRKeyMode == 1) 
+								if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 								{
 									//If the selected device was read from HAVA and contains a '+' 
 									LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as " + strHAVADeviceID + " is absent from IR Code list");
@@ -883,7 +883,7 @@ namespace HAVAFullSetup
 							if(comboBoxIRCode.SelectedIndex == -1)
 							{
 								comboBoxIRCode.SelectedIndex = 0;
-								if (m_iSelectedIRKeyMode == 1) 
+								if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 								{
 									//If the selected device was read from HAVA and contains a '+' 
 									LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as " + strHAVADeviceID + " is absent from IR Code list");
@@ -898,7 +898,7 @@ namespace HAVAFullSetup
 							if(comboBoxIRCode.SelectedIndex == -1)
 							{
 								comboBoxIRCode.SelectedIndex = 0;
-								if (m_iSelectedIRKeyMode == 1) 
+								if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 								{
 									//If the selected device was read from HAVA and contains a '+' 
 									LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as " + strHAVADeviceID + " is absent from IR Code list");
@@ -915,7 +915,7 @@ namespace HAVAFullSetup
 					if(comboBoxIRCode.SelectedIndex == -1)
 					{
 						comboBoxIRCode.SelectedIndex = 0;
-						if (m_iSelectedIRKeyMode == 1) 
+						if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS) 
 						{
 							//If the selected device was read from HAVA and contains a '+' 
 							LogTrace("IR Key Mode will now be set as IR_KEY_MODE_MINFRAMES, as the required '+' IR Code is absent from IR Code list");

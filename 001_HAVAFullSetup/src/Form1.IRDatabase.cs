@@ -545,7 +545,7 @@ namespace HAVAFullSetup
                                 this.buttonAdvancedVideoTest.Enabled = false;
                             }
                             /*For IR '+' extension changes */
-                            if (m_iSelectedIRKeyMode == 1)
+                            if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
                             {
                                 trackBarCommandDuration.SetRange(50, 750);
                                 trackBarCommandDuration.SmallChange = 1;
@@ -559,7 +559,7 @@ namespace HAVAFullSetup
                             {
                                 // Any mode other than 1 is forced to 0, and the duration control
                                 // is zeroed and disabled.
-                                m_iSelectedIRKeyMode = 0;
+                                m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
                                 trackBarCommandDuration.Minimum = 0;
                                 trackBarCommandDuration.Value = 0;
                                 labelCommandDurationValue.Text = "0";

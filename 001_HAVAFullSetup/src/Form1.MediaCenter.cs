@@ -237,7 +237,7 @@ namespace HAVAFullSetup
                     // slider and the label at 300. A key time outside 50 to 750 makes the Value
                     // setter throw; control then jumps to the catch and the rest of this page
                     // stays unset, including m_Setuplocation.
-                    if (this.m_iSelectedIRKeyMode == 1)
+                    if (this.m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
                     {
                         this.trackBarCommandDuration.SetRange(50, 750);
                         this.trackBarCommandDuration.SmallChange = 1;
@@ -251,7 +251,7 @@ namespace HAVAFullSetup
                     {
                         // Any mode other than 1 is rewritten to 0 in the shared field, so code
                         // that runs after this page sees only 0 or 1.
-                        this.m_iSelectedIRKeyMode = 0;
+                        this.m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
                         this.trackBarCommandDuration.Minimum = 0;
                         this.trackBarCommandDuration.Value = 0;
                         this.labelCommandDurationValue.Text = "0";
@@ -622,7 +622,7 @@ namespace HAVAFullSetup
                     // Mode 1 reuses the 50 to 750 range. A key time of 750 is accepted at the top
                     // edge, while 751 makes the Value setter throw, which skips SetDialogID and
                     // the m_Setuplocation update.
-                    if (this.m_iSelectedIRKeyMode == 1)
+                    if (this.m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
                     {
                         this.trackBarCommandDuration.SetRange(50, 750);
 
@@ -643,7 +643,7 @@ namespace HAVAFullSetup
                     else
                     {
                         // Normalises any other mode to 0, exactly as MapToMCE does.
-                        this.m_iSelectedIRKeyMode = 0;
+                        this.m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
 
                         this.trackBarCommandDuration.Minimum = 0;
 

@@ -586,7 +586,7 @@ namespace HAVAFullSetup
             if (checkBoxLearnCommandDuration.Checked == true)
             {
                 // continuous mode
-                m_iSelectedIRKeyMode = 1;
+                m_iSelectedIRKeyMode = IR_KEY_MODE_CONTINUOUS;
                 HAVASrvConfigLib.tag_irb_devinfo DeviceInfo = new HAVASrvConfigLib.tag_irb_devinfo();
                 uint m_uiEEPROMIRDefCount = 0;
                 uint uiEEPROMTotalSize = 0;
@@ -622,7 +622,7 @@ namespace HAVAFullSetup
             else
             {
                 // minframes mode
-                m_iSelectedIRKeyMode = 0;
+                m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
 
                 HAVASrvConfigLib.tag_irb_devinfo DeviceInfo = new HAVASrvConfigLib.tag_irb_devinfo();
                 uint m_uiEEPROMIRDefCount = 0;

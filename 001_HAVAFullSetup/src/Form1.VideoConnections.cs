@@ -662,7 +662,7 @@ namespace HAVAFullSetup
                     // Mode 1 (continuous) lets the user set the command duration, from 50 to 750.
                     // m_iSelectedIRKeyTime must lie in that range, otherwise setting Value throws
                     // and the catch ends the setup of this page early.
-                    if (m_iSelectedIRKeyMode == 1)
+                    if (m_iSelectedIRKeyMode == IR_KEY_MODE_CONTINUOUS)
                     {
                         this.trackBarCommandDuration.SetRange(50, 750);
                         this.trackBarCommandDuration.SmallChange = 1;
@@ -677,7 +677,7 @@ namespace HAVAFullSetup
                     {
                         // Any mode other than 1 is forced to 0, and the duration controls are
                         // zeroed and disabled.
-                        this.m_iSelectedIRKeyMode = 0;
+                        this.m_iSelectedIRKeyMode = IR_KEY_MODE_MINFRAMES;
                         this.trackBarCommandDuration.Minimum = 0;
                         this.trackBarCommandDuration.Value = 0;
                         this.labelCommandDurationValue.Text = "0";
