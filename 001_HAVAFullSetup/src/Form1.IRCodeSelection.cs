@@ -227,7 +227,6 @@ public partial class Form1:Form,IMessageFilter
 					ArrayList alIr = null;
 					int Position = - 1;
 
-					// Changes start for issue no HAVA-725(Learned commands are sent to the STB causing the STB to go to the previous setting)
 					m_iSelectedDeviceType = (uint) dvcType;
 					if (GetIRCommadArray(m_iSelectedDeviceType, ref alIr))
 					{
@@ -266,18 +265,15 @@ public partial class Form1:Form,IMessageFilter
 					ArrayList alIr = null;
 					int Position = - 1;
 
-					// Changes start for issue no HAVA-725(Learned commands are sent to the STB causing the STB to go to the previous setting)
 					if (GetIRCommadArray(iDeviceType, ref alIr))
 					{
 						Position = alIr.IndexOf(comboBoxAdvancedVideoButtons.Text);
 					}
 
-					// Changes start for issue no HAVA-1430 . The selected command when the Custom Code is selected.
 					if (Position == m_iIRCustomCommand)
 					{
 						return ;
 					}
-					// Changes end
 					SendCommandToDevice(iDeviceType, iDevId, (uint) m_iIRCommands[Position]);
 				}
 

@@ -805,7 +805,6 @@ namespace HAVAFullSetup
                         btuner = true;
                     }
 
-                   //006 issue fix: changing even if the type is not tuner type.
 
                    if (btuner)
                     {

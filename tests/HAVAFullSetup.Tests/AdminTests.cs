@@ -5,7 +5,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 13: the admin page, reached by Next from the video tab's last page.
+	// The admin page, reached by Next from the video tab's last page.
 	public class AdminTests
 	{
 		/// <summary>

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Jobs 14, 15 and 16: the advanced mode's info tab, its network settings page and the box's
+	// The advanced mode's info tab, its network settings page and the box's
 	// clock, entered as a user does: through the wizard's pages to the box's password, then
 	// Advanced.
 	public class AdvancedModeTests

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 17: the advanced video tab: input, picture, tuner, IR blaster and IR learning tabs.
+	// The advanced video tab: input, picture, tuner, IR blaster and IR learning tabs.
 	public class AdvancedVideoTests
 	{
 		/// <summary>

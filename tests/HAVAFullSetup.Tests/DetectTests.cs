@@ -7,7 +7,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-    // Job 3: finding the box (Welcome > Next, the Detect tab, the search and the pages it leads to).
+    // Finding the box (Welcome > Next, the Detect tab, the search and the pages it leads to).
     public class DetectTests
     {
         internal const int SEARCH_MS = 30000;

@@ -3,7 +3,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-    // Job 5: setting the box up over the cable. The PC's own link is read through WMI, which fails
+    // Setting the box up over the cable. The PC's own link is read through WMI, which fails
     // here, so the wizard always takes the cable-not-connected branch of WiredSetup and
     // WiredSetupFirstTime.
     public class EthernetTests

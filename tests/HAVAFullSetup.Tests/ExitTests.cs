@@ -6,7 +6,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-    // Job 18: exit and finish.
+    // Exit and finish.
     public class ExitTests
     {
         static readonly string s_strSettings = Path.Combine(Wizard.StartFolder, "WizardSettings.dat");

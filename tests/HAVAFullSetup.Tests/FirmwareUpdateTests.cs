@@ -6,7 +6,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 7: the firmware update, from the wizard's firmware check after the box is found and from
+	// The firmware update, from the wizard's firmware check after the box is found and from
 	// the advanced firmware tab, with image files made for each test (format in stubs/SimulatedBox.cs).
 	public class FirmwareUpdateTests
 	{

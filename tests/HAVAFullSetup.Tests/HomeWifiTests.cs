@@ -5,7 +5,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 4: the box onto the home Wi-Fi.
+	// The box onto the home Wi-Fi.
 	public class HomeWifiTests
 	{
 		static void Click(Wizard w, string strButton)

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 10: the IR blaster: the device of a video input chosen from the IR database, its test,
+	// The IR blaster: the device of a video input chosen from the IR database, its test,
 	// the next code, the remote-control settings, the media center remote and another input.
 	public class IRBlasterTests
 	{

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 11: IR learning on the advanced video tab: learn, test, retry or accept, clear, clear
+	// IR learning on the advanced video tab: learn, test, retry or accept, clear, clear
 	// all, and export and import of .lrn files through ir_load_loc.exe.
 	public class IRLearningTests
 	{

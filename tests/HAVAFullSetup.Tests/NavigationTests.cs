@@ -5,7 +5,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-    // The navigation buttons, and job 2: the keys.
+    // The navigation buttons and the keys.
     public class NavigationTests
     {
         // Xvfb runs no window manager, so no window is made active by showing it; a window that

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-    // Job 19: the pages before the search.
+    // The pages before the search.
     public class PrerequisiteTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 12: remote viewing, from the admin page's Next to the last page.
+	// Remote viewing, from the admin page's Next to the last page.
 	public class RemoteViewingTests
 	{
 		/// <summary>

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 6: the software update check of the Update tab, against the version server stand-in.
+	// The software update check of the Update tab, against the version server stand-in.
 	public class SoftwareUpdateTests
 	{
 		// The wizard's web links start the browser by name; the browser stand-in (stubs/IExplore),

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-    // Job 1: the start, as Main runs it.
+    // The start, as Main runs it.
     public class StartTests
     {
         [Fact]

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace HAVAFullSetup.Tests
 {
-	// Job 9: the tuner: channel scan, channel list and switching, fixed channel.
+	// The tuner: channel scan, channel list and switching, fixed channel.
 	public class TunerTests
 	{
 		/// <summary>

@@ -64,7 +64,7 @@ namespace HAVAFullSetup.Tests
 		}
 	}
 
-	// Job 8: the video tab: input choice, preview, the video standard and the settings file.
+	// The video tab: input choice, preview, the video standard and the settings file.
 	public class VideoTests
 	{
 		static readonly string s_strSettings = Path.Combine(Wizard.StartFolder, "WizardSettings.dat");
