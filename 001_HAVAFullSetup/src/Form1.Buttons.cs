@@ -479,30 +479,29 @@ namespace HAVAFullSetup
             RegistryKey key = Microsoft.Win32.Registry.LocalMachine;
             string subkey = @"Software\PrilaRio\HAVAFULLSetup";
             subkey = subkey + @"\" + sRegistery;
-            RegistryKey key2 = key.OpenSubKey(subkey);
-            if (key2 != null)
+            RegistryKey inputKey = key.OpenSubKey(subkey);
+            if (inputKey != null)
             {
                 // Values are attached in the order GetValueNames returns them, and the index
                 // counts only values that read as non-null. For names A, B and C where B reads
                 // null, A gets index 0 and C gets index 1.
-                string[] valueNames = key2.GetValueNames();
+                string[] valueNames = inputKey.GetValueNames();
                 int index = 0;
-                string[] strArray2 = valueNames;
-                int num3 = 0;
-                while (num3 < strArray2.Length)
+                int valueIndex = 0;
+                while (valueIndex < valueNames.Length)
                 {
-                    object obj2 = key2.GetValue(strArray2[num3]);
-                    if (obj2 != null)
+                    object value = inputKey.GetValue(valueNames[valueIndex]);
+                    if (value != null)
                     {
                         // Every value is turned into text with Convert.ToString, so a numeric
                         // registry value is attached as its decimal text.
-                        string str2 = Convert.ToString(obj2);
-                        this.m_UserInput.AttachInput(index, str2);
+                        string strValue = Convert.ToString(value);
+                        this.m_UserInput.AttachInput(index, strValue);
                         index++;
                     }
-                    num3++;
+                    valueIndex++;
                 }
-                key2.Close();
+                inputKey.Close();
             }
             // The ID is set after all inputs are attached and just before ShowDialog, which blocks
             // until the user closes the dialog.

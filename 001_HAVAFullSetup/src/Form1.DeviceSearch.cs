@@ -834,11 +834,11 @@ namespace HAVAFullSetup {
 				ManagementClass instance1 = new ManagementClass("root\\WMI", "MSNdis_MediaConnectStatus", null);
 				ManagementObjectCollection collection1;
 				collection1 = instance1.GetInstances();
-				foreach (ManagementObject obj3 in collection1)
+				foreach (ManagementObject mediaStatus in collection1)
 				{
-					string instanceName = (string)obj3[ "InstanceName" ];
-					bool active = (bool)obj3[ "Active" ]; 
-					uint ndisMediaConnectStatus = (uint)obj3[ "NdisMediaConnectStatus" ]; 
+					string instanceName = (string)mediaStatus[ "InstanceName" ];
+					bool active = (bool)mediaStatus[ "Active" ]; 
+					uint ndisMediaConnectStatus = (uint)mediaStatus[ "NdisMediaConnectStatus" ]; 
 					if( instanceName == strCardName ) {
 						if(ndisMediaConnectStatus == 0) {
 							// connected
