@@ -656,7 +656,7 @@ namespace HAVAFullSetup
         }
         /// <summary>
         /// Scanning settings are sent first. Only if that succeeds does the device switch to the
-        /// channel in numericUpDown1 on the selected input; the decimal is truncated by the cast,
+        /// channel in numericUpDownTestChannel on the selected input; the decimal is truncated by the cast,
         /// so 12.0 becomes 12. It always returns true, and failures are only logged.
         /// </summary>
         private bool ApplyIRTVSettings()
@@ -665,7 +665,7 @@ namespace HAVAFullSetup
             {
                 if (this.UpdateScanningSettingsToHAVA(false))
                 {
-                    decimal dChannel = numericUpDown1.Value;
+                    decimal dChannel = numericUpDownTestChannel.Value;
                     if (!m_HAVASrvConfig.SwitchChannel((int)dChannel, (int)m_iHAVASelectedInput))
                     {
                         LogTrace("Switch Channel failed");

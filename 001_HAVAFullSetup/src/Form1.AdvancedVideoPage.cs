@@ -92,7 +92,7 @@ namespace HAVAFullSetup
 					trackBarHue.Enabled										=	false;
 					trackBarSaturation.Enabled								=	false;
 					buttonDefault.Enabled									=	false;
-					comboBox2.Enabled										=	false;
+					comboBoxDeviceType.Enabled										=	false;
 					comboBoxBrand.Enabled									=	false;
 					radioButtonSelectbyModel.Enabled						=	false;
 					radioButtonSelectByCode.Enabled							=	false;
@@ -120,7 +120,7 @@ namespace HAVAFullSetup
 					comboBoxPressMultipleDigits.Enabled						=	false;
 					checkBoxEnterForScanning.Enabled						=	false;
 					trackBarIRSpeed.Enabled									=	false;
-					numericUpDown1.Enabled									=	false;
+					numericUpDownTestChannel.Enabled									=	false;
 					buttonRCApply.Enabled									=	false;
 					comboBoxAdvancedIPChannelPadding.Enabled				=	false;
 					checkBoxAdvancedIREnterFollows.Enabled					=	false;
@@ -159,7 +159,7 @@ namespace HAVAFullSetup
 					trackBarHue.Enabled										=	(!radioButtonComponent.Checked);
 					trackBarSaturation.Enabled								=	true;
 					buttonDefault.Enabled									=	true;
-					comboBox2.Enabled										=	true;
+					comboBoxDeviceType.Enabled										=	true;
 					comboBoxBrand.Enabled									=	true;
 					radioButtonSelectbyModel.Enabled						=	true;
 					radioButtonSelectByCode.Enabled							=	true;
@@ -168,7 +168,7 @@ namespace HAVAFullSetup
 					// When the chosen IR device type is the learned custom type, the
 					// show-all-buttons option is disabled. The same rule is applied to the
 					// advanced list further down.
-					if (comboBox2.Text != m_strCustomIRTypeLearned)
+					if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
 						checkBoxShowAllButtonsIRNormal.Enabled					=	true;
 					else
 						checkBoxShowAllButtonsIRNormal.Enabled					=	false;
@@ -251,7 +251,7 @@ namespace HAVAFullSetup
 					comboBoxPressMultipleDigits.Enabled						=	true;
 					checkBoxEnterForScanning.Enabled						=	true;
 					trackBarIRSpeed.Enabled									=	true;
-					numericUpDown1.Enabled									=	true;
+					numericUpDownTestChannel.Enabled									=	true;
 					buttonRCApply.Enabled									=	true;
 					comboBoxAdvancedIPChannelPadding.Enabled				=	true;
 					checkBoxAdvancedIREnterFollows.Enabled					=	true;

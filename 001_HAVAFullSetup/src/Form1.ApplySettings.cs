@@ -466,12 +466,12 @@ namespace HAVAFullSetup
             }
         }
 
-        private void radioButton4_CheckedChanged(object sender, System.EventArgs e)
+        private void radioButtonVCR_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (radioButton4.Checked == true)
+            if (radioButtonVCR.Checked == true)
             {
-                m_strSelectedDeviceType = radioButton4.AccessibleName;
-                m_iSelectedDeviceType = Convert.ToUInt32(radioButton4.AccessibleDescription);
+                m_strSelectedDeviceType = radioButtonVCR.AccessibleName;
+                m_iSelectedDeviceType = Convert.ToUInt32(radioButtonVCR.AccessibleDescription);
             }
         }
 
@@ -493,12 +493,12 @@ namespace HAVAFullSetup
             }
         }
 
-        private void radioButton2_CheckedChanged(object sender, System.EventArgs e)
+        private void radioButtonSatelliteReceiver_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (radioButton2.Checked == true)
+            if (radioButtonSatelliteReceiver.Checked == true)
             {
-                m_strSelectedDeviceType = radioButton2.AccessibleName;
-                m_iSelectedDeviceType = Convert.ToUInt32(radioButton2.AccessibleDescription);
+                m_strSelectedDeviceType = radioButtonSatelliteReceiver.AccessibleName;
+                m_iSelectedDeviceType = Convert.ToUInt32(radioButtonSatelliteReceiver.AccessibleDescription);
             }
         }
 

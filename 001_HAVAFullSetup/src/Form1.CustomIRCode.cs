@@ -71,7 +71,7 @@ namespace HAVAFullSetup
                     trackBarSaturation.Enabled = false;
                     buttonDefault.Enabled = false;
                     //IR Test Control group should be disabled
-                    comboBox2.Enabled = false;
+                    comboBoxDeviceType.Enabled = false;
                     comboBoxBrand.Enabled = false;
                     radioButtonSelectbyModel.Enabled = false;
                     radioButtonSelectByCode.Enabled = false;
@@ -99,7 +99,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = false;
                     checkBoxEnterForScanning.Enabled = false;
                     trackBarIRSpeed.Enabled = false;
-                    numericUpDown1.Enabled = false;
+                    numericUpDownTestChannel.Enabled = false;
                     buttonRCApply.Enabled = false;
                     comboBoxAdvancedIPChannelPadding.Enabled = false;
                     checkBoxAdvancedIREnterFollows.Enabled = false;
@@ -143,14 +143,14 @@ namespace HAVAFullSetup
                     trackBarSaturation.Enabled = true;
                     buttonDefault.Enabled = true;
                     //IR Test Control group enabled
-                    comboBox2.Enabled = true;
+                    comboBoxDeviceType.Enabled = true;
                     comboBoxBrand.Enabled = true;
                     radioButtonSelectbyModel.Enabled = true;
                     radioButtonSelectByCode.Enabled = true;
                     comboBoxModel.Enabled = true;
                     comboBoxIRCode.Enabled = true;
                     // Show All Buttons is disabled when the device type is learned
-                    if (comboBox2.Text != m_strCustomIRTypeLearned)
+                    if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                     {
                         checkBoxShowAllButtonsIRNormal.Enabled = true;
                     }
@@ -248,7 +248,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = true;
                     checkBoxEnterForScanning.Enabled = true;
                     trackBarIRSpeed.Enabled = true;
-                    numericUpDown1.Enabled = true;
+                    numericUpDownTestChannel.Enabled = true;
                     buttonRCApply.Enabled = true;
                     comboBoxAdvancedIPChannelPadding.Enabled = true;
                     checkBoxAdvancedIREnterFollows.Enabled = true;

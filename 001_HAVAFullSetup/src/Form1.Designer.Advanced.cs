@@ -19,15 +19,15 @@ namespace HAVAFullSetup
 		private System.Windows.Forms.Panel panelAdvancedInfo;
 		private System.Windows.Forms.TabControl tabControlInfo;
 		private System.Windows.Forms.TabPage tabPageGeneral;
-		private System.Windows.Forms.ListView listView1;
+		private System.Windows.Forms.ListView listViewGeneral;
 		private System.Windows.Forms.TabPage tabPageStatus;
-		private System.Windows.Forms.ListView listView3;
+		private System.Windows.Forms.ListView listViewStatus;
 		private System.Windows.Forms.TabPage tabPageNetwork;
-		private System.Windows.Forms.ListView listView2;
+		private System.Windows.Forms.ListView listViewNetwork;
 		private System.Windows.Forms.TabPage tabPageLAN;
 		private System.Windows.Forms.ListView listViewLan;
 		private System.Windows.Forms.TabPage tabPageAudioVideo;
-		private System.Windows.Forms.ListView listView4;
+		private System.Windows.Forms.ListView listViewAudioVideo;
 		private System.Windows.Forms.TabPage tabPageRemoteInfo;
 		private System.Windows.Forms.ListView listViewAdvancedRemote;
 		private System.Windows.Forms.TabPage tabPageDateTimeInfo;
@@ -188,15 +188,15 @@ namespace HAVAFullSetup
 			this.panelAdvancedInfo = new System.Windows.Forms.Panel();
 			this.tabControlInfo = new System.Windows.Forms.TabControl();
 			this.tabPageGeneral = new System.Windows.Forms.TabPage();
-			this.listView1 = new System.Windows.Forms.ListView();
+			this.listViewGeneral = new System.Windows.Forms.ListView();
 			this.tabPageStatus = new System.Windows.Forms.TabPage();
-			this.listView3 = new System.Windows.Forms.ListView();
+			this.listViewStatus = new System.Windows.Forms.ListView();
 			this.tabPageNetwork = new System.Windows.Forms.TabPage();
-			this.listView2 = new System.Windows.Forms.ListView();
+			this.listViewNetwork = new System.Windows.Forms.ListView();
 			this.tabPageLAN = new System.Windows.Forms.TabPage();
 			this.listViewLan = new System.Windows.Forms.ListView();
 			this.tabPageAudioVideo = new System.Windows.Forms.TabPage();
-			this.listView4 = new System.Windows.Forms.ListView();
+			this.listViewAudioVideo = new System.Windows.Forms.ListView();
 			this.tabPageRemoteInfo = new System.Windows.Forms.TabPage();
 			this.listViewAdvancedRemote = new System.Windows.Forms.ListView();
 			this.tabPageDateTimeInfo = new System.Windows.Forms.TabPage();
@@ -453,70 +453,70 @@ namespace HAVAFullSetup
 			// 
 			// tabPageGeneral
 			// 
-			this.tabPageGeneral.Controls.Add(this.listView1);
+			this.tabPageGeneral.Controls.Add(this.listViewGeneral);
 			this.tabPageGeneral.Name = "tabPageGeneral";
 			this.tabPageGeneral.Padding = new System.Windows.Forms.Padding(3);
 			this.tabPageGeneral.TabIndex = 0;
 			this.tabPageGeneral.Text = "General";
 			this.tabPageGeneral.UseVisualStyleBackColor = true;
 			// 
-			// listView1
+			// listViewGeneral
 			// 
-			this.listView1.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView1.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView1.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.listView1.FullRowSelect = true;
-			this.listView1.GridLines = true;
-			this.listView1.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-			this.listView1.HideSelection = false;
-			this.listView1.Name = "listView1";
-			this.listView1.TabIndex = 0;
-			this.listView1.View = System.Windows.Forms.View.Details;
-			this.listView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listView1_KeyDown);
+			this.listViewGeneral.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewGeneral.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewGeneral.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.listViewGeneral.FullRowSelect = true;
+			this.listViewGeneral.GridLines = true;
+			this.listViewGeneral.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+			this.listViewGeneral.HideSelection = false;
+			this.listViewGeneral.Name = "listViewGeneral";
+			this.listViewGeneral.TabIndex = 0;
+			this.listViewGeneral.View = System.Windows.Forms.View.Details;
+			this.listViewGeneral.KeyDown += new System.Windows.Forms.KeyEventHandler(this.listViewGeneral_KeyDown);
 			// 
 			// tabPageStatus
 			// 
-			this.tabPageStatus.Controls.Add(this.listView3);
+			this.tabPageStatus.Controls.Add(this.listViewStatus);
 			this.tabPageStatus.Name = "tabPageStatus";
 			this.tabPageStatus.Padding = new System.Windows.Forms.Padding(3);
 			this.tabPageStatus.TabIndex = 1;
 			this.tabPageStatus.Text = "Status";
 			this.tabPageStatus.UseVisualStyleBackColor = true;
 			// 
-			// listView3
+			// listViewStatus
 			// 
-			this.listView3.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView3.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView3.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.listView3.FullRowSelect = true;
-			this.listView3.GridLines = true;
-			this.listView3.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-			this.listView3.HideSelection = false;
-			this.listView3.Name = "listView3";
-			this.listView3.TabIndex = 0;
-			this.listView3.View = System.Windows.Forms.View.Details;
+			this.listViewStatus.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewStatus.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewStatus.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.listViewStatus.FullRowSelect = true;
+			this.listViewStatus.GridLines = true;
+			this.listViewStatus.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+			this.listViewStatus.HideSelection = false;
+			this.listViewStatus.Name = "listViewStatus";
+			this.listViewStatus.TabIndex = 0;
+			this.listViewStatus.View = System.Windows.Forms.View.Details;
 			// 
 			// tabPageNetwork
 			// 
-			this.tabPageNetwork.Controls.Add(this.listView2);
+			this.tabPageNetwork.Controls.Add(this.listViewNetwork);
 			this.tabPageNetwork.Name = "tabPageNetwork";
 			this.tabPageNetwork.Padding = new System.Windows.Forms.Padding(3);
 			this.tabPageNetwork.TabIndex = 2;
 			this.tabPageNetwork.Text = "Wi-Fi";
 			this.tabPageNetwork.UseVisualStyleBackColor = true;
 			// 
-			// listView2
+			// listViewNetwork
 			// 
-			this.listView2.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView2.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView2.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.listView2.FullRowSelect = true;
-			this.listView2.GridLines = true;
-			this.listView2.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-			this.listView2.HideSelection = false;
-			this.listView2.Name = "listView2";
-			this.listView2.TabIndex = 0;
-			this.listView2.View = System.Windows.Forms.View.Details;
+			this.listViewNetwork.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewNetwork.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewNetwork.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.listViewNetwork.FullRowSelect = true;
+			this.listViewNetwork.GridLines = true;
+			this.listViewNetwork.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+			this.listViewNetwork.HideSelection = false;
+			this.listViewNetwork.Name = "listViewNetwork";
+			this.listViewNetwork.TabIndex = 0;
+			this.listViewNetwork.View = System.Windows.Forms.View.Details;
 			// 
 			// tabPageLAN
 			// 
@@ -542,26 +542,26 @@ namespace HAVAFullSetup
 			// 
 			// tabPageAudioVideo
 			// 
-			this.tabPageAudioVideo.Controls.Add(this.listView4);
+			this.tabPageAudioVideo.Controls.Add(this.listViewAudioVideo);
 			this.tabPageAudioVideo.Name = "tabPageAudioVideo";
 			this.tabPageAudioVideo.Padding = new System.Windows.Forms.Padding(3);
 			this.tabPageAudioVideo.TabIndex = 4;
 			this.tabPageAudioVideo.Text = "Audio/Video";
 			this.tabPageAudioVideo.UseVisualStyleBackColor = true;
 			// 
-			// listView4
+			// listViewAudioVideo
 			// 
-			this.listView4.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView4.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
-			this.listView4.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.listView4.FullRowSelect = true;
-			this.listView4.GridLines = true;
-			this.listView4.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
-			this.listView4.HideSelection = false;
-			this.listView4.Name = "listView4";
-			this.listView4.TabIndex = 0;
-			this.listView4.View = System.Windows.Forms.View.Details;
-			this.listView4.SelectedIndexChanged += new System.EventHandler(this.listView4_SelectedIndexChanged);
+			this.listViewAudioVideo.Columns.Add("Item", 210, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewAudioVideo.Columns.Add("Value", 350, System.Windows.Forms.HorizontalAlignment.Left);
+			this.listViewAudioVideo.Dock = System.Windows.Forms.DockStyle.Fill;
+			this.listViewAudioVideo.FullRowSelect = true;
+			this.listViewAudioVideo.GridLines = true;
+			this.listViewAudioVideo.HeaderStyle = System.Windows.Forms.ColumnHeaderStyle.Nonclickable;
+			this.listViewAudioVideo.HideSelection = false;
+			this.listViewAudioVideo.Name = "listViewAudioVideo";
+			this.listViewAudioVideo.TabIndex = 0;
+			this.listViewAudioVideo.View = System.Windows.Forms.View.Details;
+			this.listViewAudioVideo.SelectedIndexChanged += new System.EventHandler(this.listViewAudioVideo_SelectedIndexChanged);
 			// 
 			// tabPageRemoteInfo
 			// 

@@ -172,10 +172,10 @@ namespace HAVAFullSetup
 		private System.Windows.Forms.RadioButton radioButtonCableBox;
 		private System.Windows.Forms.RadioButton radioButtonDVDPlayer;
 		private System.Windows.Forms.RadioButton radioButtonDVR;
-		private System.Windows.Forms.RadioButton radioButton2;
-		private System.Windows.Forms.RadioButton radioButton4;
+		private System.Windows.Forms.RadioButton radioButtonSatelliteReceiver;
+		private System.Windows.Forms.RadioButton radioButtonVCR;
 		private System.Windows.Forms.RadioButton radioButtonOthers;
-		private System.Windows.Forms.RadioButton radioButton9;
+		private System.Windows.Forms.RadioButton radioButtonTV;
 		private System.Windows.Forms.RadioButton radioButton10;
 		private System.Windows.Forms.RadioButton radioButton11;
 		private System.Windows.Forms.RadioButton radioButton12;
@@ -388,23 +388,23 @@ namespace HAVAFullSetup
 			this.labelCaptionIRSpeed = new System.Windows.Forms.Label();
 			this.trackBarIRSpeed = new System.Windows.Forms.TrackBar();
 			this.labelCaptionTestChannel = new System.Windows.Forms.Label();
-			this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
+			this.numericUpDownTestChannel = new System.Windows.Forms.NumericUpDown();
 			this.buttonRCApply = new System.Windows.Forms.Button();
 			this.panelIRConfiguration = new System.Windows.Forms.Panel();
 			this.radioButtonCableBox = new System.Windows.Forms.RadioButton();
 			this.radioButtonDVDPlayer = new System.Windows.Forms.RadioButton();
 			this.radioButtonDVR = new System.Windows.Forms.RadioButton();
-			this.radioButton2 = new System.Windows.Forms.RadioButton();
-			this.radioButton4 = new System.Windows.Forms.RadioButton();
+			this.radioButtonSatelliteReceiver = new System.Windows.Forms.RadioButton();
+			this.radioButtonVCR = new System.Windows.Forms.RadioButton();
 			this.radioButtonOthers = new System.Windows.Forms.RadioButton();
-			this.radioButton9 = new System.Windows.Forms.RadioButton();
+			this.radioButtonTV = new System.Windows.Forms.RadioButton();
 			this.radioButton10 = new System.Windows.Forms.RadioButton();
 			this.radioButton11 = new System.Windows.Forms.RadioButton();
 			this.radioButton12 = new System.Windows.Forms.RadioButton();
 			this.radioButtonWithoutRemote = new System.Windows.Forms.RadioButton();
 			this.panelDeviceDetails = new System.Windows.Forms.Panel();
 			this.labelCaptionDeviceType = new System.Windows.Forms.Label();
-			this.comboBox2 = new System.Windows.Forms.ComboBox();
+			this.comboBoxDeviceType = new System.Windows.Forms.ComboBox();
 			this.checkBoxDeviceNotInList = new System.Windows.Forms.CheckBox();
 			this.labelCaptionBrand = new System.Windows.Forms.Label();
 			this.comboBoxBrand = new System.Windows.Forms.ComboBox();
@@ -466,7 +466,7 @@ namespace HAVAFullSetup
 			((System.ComponentModel.ISupportInitialize)(this.trackBarSaturation)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.trackBarAudioBalance)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.trackBarIRSpeed)).BeginInit();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).BeginInit();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownTestChannel)).BeginInit();
 			this.SuspendLayout();
 			// 
 			// labelTitle
@@ -2178,7 +2178,7 @@ namespace HAVAFullSetup
 			// panelRemoteControlSettings
 			// 
 			this.panelRemoteControlSettings.Controls.Add(this.buttonRCApply);
-			this.panelRemoteControlSettings.Controls.Add(this.numericUpDown1);
+			this.panelRemoteControlSettings.Controls.Add(this.numericUpDownTestChannel);
 			this.panelRemoteControlSettings.Controls.Add(this.labelCaptionTestChannel);
 			this.panelRemoteControlSettings.Controls.Add(this.trackBarIRSpeed);
 			this.panelRemoteControlSettings.Controls.Add(this.labelCaptionIRSpeed);
@@ -2244,14 +2244,14 @@ namespace HAVAFullSetup
 			this.labelCaptionTestChannel.TabIndex = 5;
 			this.labelCaptionTestChannel.Text = "Test channel:";
 			// 
-			// numericUpDown1
+			// numericUpDownTestChannel
 			// 
-			this.numericUpDown1.Location = new System.Drawing.Point(170, 132);
-			this.numericUpDown1.Name = "numericUpDown1";
-			this.numericUpDown1.Size = new System.Drawing.Size(80, 20);
-			this.numericUpDown1.Maximum = new decimal(new int[] {9999, 0, 0, 0});
-			this.numericUpDown1.TabIndex = 6;
-			this.numericUpDown1.ValueChanged += new System.EventHandler(this.numericUpDown1_Changed);
+			this.numericUpDownTestChannel.Location = new System.Drawing.Point(170, 132);
+			this.numericUpDownTestChannel.Name = "numericUpDownTestChannel";
+			this.numericUpDownTestChannel.Size = new System.Drawing.Size(80, 20);
+			this.numericUpDownTestChannel.Maximum = new decimal(new int[] {9999, 0, 0, 0});
+			this.numericUpDownTestChannel.TabIndex = 6;
+			this.numericUpDownTestChannel.ValueChanged += new System.EventHandler(this.numericUpDownTestChannel_Changed);
 			// 
 			// buttonRCApply
 			// 
@@ -2269,10 +2269,10 @@ namespace HAVAFullSetup
 			this.panelIRConfiguration.Controls.Add(this.radioButton12);
 			this.panelIRConfiguration.Controls.Add(this.radioButton11);
 			this.panelIRConfiguration.Controls.Add(this.radioButton10);
-			this.panelIRConfiguration.Controls.Add(this.radioButton9);
+			this.panelIRConfiguration.Controls.Add(this.radioButtonTV);
 			this.panelIRConfiguration.Controls.Add(this.radioButtonOthers);
-			this.panelIRConfiguration.Controls.Add(this.radioButton4);
-			this.panelIRConfiguration.Controls.Add(this.radioButton2);
+			this.panelIRConfiguration.Controls.Add(this.radioButtonVCR);
+			this.panelIRConfiguration.Controls.Add(this.radioButtonSatelliteReceiver);
 			this.panelIRConfiguration.Controls.Add(this.radioButtonDVR);
 			this.panelIRConfiguration.Controls.Add(this.radioButtonDVDPlayer);
 			this.panelIRConfiguration.Controls.Add(this.radioButtonCableBox);
@@ -2318,29 +2318,29 @@ namespace HAVAFullSetup
 			this.radioButtonDVR.UseVisualStyleBackColor = true;
 			this.radioButtonDVR.CheckedChanged += new System.EventHandler(this.radioButtonDVR_CheckedChanged);
 			// 
-			// radioButton2
+			// radioButtonSatelliteReceiver
 			// 
-			this.radioButton2.Location = new System.Drawing.Point(20, 112);
-			this.radioButton2.Name = "radioButton2";
-			this.radioButton2.Size = new System.Drawing.Size(270, 24);
-			this.radioButton2.AccessibleName = "S";
-			this.radioButton2.AccessibleDescription = "4";
-			this.radioButton2.TabIndex = 3;
-			this.radioButton2.Text = "Satellite receiver";
-			this.radioButton2.UseVisualStyleBackColor = true;
-			this.radioButton2.CheckedChanged += new System.EventHandler(this.radioButton2_CheckedChanged);
+			this.radioButtonSatelliteReceiver.Location = new System.Drawing.Point(20, 112);
+			this.radioButtonSatelliteReceiver.Name = "radioButtonSatelliteReceiver";
+			this.radioButtonSatelliteReceiver.Size = new System.Drawing.Size(270, 24);
+			this.radioButtonSatelliteReceiver.AccessibleName = "S";
+			this.radioButtonSatelliteReceiver.AccessibleDescription = "4";
+			this.radioButtonSatelliteReceiver.TabIndex = 3;
+			this.radioButtonSatelliteReceiver.Text = "Satellite receiver";
+			this.radioButtonSatelliteReceiver.UseVisualStyleBackColor = true;
+			this.radioButtonSatelliteReceiver.CheckedChanged += new System.EventHandler(this.radioButtonSatelliteReceiver_CheckedChanged);
 			// 
-			// radioButton4
+			// radioButtonVCR
 			// 
-			this.radioButton4.Location = new System.Drawing.Point(20, 146);
-			this.radioButton4.Name = "radioButton4";
-			this.radioButton4.Size = new System.Drawing.Size(270, 24);
-			this.radioButton4.AccessibleName = "V";
-			this.radioButton4.AccessibleDescription = "5";
-			this.radioButton4.TabIndex = 4;
-			this.radioButton4.Text = "VCR";
-			this.radioButton4.UseVisualStyleBackColor = true;
-			this.radioButton4.CheckedChanged += new System.EventHandler(this.radioButton4_CheckedChanged);
+			this.radioButtonVCR.Location = new System.Drawing.Point(20, 146);
+			this.radioButtonVCR.Name = "radioButtonVCR";
+			this.radioButtonVCR.Size = new System.Drawing.Size(270, 24);
+			this.radioButtonVCR.AccessibleName = "V";
+			this.radioButtonVCR.AccessibleDescription = "5";
+			this.radioButtonVCR.TabIndex = 4;
+			this.radioButtonVCR.Text = "VCR";
+			this.radioButtonVCR.UseVisualStyleBackColor = true;
+			this.radioButtonVCR.CheckedChanged += new System.EventHandler(this.radioButtonVCR_CheckedChanged);
 			// 
 			// radioButtonOthers
 			// 
@@ -2354,17 +2354,17 @@ namespace HAVAFullSetup
 			this.radioButtonOthers.UseVisualStyleBackColor = true;
 			this.radioButtonOthers.CheckedChanged += new System.EventHandler(this.radioButtonOthers_CheckedChanged);
 			// 
-			// radioButton9
+			// radioButtonTV
 			// 
-			this.radioButton9.Location = new System.Drawing.Point(310, 10);
-			this.radioButton9.Name = "radioButton9";
-			this.radioButton9.Size = new System.Drawing.Size(270, 24);
-			this.radioButton9.AccessibleName = "T";
-			this.radioButton9.AccessibleDescription = "7";
-			this.radioButton9.TabIndex = 6;
-			this.radioButton9.Text = "TV";
-			this.radioButton9.UseVisualStyleBackColor = true;
-			this.radioButton9.CheckedChanged += new System.EventHandler(this.radioButton9_CheckedChanged);
+			this.radioButtonTV.Location = new System.Drawing.Point(310, 10);
+			this.radioButtonTV.Name = "radioButtonTV";
+			this.radioButtonTV.Size = new System.Drawing.Size(270, 24);
+			this.radioButtonTV.AccessibleName = "T";
+			this.radioButtonTV.AccessibleDescription = "7";
+			this.radioButtonTV.TabIndex = 6;
+			this.radioButtonTV.Text = "TV";
+			this.radioButtonTV.UseVisualStyleBackColor = true;
+			this.radioButtonTV.CheckedChanged += new System.EventHandler(this.radioButtonTV_CheckedChanged);
 			// 
 			// radioButton10
 			// 
@@ -2428,7 +2428,7 @@ namespace HAVAFullSetup
 			this.panelDeviceDetails.Controls.Add(this.comboBoxBrand);
 			this.panelDeviceDetails.Controls.Add(this.labelCaptionBrand);
 			this.panelDeviceDetails.Controls.Add(this.checkBoxDeviceNotInList);
-			this.panelDeviceDetails.Controls.Add(this.comboBox2);
+			this.panelDeviceDetails.Controls.Add(this.comboBoxDeviceType);
 			this.panelDeviceDetails.Controls.Add(this.labelCaptionDeviceType);
 			this.panelDeviceDetails.Location = new System.Drawing.Point(150, 124);
 			this.panelDeviceDetails.Name = "panelDeviceDetails";
@@ -2445,14 +2445,14 @@ namespace HAVAFullSetup
 			this.labelCaptionDeviceType.TabIndex = 0;
 			this.labelCaptionDeviceType.Text = "Device:";
 			// 
-			// comboBox2
+			// comboBoxDeviceType
 			// 
-			this.comboBox2.Location = new System.Drawing.Point(100, 8);
-			this.comboBox2.Name = "comboBox2";
-			this.comboBox2.Size = new System.Drawing.Size(250, 21);
-			this.comboBox2.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
-			this.comboBox2.TabIndex = 1;
-			this.comboBox2.SelectedIndexChanged += new System.EventHandler(this.comboBox2_SelectedIndexChanged);
+			this.comboBoxDeviceType.Location = new System.Drawing.Point(100, 8);
+			this.comboBoxDeviceType.Name = "comboBoxDeviceType";
+			this.comboBoxDeviceType.Size = new System.Drawing.Size(250, 21);
+			this.comboBoxDeviceType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+			this.comboBoxDeviceType.TabIndex = 1;
+			this.comboBoxDeviceType.SelectedIndexChanged += new System.EventHandler(this.comboBoxDeviceType_SelectedIndexChanged);
 			// 
 			// checkBoxDeviceNotInList
 			// 
@@ -2808,7 +2808,7 @@ namespace HAVAFullSetup
 			((System.ComponentModel.ISupportInitialize)(this.trackBarSaturation)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.trackBarAudioBalance)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.trackBarIRSpeed)).EndInit();
-			((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).EndInit();
+			((System.ComponentModel.ISupportInitialize)(this.numericUpDownTestChannel)).EndInit();
 			this.panelIsFirstTime.ResumeLayout(false);
 			this.panelIsFirstTime.PerformLayout();
 			this.panelReset.ResumeLayout(false);

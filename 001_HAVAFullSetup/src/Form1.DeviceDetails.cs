@@ -59,11 +59,11 @@ namespace HAVAFullSetup
 				// custom-code page keeps the brand, model and type the user had already chosen.
 				comboBoxBrand.Items.Clear();
 				comboBoxModel.Items.Clear();
-				comboBox2.Items.Clear();
+				comboBoxDeviceType.Items.Clear();
 				// The "none" type is added first, so index 0 is always that entry; the no-device
 				// branch below relies on this.
-				comboBox2.Items.Add(m_strCustomIRTypeNone);
-				comboBox2.Items.Add(m_strCustomIRType);
+				comboBoxDeviceType.Items.Add(m_strCustomIRTypeNone);
+				comboBoxDeviceType.Items.Add(m_strCustomIRType);
 				for (int iCount = 0; iCount < m_sAdvancedDeviceDetails.Length; iCount++)
 				{
 					// Exclude IVUE options for IR code < 3.1
@@ -74,19 +74,19 @@ namespace HAVAFullSetup
 						if ((m_sAdvancedDeviceDetails[iCount] == ResourceReader.GetString("str_637")) ||
 							(m_sAdvancedDeviceDetails[iCount] == ResourceReader.GetString("str_640")))
 						{
-							// Skipped entries are never added, so positions in comboBox2 do not
+							// Skipped entries are never added, so positions in comboBoxDeviceType do not
 							// have to match positions in m_sAdvancedDeviceDetails.
 							continue;
 						}
 					}
-					comboBox2.Items.Add(m_sAdvancedDeviceDetails[iCount]);
+					comboBoxDeviceType.Items.Add(m_sAdvancedDeviceDetails[iCount]);
 				}
                 // Learned IR device option
                 if (m_bIRLearningSupported == true)
                 {
                     // The learned-device entry goes last and appears only when IR learning is
                     // supported.
-                    comboBox2.Items.Add(m_strCustomIRTypeLearned);
+                    comboBoxDeviceType.Items.Add(m_strCustomIRTypeLearned);
                 }
 
                 // Fill IR command file names to temporarily storage
@@ -130,12 +130,12 @@ namespace HAVAFullSetup
                     if (m_strHAVADeviceType.Length != 0)
                     {
                         m_bFillData = false;
-                        this.comboBox2.Text = m_strHAVADeviceType;
+                        this.comboBoxDeviceType.Text = m_strHAVADeviceType;
                         // If reading the text back does not give the type that was assigned, the
                         // combo did not accept it, so the custom-type entry is shown instead.
-                        if (this.comboBox2.Text != m_strHAVADeviceType)
+                        if (this.comboBoxDeviceType.Text != m_strHAVADeviceType)
                         {
-                            this.comboBox2.Text = m_strCustomIRType;
+                            this.comboBoxDeviceType.Text = m_strCustomIRType;
                         }
                         // Fill handling is turned back on only after the type text has settled.
                         m_bFillData = true;
@@ -147,13 +147,13 @@ namespace HAVAFullSetup
 					// Fill handling is switched on first, so selecting index 0 (the "none" entry)
 					// runs the normal change handling. FillCommands then fills the command list
 					// for that selection.
-					this.comboBox2.SelectedIndex = 0;
+					this.comboBoxDeviceType.SelectedIndex = 0;
 					FillCommands();
 				}				
 			}
 
             // Runs on every entry, including when returning from the test pages.
-            this.comboBox2.Focus();
+            this.comboBoxDeviceType.Focus();
 
             if (this.buttonNext.Enabled == true)
             {
@@ -172,7 +172,7 @@ namespace HAVAFullSetup
 
             // The tip text depends on whether the learned-device type is showing in the type
             // combo.
-            if (comboBox2.Text == m_strCustomIRTypeLearned)
+            if (comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
             {
                 DisplayTipMessage(ResourceReader.GetString("str_593"));
             }
@@ -218,7 +218,7 @@ namespace HAVAFullSetup
 
                 // IR Tab controls
                 // Basic IR Tab
-                this.comboBox2.Enabled = false;
+                this.comboBoxDeviceType.Enabled = false;
                 this.comboBoxBrand.Enabled = false;
                 this.radioButtonSelectbyModel.Enabled = false;
                 this.radioButtonSelectByCode.Enabled = false;
@@ -254,7 +254,7 @@ namespace HAVAFullSetup
                 this.checkBoxEnterForScanning.Enabled = false;
 
                 this.trackBarIRSpeed.Enabled = false;
-                this.numericUpDown1.Enabled = false;
+                this.numericUpDownTestChannel.Enabled = false;
                 this.buttonRCApply.Enabled = false;
 
                 // IR Tunning tab
@@ -300,12 +300,12 @@ namespace HAVAFullSetup
                 this.buttonDefault.Enabled = true;
 
                 // Enable Basic tab controls
-                this.comboBox2.Enabled = true;
+                this.comboBoxDeviceType.Enabled = true;
                 this.comboBoxModel.Enabled = true;
                 this.radioButtonSelectbyModel.Enabled = true;
                 // The show-all-buttons option is disabled when the type combo shows the
                 // learned-device entry.
-                if (this.comboBox2.Text != m_strCustomIRTypeLearned)
+                if (this.comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                 {
                     this.checkBoxShowAllButtonsIRNormal.Enabled = true;
                 }
@@ -455,7 +455,7 @@ namespace HAVAFullSetup
                 this.checkBoxEnterForScanning.Enabled = true;
 
                 this.trackBarIRSpeed.Enabled = true;
-                this.numericUpDown1.Enabled = true;
+                this.numericUpDownTestChannel.Enabled = true;
                 this.buttonRCApply.Enabled = true;
 
                 // Enable IR Tunning tab

@@ -1206,12 +1206,12 @@ namespace HAVAFullSetup
 		private void checkBoxDeviceNotInList_CheckedChanged(object sender, System.EventArgs e)
 		{
 
-			// Checking the box selects the item in comboBox2 that exactly matches
+			// Checking the box selects the item in comboBoxDeviceType that exactly matches
 			// m_strCustomIRTypeNone. FindStringExact gives -1 when no item matches, which clears
 			// the selection. Unchecking changes nothing.
 			bool bChecked = this.checkBoxDeviceNotInList.Checked;
 			if(bChecked)
-				this.comboBox2.SelectedIndex = comboBox2.FindStringExact(m_strCustomIRTypeNone);
+				this.comboBoxDeviceType.SelectedIndex = comboBoxDeviceType.FindStringExact(m_strCustomIRTypeNone);
 		}
 #endregion
 	}

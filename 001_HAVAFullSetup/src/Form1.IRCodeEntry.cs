@@ -718,7 +718,7 @@ namespace HAVAFullSetup
 
                                         // The tip shown depends on whether the type combo
                                         // currently shows the learned-code type.
-                                        if ( comboBox2.Text == m_strCustomIRTypeLearned){
+                                        if ( comboBoxDeviceType.Text == m_strCustomIRTypeLearned){
                                             DisplayTipMessage(ResourceReader.GetString("str_593"));
                                         }  else{
                                             DisplayTipMessage(ResourceReader.GetString("str_594"));
@@ -822,14 +822,14 @@ namespace HAVAFullSetup
         /// Ctrl+C copies the second column of the first selected row to the clipboard; the true
         /// argument keeps the text there after the program exits. Empty text is not copied.
         /// </summary>
-        private void listView1_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
+        private void listViewGeneral_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == Keys.C && e.Modifiers == Keys.Control)
             {
-                if (listView1.Visible == true)
+                if (listViewGeneral.Visible == true)
                 {
                     System.Windows.Forms.ListView.SelectedListViewItemCollection itemsCollection;
-                    itemsCollection = listView1.SelectedItems;
+                    itemsCollection = listViewGeneral.SelectedItems;
                     if (itemsCollection.Count > 0)
                     {
                         System.Windows.Forms.ListViewItem lt = itemsCollection[0];
@@ -871,7 +871,7 @@ namespace HAVAFullSetup
                 }
             }
         }
-        private void listView4_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void listViewAudioVideo_SelectedIndexChanged(object sender, System.EventArgs e)
         {
         }
 

@@ -291,9 +291,9 @@ public partial class Form1:Form,IMessageFilter
 	/// disables the whole selection. "Learned" allows only its single learned model. Any other type
 	/// loads its brands.
 	/// </summary>
-	private void comboBox2_SelectedIndexChanged(object sender, EventArgs e)
+	private void comboBoxDeviceType_SelectedIndexChanged(object sender, EventArgs e)
 	{
-		if (comboBox2.SelectedIndex != - 1)
+		if (comboBoxDeviceType.SelectedIndex != - 1)
 		{
 			this.Cursor = Cursors.WaitCursor;
 			comboBoxBrand.Items.Clear();
@@ -305,12 +305,12 @@ public partial class Form1:Form,IMessageFilter
 			comboBoxIRCode.Sorted = true;
 			comboBoxIRCode.Enabled = true;
 			comboBoxBrand.Enabled = true;
-			if (comboBox2.Text != m_strCustomIRTypeNone)
+			if (comboBoxDeviceType.Text != m_strCustomIRTypeNone)
 			{
 				// Any real type choice clears the "device not in list" checkbox.
 				checkBoxDeviceNotInList.Checked = false;
 			}
-			if (comboBox2.Text == m_strCustomIRTypeNone)
+			if (comboBoxDeviceType.Text == m_strCustomIRTypeNone)
 			{
 				comboBoxBrand.Enabled = false;
 				radioButtonSelectbyModel.Enabled = false;
@@ -332,7 +332,7 @@ public partial class Form1:Form,IMessageFilter
 					comboBoxModel.Enabled = true;
 				}
 				comboBoxIRCode.Enabled = true;
-				if (comboBox2.Text != m_strCustomIRTypeLearned)
+				if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
 				{
 					buttonVideoIRTestNextCode.Enabled = true;
 					checkBoxShowAllButtonsIRNormal.Enabled = true;
@@ -345,9 +345,9 @@ public partial class Form1:Form,IMessageFilter
 				comboBoxIRCommands.Enabled = true;
 				buttonVideoIRTest.Enabled = true;
 			}
-			if (comboBox2.Text != m_strCustomIRTypeNone)
+			if (comboBoxDeviceType.Text != m_strCustomIRTypeNone)
 			{
-				if (comboBox2.Text == m_strCustomIRTypeLearned)
+				if (comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
 				{
 					comboBoxBrand.Enabled = false;
 					radioButtonSelectByCode.Enabled = false;
@@ -371,15 +371,15 @@ public partial class Form1:Form,IMessageFilter
 					comboBoxBrand.Enabled = true;
 					radioButtonSelectByCode.Enabled = true;
 					checkBoxShowAllButtonsIRNormal.Enabled = true;
-					if (comboBox2.Text != m_strCustomIRType)
+					if (comboBoxDeviceType.Text != m_strCustomIRType)
 					{
 						// The advanced type arrays are offset by two from the combo list, so its
 						// first two entries have no slot in them. The custom type keeps the type
 						// already selected.
-						m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBox2.SelectedIndex - 2];
-						m_iSelectedDeviceType =(uint) m_sAdvancedDeviceTypeDetails[(comboBox2.SelectedIndex - 2)];
+						m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
+						m_iSelectedDeviceType =(uint) m_sAdvancedDeviceTypeDetails[(comboBoxDeviceType.SelectedIndex - 2)];
 					}
-					AddBrands2(comboBox2.Text, ref comboBoxBrand);
+					AddBrands2(comboBoxDeviceType.Text, ref comboBoxBrand);
 					// When filling in data the first brand is chosen; otherwise a brand saved
 					// earlier is restored by text.
 					if (m_bFillData)
@@ -395,7 +395,7 @@ public partial class Form1:Form,IMessageFilter
 			this.Cursor = Cursors.Default;
 		}
 		// The tip is updated even when nothing is selected.
-		if (comboBox2.Text == m_strCustomIRTypeLearned)
+		if (comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
 		{
 			DisplayTipMessage(ResourceReader.GetString("str_593"));
 		}
@@ -464,12 +464,12 @@ public partial class Form1:Form,IMessageFilter
 			m_strIRBasicCommands.Clear();
 			comboBoxModel.Enabled = false;
 			m_strSelectedDeviceModel = "";
-			if (comboBox2.Text != m_strCustomIRTypeNone)
+			if (comboBoxDeviceType.Text != m_strCustomIRTypeNone)
 			{
-				if (comboBox2.Text == m_strCustomIRType)
+				if (comboBoxDeviceType.Text == m_strCustomIRType)
 				{
 					m_strSelectedDeviceType = m_strXMLALL;
-					AddCodes2(comboBoxModel.Text, comboBoxBrand.Text, comboBox2.Text, ref comboBoxIRCode, ref buttonVideoIRTestNextCode);
+					AddCodes2(comboBoxModel.Text, comboBoxBrand.Text, comboBoxDeviceType.Text, ref comboBoxIRCode, ref buttonVideoIRTestNextCode);
 					if (comboBoxBrand.Text == m_strCustomIRType)
 					{
 						// If both type and brand are custom, device files from disk are added to
@@ -477,11 +477,11 @@ public partial class Form1:Form,IMessageFilter
 						AddBinFiles(ref comboBoxIRCode);
 					}
 				}
-				else if (comboBox2.Text != m_strCustomIRTypeLearned && comboBox2.SelectedIndex != - 1)
+				else if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned && comboBoxDeviceType.SelectedIndex != - 1)
 				{
-					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[(comboBox2.SelectedIndex - 2)];
-					m_iSelectedDeviceType =(uint) m_sAdvancedDeviceTypeDetails[(comboBox2.SelectedIndex - 2)];
-					AddCodes2(comboBoxModel.Text, comboBoxBrand.Text, comboBox2.Text, ref comboBoxIRCode, ref buttonVideoIRTestNextCode);
+					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[(comboBoxDeviceType.SelectedIndex - 2)];
+					m_iSelectedDeviceType =(uint) m_sAdvancedDeviceTypeDetails[(comboBoxDeviceType.SelectedIndex - 2)];
+					AddCodes2(comboBoxModel.Text, comboBoxBrand.Text, comboBoxDeviceType.Text, ref comboBoxIRCode, ref buttonVideoIRTestNextCode);
 				}
 			}
 			// When no code is selected yet, the last selected type and id are rebuilt into a code
@@ -535,9 +535,9 @@ public partial class Form1:Form,IMessageFilter
 			m_strIRSupportedCommands.Clear();
 			m_strIRBasicCommands.Clear();
 			comboBoxModel.Enabled = true;
-			if (comboBox2.Text != m_strCustomIRTypeNone)
+			if (comboBoxDeviceType.Text != m_strCustomIRTypeNone)
 			{
-				if (comboBox2.Text == m_strCustomIRType)
+				if (comboBoxDeviceType.Text == m_strCustomIRType)
 				{
 					m_strSelectedDeviceType = m_strXMLALL;
 					if (comboBoxBrand.Text != m_strCustomIRType)
@@ -549,7 +549,7 @@ public partial class Form1:Form,IMessageFilter
 						AddModels(m_strXMLALL, m_strXMLALL, m_strXMLALL, ref comboBoxModel, true);
 					}
 				}
-				else if (comboBox2.Text == m_strCustomIRTypeLearned)
+				else if (comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
 				{
 					// Learned devices cannot be chosen by code.
 					radioButtonSelectByCode.Enabled = false;
@@ -558,10 +558,10 @@ public partial class Form1:Form,IMessageFilter
 						radioButtonSelectbyModel.Checked = true;
 					}
 				}
-				else if (comboBox2.SelectedIndex != - 1)
+				else if (comboBoxDeviceType.SelectedIndex != - 1)
 				{
-					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[(comboBox2.SelectedIndex - 2)];
-					m_iSelectedDeviceType =(uint) m_sAdvancedDeviceTypeDetails[(comboBox2.SelectedIndex - 2)];
+					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[(comboBoxDeviceType.SelectedIndex - 2)];
+					m_iSelectedDeviceType =(uint) m_sAdvancedDeviceTypeDetails[(comboBoxDeviceType.SelectedIndex - 2)];
 					if (comboBoxBrand.Text != m_strCustomIRType)
 					{
 						AddModels(m_strSelectedDeviceType, m_strSelectedDeviceType, comboBoxBrand.Text, ref comboBoxModel, true);
@@ -791,11 +791,11 @@ public partial class Form1:Form,IMessageFilter
 		}
 	}
 
-	private void numericUpDown1_Changed(object sender, EventArgs e)
+	private void numericUpDownTestChannel_Changed(object sender, EventArgs e)
 	{
-		if (numericUpDown1.Value > 9999)
+		if (numericUpDownTestChannel.Value > 9999)
 		{
-			numericUpDown1.Value = 9999;
+			numericUpDownTestChannel.Value = 9999;
 		}
 	}
 

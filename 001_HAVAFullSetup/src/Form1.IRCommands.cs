@@ -42,9 +42,9 @@ namespace HAVAFullSetup
 
 			// The None and Learned types have no entry in the advanced type arrays, so for them
 			// the selected type fields keep their earlier values.
-			if(comboBox2.Text != m_strCustomIRTypeNone && comboBox2.Text != m_strCustomIRTypeLearned)
+			if(comboBoxDeviceType.Text != m_strCustomIRTypeNone && comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
 			{
-				if(comboBox2.Text == m_strCustomIRType)
+				if(comboBoxDeviceType.Text == m_strCustomIRType)
 				{
 					// The custom type maps to the last element of both parallel arrays.
 					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[m_sAdvancedDeviceLTRTypeDetails.Length - 1];
@@ -54,8 +54,8 @@ namespace HAVAFullSetup
 				{
 					// Combo index 2 maps to array element 0, so index 5 reads element 3; both
 					// arrays are read at the same position and must stay aligned.
-					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBox2.SelectedIndex - 2];
-					m_iSelectedDeviceType = (uint)m_sAdvancedDeviceTypeDetails[comboBox2.SelectedIndex - 2];
+					m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
+					m_iSelectedDeviceType = (uint)m_sAdvancedDeviceTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
 				}
 			}
 
@@ -64,8 +64,8 @@ namespace HAVAFullSetup
 				
 				// An empty model string asks for every code of the brand and type rather than the
 				// codes of one model.
-				AddCodes2("",comboBoxBrand.Text,comboBox2.Text,ref comboBoxIRCode, ref buttonVideoIRTestNextCode);
-				if(comboBox2.Text == m_strCustomIRType && comboBoxBrand.Text == m_strCustomIRType)
+				AddCodes2("",comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxIRCode, ref buttonVideoIRTestNextCode);
+				if(comboBoxDeviceType.Text == m_strCustomIRType && comboBoxBrand.Text == m_strCustomIRType)
 				{
 					// Add the .bin files also
 					AddBinFiles(ref comboBoxIRCode);
@@ -73,7 +73,7 @@ namespace HAVAFullSetup
 			}
 			else if(radioButtonSelectbyModel.Checked == true)
 			{
-				AddModels2(comboBoxBrand.Text,comboBox2.Text,ref comboBoxModel);
+				AddModels2(comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxModel);
 			}
 			if(radioButtonSelectbyModel.Checked == true)
 			{
@@ -375,7 +375,7 @@ namespace HAVAFullSetup
 			}
 			// Runs after success and after a caught exception, but not after the early return for
 			// an unsupported device.
-			if(comboBox2.Text == m_strCustomIRTypeLearned)
+			if(comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
 			{
                 DisplayTipMessage(ResourceReader.GetString("str_593"));
 			}
@@ -674,11 +674,11 @@ namespace HAVAFullSetup
 		{
 			try
 			{
-				if(comboBox2.Text == m_strCustomIRType)
+				if(comboBoxDeviceType.Text == m_strCustomIRType)
 				{
 					m_strSelectedDeviceType = m_strXMLALL;
 				}
-				else if(comboBox2.Text == m_strCustomIRTypeLearned)
+				else if(comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
 				{
 					if(comboBoxModel.Text == m_strCustomIRTypeLearned)
 					{
@@ -710,11 +710,11 @@ namespace HAVAFullSetup
 				}
 				else
 				{
-					m_strHAVADeviceType = comboBox2.Text;
-					if(comboBox2.SelectedIndex > 0)
+					m_strHAVADeviceType = comboBoxDeviceType.Text;
+					if(comboBoxDeviceType.SelectedIndex > 0)
 					{
-						m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBox2.SelectedIndex - 2];
-						m_iSelectedDeviceType = (uint)m_sAdvancedDeviceTypeDetails[comboBox2.SelectedIndex - 2];
+						m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
+						m_iSelectedDeviceType = (uint)m_sAdvancedDeviceTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
 					}
 					else
 					{
@@ -738,7 +738,7 @@ namespace HAVAFullSetup
 					{
 						m_strSelectedDeviceModel = comboBoxModel.Text;
 					}
-					AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBox2.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
+					AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
 					comboBoxIRCode.Focus();
 				}
 				else
@@ -746,8 +746,8 @@ namespace HAVAFullSetup
 					comboBoxModel.Items.Clear();
 					if(m_strHAVADeviceBrand == m_strXMLALL && m_strSelectedDeviceType == m_strXMLALL)
 					{
-						AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBox2.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
-						if(comboBox2.Text == m_strCustomIRType && comboBoxBrand.Text == m_strCustomIRType)
+						AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
+						if(comboBoxDeviceType.Text == m_strCustomIRType && comboBoxBrand.Text == m_strCustomIRType)
 						{
 							// Add the .bin files also
 							AddBinFiles(ref comboBoxIRCode);
@@ -755,16 +755,16 @@ namespace HAVAFullSetup
 					}
 					else
 					{
-						if(comboBox2.Text == m_strCustomIRType)
+						if(comboBoxDeviceType.Text == m_strCustomIRType)
 						{
-							AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBox2.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
+							AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
 							// Returns before commands are filled and before the command combo and
 							// test button are updated.
 							return true;
 						}
 						else
 						{
-							AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBox2.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
+							AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
 						}
 					}
 					// Commands are filled only when a code is already selected after the list is
@@ -773,7 +773,7 @@ namespace HAVAFullSetup
 					{
 						FillCommands(comboBoxIRCode.Text);
 					}
-					if(comboBox2.Text == m_strCustomIRType && comboBoxBrand.Text == m_strCustomIRType)
+					if(comboBoxDeviceType.Text == m_strCustomIRType && comboBoxBrand.Text == m_strCustomIRType)
 					{
 						// Add the .bin files also
 						AddBinFiles(ref comboBoxIRCode);
@@ -818,7 +818,7 @@ namespace HAVAFullSetup
 			}
 			else
 			{
-				AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBox2.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
+				AddCodes2(comboBoxModel.Text,comboBoxBrand.Text,comboBoxDeviceType.Text,ref comboBoxIRCode,ref buttonVideoIRTestNextCode);
 			}
 
 			

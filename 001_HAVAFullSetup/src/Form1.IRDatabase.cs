@@ -361,7 +361,7 @@ namespace HAVAFullSetup
                             this.trackBarSaturation.Enabled = false;
                             this.buttonDefault.Enabled = false;
                             /*Video_IR_Testing */
-                            this.comboBox2.Enabled = false;
+                            this.comboBoxDeviceType.Enabled = false;
                             this.comboBoxBrand.Enabled = false;
                             this.radioButtonSelectbyModel.Enabled = false;
                             this.radioButtonSelectByCode.Enabled = false;
@@ -391,7 +391,7 @@ namespace HAVAFullSetup
                             this.comboBoxPressMultipleDigits.Enabled = false;
                             this.checkBoxEnterForScanning.Enabled = false;
                             this.trackBarIRSpeed.Enabled = false;
-                            this.numericUpDown1.Enabled = false;
+                            this.numericUpDownTestChannel.Enabled = false;
                             this.buttonRCApply.Enabled = false;
                             /*Advanced_IP_Settings */
                             this.comboBoxAdvancedIPChannelPadding.Enabled = false;
@@ -444,12 +444,12 @@ namespace HAVAFullSetup
                             this.trackBarSaturation.Enabled = true;
                             this.buttonDefault.Enabled = true;
                             /*Video_IR_Testing */
-                            this.comboBox2.Enabled = true;
+                            this.comboBoxDeviceType.Enabled = true;
                             this.comboBoxModel.Enabled = true;
                             this.radioButtonSelectbyModel.Enabled = true;
                             // The option to show all buttons is disabled when the chosen device
                             // type is m_strCustomIRTypeLearned.
-                            if ((this.comboBox2.Text != m_strCustomIRTypeLearned))
+                            if ((this.comboBoxDeviceType.Text != m_strCustomIRTypeLearned))
                             {
                                 this.checkBoxShowAllButtonsIRNormal.Enabled = true;
                             }
@@ -463,7 +463,7 @@ namespace HAVAFullSetup
 
                             // For the m_strCustomIRTypeLearned type, brand, select-by-code and IR
                             // code selection stay disabled. Every other type gets them back.
-                            if (comboBox2.Text != m_strCustomIRTypeLearned)
+                            if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                             {
                                 this.comboBoxBrand.Enabled = true;
                                 this.radioButtonSelectByCode.Enabled = true;
@@ -591,7 +591,7 @@ namespace HAVAFullSetup
                             this.comboBoxPressMultipleDigits.Enabled = true;
                             this.checkBoxEnterForScanning.Enabled = true;
                             this.trackBarIRSpeed.Enabled = true;
-                            this.numericUpDown1.Enabled = true;
+                            this.numericUpDownTestChannel.Enabled = true;
                             this.buttonRCApply.Enabled = true;
                             /* Advanced_IP_setting */
                             this.comboBoxAdvancedIPChannelPadding.Enabled = true;

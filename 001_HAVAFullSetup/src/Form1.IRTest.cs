@@ -85,7 +85,7 @@ namespace HAVAFullSetup
                     trackBarSaturation.Enabled = false;
                     buttonDefault.Enabled = false;
                     //IR Test Control group should be disabled
-                    comboBox2.Enabled = false;
+                    comboBoxDeviceType.Enabled = false;
                     comboBoxBrand.Enabled = false;
                     radioButtonSelectbyModel.Enabled = false;
                     radioButtonSelectByCode.Enabled = false;
@@ -115,7 +115,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = false;
                     checkBoxEnterForScanning.Enabled = false;
                     trackBarIRSpeed.Enabled = false;
-                    numericUpDown1.Enabled = false;
+                    numericUpDownTestChannel.Enabled = false;
                     buttonRCApply.Enabled = false;
                     comboBoxAdvancedIPChannelPadding.Enabled = false;
                     checkBoxAdvancedIREnterFollows.Enabled = false;
@@ -156,7 +156,7 @@ namespace HAVAFullSetup
                     trackBarSaturation.Enabled = false;
                     buttonDefault.Enabled = false;
                     //IR Test Control group disabled
-                    comboBox2.Enabled = false;
+                    comboBoxDeviceType.Enabled = false;
                     comboBoxBrand.Enabled = false;
                     radioButtonSelectbyModel.Enabled = false;
                     radioButtonSelectByCode.Enabled = false;
@@ -187,7 +187,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = false;
                     checkBoxEnterForScanning.Enabled = false;
                     trackBarIRSpeed.Enabled = false;
-                    numericUpDown1.Enabled = false;
+                    numericUpDownTestChannel.Enabled = false;
                     buttonRCApply.Enabled = false;
                     comboBoxAdvancedIPChannelPadding.Enabled = false;
                     checkBoxAdvancedIREnterFollows.Enabled = false;

@@ -599,8 +599,8 @@ namespace HAVAFullSetup
 					m_strHAVABoxID = strDeviceID.ToUpper();
 				}
 
-				listView1.GridLines = true;
-				listView1.Items.Clear();
+				listViewGeneral.GridLines = true;
+				listViewGeneral.Items.Clear();
 
 				ListViewItem lvBox_id, lvSerial_no, lvBox_name, lvHardware_no, lvFirmware_no, lvKernel_no, lvIR_cp_no,lvDriver_no, lvClient_no, lvSetup_wizard_no,lvMax_local_clients,lvMax_remote_clients;
 				lvBox_id = new ListViewItem(new string[] { ResourceReader.GetString("str_534"), m_strHAVABoxID },-1);
@@ -633,7 +633,7 @@ namespace HAVAFullSetup
 				lvMax_remote_clients  = new ListViewItem(new string[] { ResourceReader.GetString("str_504"), m_strMaxHAVARemoteClients },-1);
 
 
-				listView1.Items.AddRange(new ListViewItem[] { lvBox_id, 
+				listViewGeneral.Items.AddRange(new ListViewItem[] { lvBox_id, 
 																lvSerial_no,
 																lvBox_name,
 																lvHardware_no,

@@ -2,7 +2,7 @@
  * Gathers the streaming box's settings into the wizard's information tabs and joins the PC to the
  * box's Wi-Fi access point over TCP/IP. GetInfoTabDetails opens the server link first and then
  * runs each tab filler in turn. The status and audio/video fillers read from the box and its
- * capture device into m_str fields, then rebuild listView3 and listView4 from those fields. The
+ * capture device into m_str fields, then rebuild listViewStatus and listViewAudioVideo from those fields. The
  * access point path sets the Wi-Fi card to infrastructure mode and joins the box's SSID. It waits
  * for an IP address and then calls TCPIPConnect, which drops any earlier m_HAVAConfig session
  * before opening a new one.
@@ -161,10 +161,10 @@ namespace HAVAFullSetup
                 }
 
                 
-                listView3.GridLines = true;
+                listViewStatus.GridLines = true;
                 // The list is cleared before filling so that calling the method again does not add
                 // duplicate rows.
-                listView3.Items.Clear();
+                listViewStatus.Items.Clear();
                 ; // clean before filling
 		        // Each row pairs a localized label from ResourceReader with the value gathered
 		        // above; -1 means the row has no image.
@@ -179,7 +179,7 @@ namespace HAVAFullSetup
 
                 ListViewItem listViewInternetAccessStatus   = new ListViewItem(new string[]{ResourceReader.GetString("str_507"), //Internet Access
                                                                                             m_strInternetAccess},-1);   
-                listView3.Items.AddRange(    new ListViewItem[]{  listViewRemoteAccessStatus,
+                listViewStatus.Items.AddRange(    new ListViewItem[]{  listViewRemoteAccessStatus,
                                                           listViewHAVAActiveRemoteClient,
                                                           listViewInternetAccessStatus});           
             }
@@ -279,7 +279,7 @@ namespace HAVAFullSetup
         bool GetAudioVideoTabInformation()
         {
             // Opens the capture device and the box config, reads inputs, tuner mapping, country,
-            // video standard, channel and the IR device, then rebuilds listView4. It returns false
+            // video standard, channel and the IR device, then rebuilds listViewAudioVideo. It returns false
             // only when the second config object fails to initialise or the TV format cannot be
             // read; other failures are logged and it returns true.
             try
@@ -578,7 +578,7 @@ namespace HAVAFullSetup
                     else
                     {
                         LogErrorTrace("Error Setting SetIAMAnalogVideoDecoderTVFormat");
-                        // Returns before the rest of the tab is filled, so listView4 keeps its old
+                        // Returns before the rest of the tab is filled, so listViewAudioVideo keeps its old
                         // rows.
                         return false;
                     }
@@ -689,10 +689,10 @@ namespace HAVAFullSetup
 
                 // Rows are rebuilt from the m_str fields, so values not refreshed in this call
                 // show whatever an earlier call left.
-                listView4.GridLines = true;
+                listViewAudioVideo.GridLines = true;
 
                 // clean before filling
-                listView4.Items.Clear();
+                listViewAudioVideo.Items.Clear();
                 
                 ListViewItem listViewInputsConfigured   = new ListViewItem(new string[]{ResourceReader.GetString("str_508"), //Inputs Configured
                                                                                             m_strHAVAInputsConfigured},-1);   
@@ -728,8 +728,8 @@ namespace HAVAFullSetup
 
                 ListViewItem listViewTunerChannel    = new ListViewItem(new string[]{ResourceReader.GetString("str_517"), //Tuner Channel
                                                                             m_strTVTunerChannel},-1);   
-                Debug.Assert(null!=listView4);
-                listView4.Items.AddRange(    new ListViewItem[]{  listViewInputsConfigured,
+                Debug.Assert(null!=listViewAudioVideo);
+                listViewAudioVideo.Items.AddRange(    new ListViewItem[]{  listViewInputsConfigured,
                                                           listViewCurrentConnection,
                                                           listViewVideoStandard,
                                                           listViewCountry,

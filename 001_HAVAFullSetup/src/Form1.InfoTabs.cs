@@ -554,8 +554,8 @@ namespace HAVAFullSetup
 						m_strWiFiBand = "G";
 					}
 
-					listView2.GridLines = true;
-					listView2.Items.Clear();
+					listViewNetwork.GridLines = true;
+					listViewNetwork.Items.Clear();
 					
 					ListViewItem listItem1 = new ListViewItem(new String[] {ResourceReader.GetString("str_524"), m_strHAVAWirelessMode}, -1);
 					ListViewItem listItem2 = new ListViewItem(new String[] {ResourceReader.GetString("str_525"), m_strHAVAIPAddress}, -1);
@@ -568,7 +568,7 @@ namespace HAVAFullSetup
 					ListViewItem listItem9 = new ListViewItem(new String[] {ResourceReader.GetString("str_532"), m_strWiFiChannel}, -1);		// Channel
 					// The rows are not added in variable order: the status row (listItem7) comes
 					// before the IP range row (listItem6).
-					listView2.Items.AddRange
+					listViewNetwork.Items.AddRange
 						(new ListViewItem[] 
 						{
 							listItem1, listItem2, listItem3, 

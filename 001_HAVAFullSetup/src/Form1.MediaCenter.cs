@@ -104,7 +104,7 @@ namespace HAVAFullSetup
                     this.trackBarHue.Enabled = false;
                     this.trackBarSaturation.Enabled = false;
                     this.buttonDefault.Enabled = false;
-                    this.comboBox2.Enabled = false;
+                    this.comboBoxDeviceType.Enabled = false;
                     this.comboBoxBrand.Enabled = false;
                     this.radioButtonSelectbyModel.Enabled = false;
                     this.radioButtonSelectByCode.Enabled = false;
@@ -132,7 +132,7 @@ namespace HAVAFullSetup
                     this.comboBoxPressMultipleDigits.Enabled = false;
                     this.checkBoxEnterForScanning.Enabled = false;
                     this.trackBarIRSpeed.Enabled = false;
-                    this.numericUpDown1.Enabled = false;
+                    this.numericUpDownTestChannel.Enabled = false;
                     this.buttonRCApply.Enabled = false;
                     this.comboBoxAdvancedIPChannelPadding.Enabled = false;
                     this.checkBoxAdvancedIREnterFollows.Enabled = false;
@@ -175,16 +175,16 @@ namespace HAVAFullSetup
                     this.trackBarHue.Enabled = !this.radioButtonComponent.Checked;
                     this.trackBarSaturation.Enabled = true;
                     this.buttonDefault.Enabled = true;
-                    this.comboBox2.Enabled = true;
+                    this.comboBoxDeviceType.Enabled = true;
                     this.comboBoxBrand.Enabled = true;
                     this.radioButtonSelectbyModel.Enabled = true;
                     this.radioButtonSelectByCode.Enabled = true;
                     this.comboBoxModel.Enabled = true;
                     this.comboBoxIRCode.Enabled = true;
-                    // When comboBox2 shows exactly the text held in m_strCustomIRTypeLearned, the
+                    // When comboBoxDeviceType shows exactly the text held in m_strCustomIRTypeLearned, the
                     // show-all-buttons box is disabled; any other text, including an empty one,
                     // enables it.
-                    if (this.comboBox2.Text != this.m_strCustomIRTypeLearned)
+                    if (this.comboBoxDeviceType.Text != this.m_strCustomIRTypeLearned)
                     {
                         this.checkBoxShowAllButtonsIRNormal.Enabled = true;
                     }
@@ -203,7 +203,7 @@ namespace HAVAFullSetup
                     this.radioButtonAdvSelectbyCode.Enabled = true;
                     this.comboBoxAdvancedVideoModel.Enabled = true;
                     this.comboBoxAdvancedVideoIRCode.Enabled = true;
-                    // Same rule as for comboBox2, applied to the advanced device list and its
+                    // Same rule as for comboBoxDeviceType, applied to the advanced device list and its
                     // show-all-commands box.
                     if (this.comboBoxAdvancedVideoDeviceList.Text != this.m_strCustomIRTypeLearned)
                     {
@@ -281,7 +281,7 @@ namespace HAVAFullSetup
                     this.comboBoxPressMultipleDigits.Enabled = true;
                     this.checkBoxEnterForScanning.Enabled = true;
                     this.trackBarIRSpeed.Enabled = true;
-                    this.numericUpDown1.Enabled = true;
+                    this.numericUpDownTestChannel.Enabled = true;
                     this.buttonRCApply.Enabled = true;
                     this.comboBoxAdvancedIPChannelPadding.Enabled = true;
                     this.checkBoxAdvancedIREnterFollows.Enabled = true;
@@ -427,7 +427,7 @@ namespace HAVAFullSetup
 
                     this.buttonDefault.Enabled = false;
 
-                    this.comboBox2.Enabled = false;
+                    this.comboBoxDeviceType.Enabled = false;
 
                     this.comboBoxBrand.Enabled = false;
 
@@ -483,7 +483,7 @@ namespace HAVAFullSetup
 
                     this.trackBarIRSpeed.Enabled = false;
 
-                    this.numericUpDown1.Enabled = false;
+                    this.numericUpDownTestChannel.Enabled = false;
 
                     this.buttonRCApply.Enabled = false;
 
@@ -549,7 +549,7 @@ namespace HAVAFullSetup
 
                     this.buttonDefault.Enabled = true;
 
-                    this.comboBox2.Enabled = true;
+                    this.comboBoxDeviceType.Enabled = true;
 
                     this.comboBoxBrand.Enabled = true;
 
@@ -561,7 +561,7 @@ namespace HAVAFullSetup
 
                     this.comboBoxIRCode.Enabled = true;
 
-                    if (this.comboBox2.Text != this.m_strCustomIRTypeLearned)
+                    if (this.comboBoxDeviceType.Text != this.m_strCustomIRTypeLearned)
                     {
                         this.checkBoxShowAllButtonsIRNormal.Enabled = true;
                     }
@@ -685,7 +685,7 @@ namespace HAVAFullSetup
 
                     this.trackBarIRSpeed.Enabled = true;
 
-                    this.numericUpDown1.Enabled = true;
+                    this.numericUpDownTestChannel.Enabled = true;
 
                     this.buttonRCApply.Enabled = true;
 

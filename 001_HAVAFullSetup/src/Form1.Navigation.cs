@@ -704,7 +704,7 @@ namespace HAVAFullSetup
 
 				ArrayList alIr = null;
 				int iPosition = -1;
-				if (comboBox2.Text == m_strCustomIRTypeLearned)
+				if (comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
 				{
 					if (comboBoxModel.Text != m_strCustomIRTypeLearned)
 					{

@@ -99,7 +99,7 @@ namespace HAVAFullSetup
                     trackBarSaturation.Enabled = false;
                     buttonDefault.Enabled = false;
 
-                    comboBox2.Enabled = false;
+                    comboBoxDeviceType.Enabled = false;
                     comboBoxBrand.Enabled = false;
                     radioButtonSelectbyModel.Enabled = false;
                     radioButtonSelectByCode.Enabled = false;
@@ -130,7 +130,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = false;
                     checkBoxEnterForScanning.Enabled = false;
                     trackBarIRSpeed.Enabled = false;
-                    numericUpDown1.Enabled = false;
+                    numericUpDownTestChannel.Enabled = false;
                     buttonRCApply.Enabled = false;
                     comboBoxAdvancedIPChannelPadding.Enabled = false;
                     checkBoxAdvancedIREnterFollows.Enabled = false;
@@ -174,7 +174,7 @@ namespace HAVAFullSetup
                     trackBarSaturation.Enabled = true;
                     buttonDefault.Enabled = true;
 
-                    comboBox2.Enabled = true;
+                    comboBoxDeviceType.Enabled = true;
                     comboBoxBrand.Enabled = true;
                     radioButtonSelectbyModel.Enabled = true;
                     radioButtonSelectByCode.Enabled = true;
@@ -182,7 +182,7 @@ namespace HAVAFullSetup
                     comboBoxIRCode.Enabled = true;
                     // When the learned custom IR type is chosen, the show-all-buttons option is
                     // switched off. A learned set holds only the commands that were recorded.
-                    if (comboBox2.Text != m_strCustomIRTypeLearned)
+                    if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                     {
                         checkBoxShowAllButtonsIRNormal.Enabled = true;
                     }
@@ -282,7 +282,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = true;
                     checkBoxEnterForScanning.Enabled = true;
                     trackBarIRSpeed.Enabled = true;
-                    numericUpDown1.Enabled = true;
+                    numericUpDownTestChannel.Enabled = true;
                     buttonRCApply.Enabled = true;
                     comboBoxAdvancedIPChannelPadding.Enabled = true;
                     checkBoxAdvancedIREnterFollows.Enabled = true;

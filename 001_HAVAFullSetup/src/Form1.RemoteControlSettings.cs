@@ -155,7 +155,7 @@ namespace HAVAFullSetup
 
                 // Resets the spinner to its minimum every time the page is shown, so no earlier
                 // entry carries over.
-                this.numericUpDown1.Value = numericUpDown1.Minimum;
+                this.numericUpDownTestChannel.Value = numericUpDownTestChannel.Minimum;
 
                 // Records the current page so that other handlers on the form know where the
                 // wizard stands.
@@ -197,7 +197,7 @@ namespace HAVAFullSetup
                     this.trackBarSaturation.Enabled = false;
                     this.buttonDefault.Enabled = false;
 
-                    this.comboBox2.Enabled = false;
+                    this.comboBoxDeviceType.Enabled = false;
                     this.comboBoxBrand.Enabled = false;
                     this.radioButtonSelectbyModel.Enabled = false;
                     this.radioButtonSelectByCode.Enabled = false;
@@ -227,7 +227,7 @@ namespace HAVAFullSetup
                     this.comboBoxPressMultipleDigits.Enabled = false;
                     this.checkBoxEnterForScanning.Enabled = false;
                     this.trackBarIRSpeed.Enabled = false;
-                    this.numericUpDown1.Enabled = false;
+                    this.numericUpDownTestChannel.Enabled = false;
                     this.buttonRCApply.Enabled = false;
                     this.comboBoxAdvancedIPChannelPadding.Enabled = false;
                     this.checkBoxAdvancedIREnterFollows.Enabled = false;
@@ -270,7 +270,7 @@ namespace HAVAFullSetup
                     this.trackBarSaturation.Enabled = true;
                     this.buttonDefault.Enabled = true;
 
-                    this.comboBox2.Enabled = true;
+                    this.comboBoxDeviceType.Enabled = true;
                     this.comboBoxBrand.Enabled = true;
                     this.radioButtonSelectbyModel.Enabled = true;
                     this.radioButtonSelectByCode.Enabled = true;
@@ -278,7 +278,7 @@ namespace HAVAFullSetup
                     this.comboBoxIRCode.Enabled = true;
                     // The show-all-buttons option is disabled when the device combo holds the
                     // learned custom IR type text.
-                    if (this.comboBox2.Text != m_strCustomIRTypeLearned)
+                    if (this.comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                     {
                         this.checkBoxShowAllButtonsIRNormal.Enabled = true;
                     }
@@ -375,7 +375,7 @@ namespace HAVAFullSetup
                     this.comboBoxPressMultipleDigits.Enabled = true;
                     this.checkBoxEnterForScanning.Enabled = true;
                     this.trackBarIRSpeed.Enabled = true;
-                    this.numericUpDown1.Enabled = true;
+                    this.numericUpDownTestChannel.Enabled = true;
                     this.buttonRCApply.Enabled = true;
                     this.comboBoxAdvancedIPChannelPadding.Enabled = true;
                     this.checkBoxAdvancedIREnterFollows.Enabled = true;

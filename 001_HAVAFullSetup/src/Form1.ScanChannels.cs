@@ -75,7 +75,7 @@ namespace HAVAFullSetup
                     trackBarHue.Enabled = false;
                     trackBarSaturation.Enabled = false;
                     buttonDefault.Enabled = false;
-                    comboBox2.Enabled = false;
+                    comboBoxDeviceType.Enabled = false;
                     comboBoxBrand.Enabled = false;
                     radioButtonSelectbyModel.Enabled = false;
                     radioButtonSelectByCode.Enabled = false;
@@ -105,7 +105,7 @@ namespace HAVAFullSetup
                     checkBoxEnterForScanning.Enabled = false;
                     trackBarIRSpeed.Enabled = false;
 
-                    numericUpDown1.Enabled = false;
+                    numericUpDownTestChannel.Enabled = false;
                     buttonRCApply.Enabled = false;
 
 
@@ -147,7 +147,7 @@ namespace HAVAFullSetup
                     trackBarHue.Enabled = (!radioButtonComponent.Checked);
                     trackBarSaturation.Enabled = true;
                     buttonDefault.Enabled = true;
-                    comboBox2.Enabled = true;
+                    comboBoxDeviceType.Enabled = true;
                     comboBoxBrand.Enabled = true;
                     radioButtonSelectbyModel.Enabled = true;
                     radioButtonSelectByCode.Enabled = true;
@@ -156,7 +156,7 @@ namespace HAVAFullSetup
 
                     // When the custom learned IR type is selected, every learned button is already
                     // listed, so the show-all box would have no effect and is disabled.
-                    if (comboBox2.Text != m_strCustomIRTypeLearned)
+                    if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                     {
                         checkBoxShowAllButtonsIRNormal.Enabled = true;
                     }
@@ -259,7 +259,7 @@ namespace HAVAFullSetup
                     checkBoxEnterForScanning.Enabled = true;
                     trackBarIRSpeed.Enabled = true;
 
-                    numericUpDown1.Enabled = true;
+                    numericUpDownTestChannel.Enabled = true;
                     buttonRCApply.Enabled = true;
 
 

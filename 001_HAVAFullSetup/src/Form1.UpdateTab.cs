@@ -776,14 +776,14 @@ namespace HAVAFullSetup
             }
         }
      
-        private void radioButton9_CheckedChanged(object sender, System.EventArgs e)
+        private void radioButtonTV_CheckedChanged(object sender, System.EventArgs e)
         {
-            if (radioButton9.Checked == true)
+            if (radioButtonTV.Checked == true)
             {
                 // Get the device name
-                m_strSelectedDeviceType = radioButton9.AccessibleName;
+                m_strSelectedDeviceType = radioButtonTV.AccessibleName;
                 // get the device type
-                m_iSelectedDeviceType = Convert.ToUInt32(radioButton9.AccessibleDescription);
+                m_iSelectedDeviceType = Convert.ToUInt32(radioButtonTV.AccessibleDescription);
             }
         }
         /// <summary>

@@ -530,7 +530,7 @@ namespace HAVAFullSetup
                     this.trackBarSaturation.Enabled = false;
                     this.buttonDefault.Enabled = false;
 
-                    this.comboBox2.Enabled = false;
+                    this.comboBoxDeviceType.Enabled = false;
                     this.comboBoxBrand.Enabled = false;
                     this.radioButtonSelectbyModel.Enabled = false;
                     this.radioButtonSelectByCode.Enabled = false;
@@ -562,7 +562,7 @@ namespace HAVAFullSetup
                     this.comboBoxPressMultipleDigits.Enabled = false;
                     this.checkBoxEnterForScanning.Enabled = false;
                     this.trackBarIRSpeed.Enabled = false;
-                    this.numericUpDown1.Enabled = false;
+                    this.numericUpDownTestChannel.Enabled = false;
                     this.buttonRCApply.Enabled = false;
 
                     this.comboBoxAdvancedIPChannelPadding.Enabled = false;
@@ -610,7 +610,7 @@ namespace HAVAFullSetup
                     this.trackBarSaturation.Enabled = true;
                     this.buttonDefault.Enabled = true;
 
-                    this.comboBox2.Enabled = true;
+                    this.comboBoxDeviceType.Enabled = true;
                     this.comboBoxBrand.Enabled = true;
                     this.radioButtonSelectbyModel.Enabled = true;
                     this.radioButtonSelectByCode.Enabled = true;
@@ -619,7 +619,7 @@ namespace HAVAFullSetup
                     // Show-all-buttons does not apply to a learned custom IR type, so it is
                     // disabled when that type is selected. The advanced checkbox below follows the
                     // same rule.
-                    if (this.comboBox2.Text != m_strCustomIRTypeLearned)
+                    if (this.comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                         this.checkBoxShowAllButtonsIRNormal.Enabled = true;
                     else
                         this.checkBoxShowAllButtonsIRNormal.Enabled = false;
@@ -711,7 +711,7 @@ namespace HAVAFullSetup
                     this.comboBoxPressMultipleDigits.Enabled = true;
                     this.checkBoxEnterForScanning.Enabled = true;
                     this.trackBarIRSpeed.Enabled = true;
-                    this.numericUpDown1.Enabled = true;
+                    this.numericUpDownTestChannel.Enabled = true;
                     this.buttonRCApply.Enabled = true;
 
                     this.comboBoxAdvancedIPChannelPadding.Enabled = true;

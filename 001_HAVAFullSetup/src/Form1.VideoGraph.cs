@@ -878,7 +878,7 @@ namespace HAVAFullSetup
 
                             // The remote-control brand, model and code selectors and their test
                             // buttons are locked.
-                            this.comboBox2.Enabled = false;
+                            this.comboBoxDeviceType.Enabled = false;
                             this.comboBoxBrand.Enabled = false;
                             this.radioButtonSelectbyModel.Enabled = false;
                             this.radioButtonSelectByCode.Enabled = false;
@@ -920,7 +920,7 @@ namespace HAVAFullSetup
 
                             // The speed, channel and apply controls are the last ones locked.
                             this.trackBarIRSpeed.Enabled = false;
-                            this.numericUpDown1.Enabled = false;
+                            this.numericUpDownTestChannel.Enabled = false;
                             this.buttonRCApply.Enabled = false;
 
                             this.comboBoxAdvancedIPChannelPadding.Enabled = false;

@@ -48,7 +48,7 @@ namespace HAVAFullSetup
         private CheckBox checkBoxMuteAudio;
         private Button buttonDefault;
         private HelpProvider helpProvider1;
-        private System.Windows.Forms.NumericUpDown numericUpDown1;
+        private System.Windows.Forms.NumericUpDown numericUpDownTestChannel;
         private Button buttonRCApply;
 
         private string m_strSelectedDeviceType;    //This holds the currently selected Device type from the device combo.
@@ -133,7 +133,7 @@ namespace HAVAFullSetup
         /// </summary>
         private bool m_bAdvancedSettingsBuildGraph;
         /// <summary>
-        /// Parallel to m_sAdvancedDeviceTypeDetails. Both are indexed by comboBox2.SelectedIndex -
+        /// Parallel to m_sAdvancedDeviceTypeDetails. Both are indexed by comboBoxDeviceType.SelectedIndex -
         /// 2, so the first two combo entries have no slot here.
         /// </summary>
         private string[] m_sAdvancedDeviceLTRTypeDetails; //This holds all device values as text that is need by the controller
@@ -167,7 +167,7 @@ namespace HAVAFullSetup
         private RadioButton radioButtonSelectByCode;
         private RadioButton radioButtonSelectbyModel;
         private CheckBox checkBoxDeviceNotInList;
-        private ComboBox comboBox2;
+        private ComboBox comboBoxDeviceType;
         private ComboBox comboBoxModel;
         private ComboBox comboBoxBrand;
         private RadioButton radioButtonAVComposite;
@@ -195,16 +195,16 @@ namespace HAVAFullSetup
         {
             try
             {
-                if (comboBox2.SelectedIndex == -1)
+                if (comboBoxDeviceType.SelectedIndex == -1)
                 {
                     ShowMessage(ResourceReader.GetString("str_187"), ResourceReader.GetString("str_inperr"), MelnoroMessageBox.enmButtons.enmOK);
-                    comboBox2.Focus();
+                    comboBoxDeviceType.Focus();
                     return false;
                 }
 
                 // A "none" device or a ticked "not in list" box clears type, set, brand and model
                 // to the none sentinels. Only the "not in list" case also shows a warning dialog.
-                if (comboBox2.Text == m_strCustomIRTypeNone || checkBoxDeviceNotInList.Checked)
+                if (comboBoxDeviceType.Text == m_strCustomIRTypeNone || checkBoxDeviceNotInList.Checked)
                 {
                     m_iSelectedDeviceId = iDeviceSetNone;
                     m_iSelectedDeviceType = iDeviceTypeNone;
@@ -218,7 +218,7 @@ namespace HAVAFullSetup
                         warningBox.ShowDialog();
                     }
                 }
-                else if (comboBox2.Text == m_strCustomIRTypeLearned)
+                else if (comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
                 {
                     // The learned selection is stored only when the model combo also shows the
                     // learned text. Otherwise the previous type and id stay unchanged.
@@ -269,7 +269,7 @@ namespace HAVAFullSetup
                     }
                     // For the custom IR type, the type letter is the first character of the IR
                     // code, and GetDeviceType derives the numeric type from the code text.
-                    if (comboBox2.Text == m_strCustomIRType)
+                    if (comboBoxDeviceType.Text == m_strCustomIRType)
                     {
                         m_strSelectedDeviceType = comboBoxIRCode.Text.Remove(1, comboBoxIRCode.Text.Length - 1);
                         GetDeviceType(comboBoxIRCode.Text, ref m_iSelectedDeviceType);
@@ -278,9 +278,9 @@ namespace HAVAFullSetup
                     {
                         // Offset by 2 to map the combo index onto the device arrays. For example,
                         // SelectedIndex 2 reads element 0 of both arrays.
-                        m_strHAVADeviceType = comboBox2.Text;
-                        m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBox2.SelectedIndex - 2];
-                        m_iSelectedDeviceType = (uint)m_sAdvancedDeviceTypeDetails[comboBox2.SelectedIndex - 2];
+                        m_strHAVADeviceType = comboBoxDeviceType.Text;
+                        m_strSelectedDeviceType = m_sAdvancedDeviceLTRTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
+                        m_iSelectedDeviceType = (uint)m_sAdvancedDeviceTypeDetails[comboBoxDeviceType.SelectedIndex - 2];
                     }
                     // Both branches copy the model the same way. They differ only in storing the
                     // custom IR text or the brand name as the device brand.
@@ -311,7 +311,7 @@ namespace HAVAFullSetup
                 // kind was chosen.
                 UpdateScanningSettingsToHAVA(true);
 
-                if (comboBox2.Text == m_strCustomIRTypeNone || checkBoxDeviceNotInList.Checked || comboBox2.Text == m_strCustomIRTypeLearned)
+                if (comboBoxDeviceType.Text == m_strCustomIRTypeNone || checkBoxDeviceNotInList.Checked || comboBoxDeviceType.Text == m_strCustomIRTypeLearned)
                     m_bIRNoneOrLeanerd = true;
                 else
                     m_bIRNoneOrLeanerd = false;
@@ -402,7 +402,7 @@ namespace HAVAFullSetup
                     trackBarHue.Enabled = false;
                     trackBarSaturation.Enabled = false;
                     buttonDefault.Enabled = false;
-                    comboBox2.Enabled = false;
+                    comboBoxDeviceType.Enabled = false;
                     comboBoxBrand.Enabled = false;
                     radioButtonSelectbyModel.Enabled = false;
                     radioButtonSelectByCode.Enabled = false;
@@ -430,7 +430,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = false;
                     checkBoxEnterForScanning.Enabled = false;
                     trackBarIRSpeed.Enabled = false;
-                    numericUpDown1.Enabled = false;
+                    numericUpDownTestChannel.Enabled = false;
                     buttonRCApply.Enabled = false;
                     comboBoxAdvancedIPChannelPadding.Enabled = false;
                     checkBoxAdvancedIREnterFollows.Enabled = false;
@@ -466,14 +466,14 @@ namespace HAVAFullSetup
                     trackBarHue.Enabled = !radioButtonComponent.Checked;
                     trackBarSaturation.Enabled = true;
                     buttonDefault.Enabled = true;
-                    comboBox2.Enabled = true;
+                    comboBoxDeviceType.Enabled = true;
                     comboBoxBrand.Enabled = true;
                     radioButtonSelectbyModel.Enabled = true;
                     radioButtonSelectByCode.Enabled = true;
                     comboBoxModel.Enabled = true;
                     comboBoxIRCode.Enabled = true;
                     // "Show all buttons" is not offered for learned devices on either tab.
-                    if (comboBox2.Text != m_strCustomIRTypeLearned)
+                    if (comboBoxDeviceType.Text != m_strCustomIRTypeLearned)
                         checkBoxShowAllButtonsIRNormal.Enabled = true;
                     else
                         checkBoxShowAllButtonsIRNormal.Enabled = false;
@@ -545,7 +545,7 @@ namespace HAVAFullSetup
                     comboBoxPressMultipleDigits.Enabled = true;
                     checkBoxEnterForScanning.Enabled = true;
                     trackBarIRSpeed.Enabled = true;
-                    numericUpDown1.Enabled = true;
+                    numericUpDownTestChannel.Enabled = true;
                     buttonRCApply.Enabled = true;
                     comboBoxAdvancedIPChannelPadding.Enabled = true;
                     checkBoxAdvancedIREnterFollows.Enabled = true;

@@ -75,8 +75,8 @@ namespace HAVAFullSetup.Tests
 
 				// The General list, the IR chip's name in it and the Wi-Fi tab come from the
 				// messages the wizard posts to itself.
-				Assert.Equal(w.Box(s => s.Name), Row(w, "listView1", "str_495"));
-				Assert.Equal(ResourceReader.GetString("str_686"), Row(w, "listView1", "str_499"));
+				Assert.Equal(w.Box(s => s.Name), Row(w, "listViewGeneral", "str_495"));
+				Assert.Equal(ResourceReader.GetString("str_686"), Row(w, "listViewGeneral", "str_499"));
 				Assert.Contains(w.Get<TabPage>("tabPageNetwork"), w.Get<TabControl>("tabControlInfo").TabPages.Cast<TabPage>());
 				Assert.Equal("DHCP", Row(w, "listViewLan", "str_524"));
 				Assert.Equal("127.0.0.1", Row(w, "listViewLan", "str_525"));
@@ -89,7 +89,7 @@ namespace HAVAFullSetup.Tests
 				Assert.Equal("02:1A:2B:3C:4D:99", Row(w, "listViewLan", "str_528"));
 				ListViewItem usb = w.Get<ListView>("listViewAdvancedUSB").Items[0];
 				Assert.Contains("Flash Disk", usb.SubItems[1].Text);
-				Assert.Contains("Composite", Row(w, "listView4", "str_508"));
+				Assert.Contains("Composite", Row(w, "listViewAudioVideo", "str_508"));
 			});
 		}
 

@@ -42,7 +42,7 @@ namespace HAVAFullSetup.Tests
 			Wizard.Run(w =>
 			{
 				ToDevicePage(w);
-				w.Get<ComboBox>("comboBox2").SelectedItem = ResourceReader.GetString("str_633");
+				w.Get<ComboBox>("comboBoxDeviceType").SelectedItem = ResourceReader.GetString("str_633");
 				w.Get<ComboBox>("comboBoxBrand").SelectedItem = "Alder";
 				w.Get<RadioButton>("radioButtonSelectByCode").Checked = true;
 				ComboBox commands = w.Get<ComboBox>("comboBoxIRCommands");
@@ -84,7 +84,7 @@ namespace HAVAFullSetup.Tests
 			Wizard.Run(w =>
 			{
 				ToDevicePage(w);
-				w.Get<ComboBox>("comboBox2").SelectedItem = ResourceReader.GetString("str_633");
+				w.Get<ComboBox>("comboBoxDeviceType").SelectedItem = ResourceReader.GetString("str_633");
 				w.Get<ComboBox>("comboBoxBrand").SelectedItem = "Alder";
 				w.Get<RadioButton>("radioButtonSelectByCode").Checked = true;
 				w.Get<ComboBox>("comboBoxIRCode").SelectedItem = "C0101 +";
@@ -109,7 +109,7 @@ namespace HAVAFullSetup.Tests
 			{
 				ToDevicePage(w);
 				string strAll = ResourceReader.GetString("str_ALL");
-				w.Get<ComboBox>("comboBox2").SelectedItem = strAll;
+				w.Get<ComboBox>("comboBoxDeviceType").SelectedItem = strAll;
 				w.Get<ComboBox>("comboBoxBrand").SelectedItem = strAll;
 				w.Get<RadioButton>("radioButtonSelectByCode").Checked = true;
 				Assert.Contains("S0201", w.Get<ComboBox>("comboBoxIRCode").Items.Cast());
@@ -122,7 +122,7 @@ namespace HAVAFullSetup.Tests
 			Wizard.Run(w =>
 			{
 				ToDevicePage(w);
-				w.Get<ComboBox>("comboBox2").SelectedItem = ResourceReader.GetString("str_636");
+				w.Get<ComboBox>("comboBoxDeviceType").SelectedItem = ResourceReader.GetString("str_636");
 				w.Get<ComboBox>("comboBoxBrand").SelectedIndex = -1;
 				List<string> seen = new List<string>();
 				w.Answer("OK", seen);
@@ -150,7 +150,7 @@ namespace HAVAFullSetup.Tests
 				ToDevicePage(w);
 				string strLearned = ResourceReader.GetString("str_582");
 				w.Answer("OK");
-				w.Get<ComboBox>("comboBox2").SelectedItem = strLearned;
+				w.Get<ComboBox>("comboBoxDeviceType").SelectedItem = strLearned;
 				Assert.Equal("Channel Up", w.Get<ComboBox>("comboBoxIRCommands").Text);
 
 				w.Get<Button>("buttonVideoIRTest").PerformClick();
