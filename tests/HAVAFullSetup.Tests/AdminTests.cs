@@ -92,8 +92,8 @@ namespace HAVAFullSetup.Tests
 				w.Start();
 				ToAdminPage(w);
 
-				// The box takes names of up to 31 characters.
-				w.Get<TextBox>("textBoxFriendlyName").Text = new string('n', 32);
+				// The box takes no name of spaces alone.
+				w.Get<TextBox>("textBoxFriendlyName").Text = "   ";
 				w.Get<TextBox>("textBoxAdminAdministrativePassword").Text = "secret1";
 				w.Get<TextBox>("textBoxAdminConfirmAdministrativepassword").Text = "secret1";
 				List<string> seen = new List<string>();
