@@ -264,7 +264,6 @@ namespace HAVAFullSetup
                  
 					return true;
 				}
-				return true;
 			}
 			catch(Exception er)
 			{
