@@ -317,7 +317,8 @@ namespace HAVAFullSetup
             {
                 Thread.Sleep(500);      // the UI thread might be busy doing somthing else than listening to responses, so wait for 1/2 a second
                 m_HAVASrvConfig.GetInputVideoFormat(0, ref tvFormat);
-                // The control changes below run once per recording state. This loop only ever sets
+                // The control changes below are posted to the form's thread, which owns the
+                // controls, and run once per recording state. They only ever set
                 // m_bChangesForRecordingEventDone to true, so the controls are toggled again only
                 // after other code clears it.
                 if (!m_bChangesForRecordingEventDone)
@@ -326,7 +327,7 @@ namespace HAVAFullSetup
                     {
                         // If the preview is neither showing nor due on this page, nothing changes
                         // and the flag stays false, so the check is repeated every half second.
-                        if (pictureBoxPreview.Visible || m_bVideoPreviewShouldBeVisibleOnThisPage)
+                        if (pictureBoxPreview.Visible || m_bVideoPreviewShouldBeVisibleOnThisPage) BeginInvoke((MethodInvoker)delegate
                         {
                             // The label is raised and repainted at once before the preview is
                             // hidden, so the recording message fills the preview area with no
@@ -402,13 +403,13 @@ namespace HAVAFullSetup
                             // Marking the change as done stops the loop from disabling the same
                             // controls again on every tick while the recording continues.
                             m_bChangesForRecordingEventDone = true;
-                        }
+                        });
                     }
                     else
                     {
                         // The restore branch runs only while the recording label is still visible,
                         // which normally means the disable branch above ran earlier.
-                        if (lblRecordingInProgress.Visible)
+                        if (lblRecordingInProgress.Visible) BeginInvoke((MethodInvoker)delegate
                         {
                             if (m_bVideoPreviewShouldBeVisibleOnThisPage)
                             {
@@ -600,7 +601,7 @@ namespace HAVAFullSetup
                             this.numericUpDownChannel.Enabled = true;
                             this.buttonAdvancedIRTunning.Enabled = true;
                             m_bChangesForRecordingEventDone = true;
-                        }
+                        });
                     }
                 }
 

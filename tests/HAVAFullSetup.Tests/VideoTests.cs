@@ -79,7 +79,9 @@ namespace HAVAFullSetup.Tests
 				int iVolume = -2;
 				Wizard.Run(w =>
 				{
-					VideoSteps.Start(w);
+					// A box of the second hardware series: the connected page starts the UPnP
+					// search, which reports the box's recordings.
+					VideoSteps.Start(w, s => s.HardwareVersion = 2002003);
 					VideoSteps.Recorder(w).SetVolumeLevel(60);
 					VideoSteps.ToVideoPage(w);
 
@@ -103,6 +105,16 @@ namespace HAVAFullSetup.Tests
 					composite.PerformClick();
 					Assert.Equal(0, w.Box(s => s.CurrentInput));
 					Assert.True(w.Get<bool>("m_bVideoPesent"));
+
+					// A recording that starts on the box locks the inputs and its end frees them;
+					// both changes are made on the form's own thread.
+					List<System.Threading.Thread> changedOn = new List<System.Threading.Thread>();
+					svideo.EnabledChanged += (s, e) => changedOn.Add(System.Threading.Thread.CurrentThread);
+					w.ChangeBox(s => s.Recording = true);
+					Assert.True(w.PumpUntil(() => !svideo.Enabled && w.Get<Control>("lblRecordingInProgress").Visible), "the inputs lock");
+					w.ChangeBox(s => s.Recording = false);
+					Assert.True(w.PumpUntil(() => svideo.Enabled && w.Get<Control>("pictureBoxPreview").Visible), "the inputs are free");
+					Assert.Equal(new[] { System.Threading.Thread.CurrentThread, System.Threading.Thread.CurrentThread }, changedOn);
 
 					// Next: the picture and sound page, whose sliders reach the recorder; Back and Next.
 					VideoSteps.Click(w, "buttonNext");
