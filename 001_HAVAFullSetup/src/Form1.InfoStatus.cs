@@ -580,6 +580,7 @@ namespace HAVAFullSetup
                         LogErrorTrace("Error Setting SetIAMAnalogVideoDecoderTVFormat");
                         // Returns before the rest of the tab is filled, so listViewAudioVideo keeps its old
                         // rows.
+                        HAVAConfig.UnInit ();
                         return false;
                     }
                 }
@@ -678,8 +679,9 @@ namespace HAVAFullSetup
                         }
                     }
                 }
-                // Both the config object and the recorder are released once all reads are done and
+                // The config objects and the recorder are released once all reads are done and
                 // before the list is built.
+                HAVAConfig.UnInit ();
                 m_HAVAConfig.UnInit (); 
                 recordContrl.Uninit ();
 
