@@ -718,7 +718,7 @@ namespace HAVAFullSetup
                     if (strText.Length != 0)
                     {
                         m_strHAVACurrentConnection = strText; //Save the Configured Videin
-                        if (Array.IndexOf(Array.ConvertAll(m_strHAVAInputsConfigured.Split(','), s => s.Trim()), strText) == -1)
+                        if (!IsInputConfigured(strText))
                         {
                             if (m_strHAVAInputsConfigured.Length != 0)
                                 m_strHAVAInputsConfigured = m_strHAVAInputsConfigured + ", ";

@@ -375,7 +375,7 @@ namespace HAVAFullSetup
                 // empty list and choosing X then Y gives "X, Y", and choosing X again leaves it as
                 // is. Captions are matched whole, so "Composite" is still added after
                 // "AV (Composite)", and an empty caption is never added.
-                if (strInput.Length != 0 && Array.IndexOf(Array.ConvertAll(m_strHAVAInputsConfigured.Split(','), s => s.Trim()), strInput) == -1)
+                if (strInput.Length != 0 && !IsInputConfigured(strInput))
                 {
                     // The separator goes in only between entries, so the first input adds no
                     // leading comma.
@@ -392,6 +392,15 @@ namespace HAVAFullSetup
             }
 
             return true;
+        }
+
+        /// <summary>
+        /// True when the caption is one whole entry of the comma-separated list in
+        /// m_strHAVAInputsConfigured; entries are trimmed, so "A , B " holds "A" and "B".
+        /// </summary>
+        private bool IsInputConfigured(string strInput)
+        {
+            return Array.IndexOf(Array.ConvertAll(m_strHAVAInputsConfigured.Split(','), s => s.Trim()), strInput) != -1;
         }
 
 
